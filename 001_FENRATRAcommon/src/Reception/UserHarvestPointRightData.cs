@@ -1,0 +1,9 @@
+namespace FENRATRA.common.Reception
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class UserHarvestPointRightData
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace FENRATRA.communication.messages.BioRadD10.Output
+{
+    public class Header : OutputBase
+    {
+        public Header()
+        {
+        }
+
+        public Header(OutputBase other)
+        {
+            this.Sequence = other.Sequence;
+            this.RecordTypeId = other.RecordTypeId;
+        }
+        public string Delimiters { get; set; }
+        public string InstrumentType { get; set; }
+        public string InstrumentId { get; set; }
+        public string SoftwareVersion { get; set; }
+        public string ProcessingId { get; set; }
+        public DateTime TimeOfMessage { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace FENRATRA.communication.messages.ClinitekAdvantus.Output
+{
+    /// <summary>
+    /// Header record fields; only the shared sequence and type are copied from a generic parse.
+    /// </summary>
+    public class Header : OutputBase
+    {
+        public Header() { }
+
+        public Header(OutputBase other)
+        {
+            this.Sequence = other.Sequence;
+            this.RecordTypeId = other.RecordTypeId;
+        }
+        public string Delimiters { get; set; }
+        public string InstrumentType { get; set; }
+        public string InstrumentId { get; set; }
+        public string SoftwareVersion { get; set; }
+        public string ProcessingId { get; set; }
+        public DateTime TimeOfMessage { get; set; }
+    }
+}

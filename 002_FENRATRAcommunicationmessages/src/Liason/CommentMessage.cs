@@ -1,0 +1,24 @@
+using FENRATRA.communication.messages.Liason.Output;
+using FENRATRA.communication.messages.protocols.ASTM;
+using FENRATRA.communication.utilities;
+using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
+
+namespace FENRATRA.communication.messages.Liason
+{
+    /// <summary>
+    /// Liason comment record. It adds no parsing beyond the base type and sequence.
+    /// </summary>
+    public class CommentMessage : MessageBase<CommentLevel3>
+    {
+        public CommentMessage()
+            : base()
+        { }
+
+        public CommentMessage(string rawMessage) : base(rawMessage) { }
+
+        public CommentMessage(MessageBase<OutputBase> other)
+            : base(other)
+        { }
+
+    }
+}

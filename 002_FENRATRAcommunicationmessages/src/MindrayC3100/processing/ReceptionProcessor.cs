@@ -1,0 +1,60 @@
+using System.Linq;
+using System.Collections.Generic;
+using FENRATRA.communication.messages.protocols.HL7;
+using FENRATRA.communication.messages.MindrayC3100.Output;
+
+namespace FENRATRA.communication.messages.MindrayC3100.processing {
+	public class ReceptionProcessor : IReceptionProcessor {
+		public int DeviceId { get; set; }
+		public int CoolDownTimerInterval { get { return 10; } }
+		public event System.Func<PatientDataForOrder, PatientDataForOrder> OnQueryReceivedHandler;
+
+		public IReceptionBase GetNewReception() {
+			return new MindrayC3100Reception( new MessageAttributes() );
+		}
+		public IReceptionBase GetNewReception( string patientId ) {
+			return new MindrayC3100Reception( patientId, new MessageAttributes() );
+		}
+		/// <summary>
+		/// Only FullResult messages are handled; others come back unchanged with no results.
+		/// </summary>
+		public IReceptionBase Process( IReceptionBase reception, out List<ResultItem> results ) {
+			results = new List<ResultItem>();
+			var message = reception.Messages.FirstOrDefault();
+			if ( message == null ) {
+				reception.Fail( "No message in the reception!" );
+				return reception;
+			}
+			switch ( message.Type ) {
+				case MessageType.FullResult:
+					// A null parse result throws at the next line.
+					var testResult = (new ResultMessage( message.Raw )).TryParse();
+
+					//Ack
+					string messageControlId = testResult.MessageControlId;
+					var ack = new Acknowledge( messageControlId );
+					var ackMessage = new AcknowledgeMessage( ack );
+					reception.AddOutgoingMessage( new OutgoingMessage( ackMessage.Message, false, 0 ) ); ;
+					reception.State = ReceptionState.Responding;
+
+					results = testResult.Items.ConvertAll<ResultItem>( ri => new ResultItem( testResult.PatientId, ri.ManufacturerDefinedTestCode, ri.ResultValue, null, DeviceId ) );
+
+					// This list is built but not passed on or returned.
+					var resultSaveItemsAll = new List<ResultSaveItems>();
+					foreach ( var item in results ) {
+						var resultItem = "PatientId = " + item.PatientId.ToString() + "; TestID = " + item.TestId.ToString() + "; ResultValue = " + item.Result.ToString();
+						resultSaveItemsAll.Add( new ResultSaveItems( item.PatientId.ToString(), item.TestId.ToString(), item.Result.ToString(), "", false ) );
+					}
+					break;
+
+				default:
+					break;
+			}
+
+			return reception;
+		}
+		public IReceptionBase Process( string patientId, IReceptionBase reception ) {
+			throw new System.NotSupportedException();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using FENRATRA.common;
+
+namespace FENRATRA.communication.messages.protocols.HL7
+{
+    /// <summary>
+    /// Process-wide counter with no synchronisation of its own.
+    /// </summary>
+    public static class OutgoingMessageId
+    {
+        public static int MessageId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace FENRATRA.Siui;
+
+/// <summary>
+/// Declares no members, so it holds no state or behaviour.
+/// </summary>
+public class Class1
+{
+}
