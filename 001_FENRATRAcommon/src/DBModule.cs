@@ -11,10 +11,10 @@ namespace FENRATRA.common
         private static string password = DBdataManager.databaseconnect.PassWord;
         private static string database = DBdataManager.databaseconnect.DataBaseName;
 
-        private static string webserver = "203.0.113.10";
-        private static string webusername = "<DB_USER>";
-        private static string webpassword = "<DB_PASSWORD>";
-        private static string webdatabase = "license_db";
+        private static string webserver = System.Configuration.ConfigurationManager.AppSettings["WebDbServer"];
+        private static string webusername = System.Configuration.ConfigurationManager.AppSettings["WebDbUser"];
+        private static string webpassword = System.Configuration.ConfigurationManager.AppSettings["WebDbPassword"];
+        private static string webdatabase = System.Configuration.ConfigurationManager.AppSettings["WebDbName"];
 
         public static DataTable ExecuteSmartLabsQuery(string sqlSelect)
         {

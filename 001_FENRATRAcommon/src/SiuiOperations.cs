@@ -1,6 +1,7 @@
 using FENRATRA.Siui.Services;
 using FENRATRA.Siui.Services.Abstracts;
 using FENRATRA.Siui.Services.Parameters;
+using FENRATRA.Siui.Utils;
 using FENRATRA.SiuiServices;
 using System;
 using System.Net.Cache;

@@ -8,7 +8,7 @@ namespace FENRATRA.common
         /// Null and empty input are returned unchanged. Longer strings are cut to their first
         /// strLength characters.
         /// </summary>
-        public static string Truncate(string input, int strLength)
+        public static string Truncate(this string input, int strLength)
         {
             if (string.IsNullOrEmpty(input))
                 return input;

@@ -66,7 +66,7 @@ namespace SmartCommunicator
 
             strSqlSelect += "ORDER BY `bugTasks`.`ID` DESC";
 
-            DataTable A = SmartCom_DBModule.ExecuteWebQuery(strSqlSelect);
+            DataTable A = DBModule.ExecuteWebQuery(strSqlSelect);
             if (A.Rows.Count > 0)
             {
                 dataGridView1.DataSource = A;

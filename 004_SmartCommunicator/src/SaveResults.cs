@@ -42,7 +42,7 @@ namespace SmartCommunicator
         public static void writeLog2dataBase(string ModificationDescription)
         {
             string mysqlScript = "INSERT INTO `logs` (`LOG_USER_ID`, `LOG_SQLTEXT`) VALUES ('0', '" + EscapeSql(ModificationDescription) + "')";
-            string res = SmartCom_DBModule.ExecuteScript(mysqlScript);
+            string res = DBModule.ExecuteScript(mysqlScript);
             if (ProgramVersions.DetailedLog && ProgramVersions.LogInsertScript)
             {
                 FENRATRA.common.Logger.Info("Detailed log info: Result log insert MySQL Script: " + mysqlScript);
@@ -119,7 +119,7 @@ namespace SmartCommunicator
                                     "WHERE `receptions`.`ID` = '" + patientID + "' AND `b_devicechanels`.`CHANEL` = '" + EscapeSql(deviceAnalyse) + "' LIMIT 1";
 
                    
-                    DataTable rs = SmartCom_DBModule.ExecuteQuery(strSQL);
+                    DataTable rs = DBModule.ExecuteQuery(strSQL);
                     if (ProgramVersions.DetailedLog && ProgramVersions.ResultSelect)
                     {
                         FENRATRA.common.Logger.Info("Detailed log info: Searching receotion with received result data Select: " + strSQL);
@@ -237,7 +237,7 @@ namespace SmartCommunicator
                             if (sex == "F")
                                 strSQLNormalValues += " AND `FEMALE` = '1'";
                             strSQLNormalValues += "LIMIT 1";
-                            DataTable rsNormalValues = SmartCom_DBModule.ExecuteQuery(strSQLNormalValues);
+                            DataTable rsNormalValues = DBModule.ExecuteQuery(strSQLNormalValues);
                             if (rsNormalValues.Rows.Count > 0)
                             {
                                 minValue = rsNormalValues.Rows[0].Field<decimal>("MINVALUE").ToString().Replace(",", ".");
@@ -256,7 +256,7 @@ namespace SmartCommunicator
                                 if (sex == "F")
                                     strSQLNormalValues2 += " AND `FEMALE` = '1'";
                                 strSQLNormalValues2 += "LIMIT 1";
-                                DataTable rsNormalValues2 = SmartCom_DBModule.ExecuteQuery(strSQLNormalValues2);
+                                DataTable rsNormalValues2 = DBModule.ExecuteQuery(strSQLNormalValues2);
                                 if (rsNormalValues2.Rows.Count > 0)
                                 {
                                     minValue = rsNormalValues2.Rows[0].Field<decimal>("MINVALUE").ToString().Replace(",", ".");
@@ -288,7 +288,7 @@ namespace SmartCommunicator
                         {
                             string strSQLNormalValues = "SELECT CONVERT(`NORMALVALUETEXTMALE` USING ascii) AS `NORMALVALUETEXTMALE`,  CONVERT(`NORMALVALUETEXTFEMALE` USING ascii) AS `NORMALVALUETEXTFEMALE` FROM `normalvaluetexts` WHERE `SERVICEITEMID` = '" +
                                     analyserServiceItemIdAsString + "' LIMIT 1";
-                          DataTable rsNormalValues = SmartCom_DBModule.ExecuteQuery(strSQLNormalValues);
+                          DataTable rsNormalValues = DBModule.ExecuteQuery(strSQLNormalValues);
                             if (rsNormalValues.Rows.Count > 0)
                             {
                                 hasNormalValuesText = true;
@@ -331,7 +331,7 @@ namespace SmartCommunicator
                             {
                                 insertResults += "NULL, NULL, '', '0', '" + currentSmartDeviceId + "'";
                             }
-
+                            insertResults += ")";
 
                             string res = DBModule.ExecuteScript(insertResults);
                             if (ProgramVersions.DetailedLog && ProgramVersions.ResultInsertScript)
@@ -365,7 +365,7 @@ namespace SmartCommunicator
                             }
 
                             updateResults += " WHERE `ID` = '" + EscapeSql(rowResultIDAsString) + "'";
-                            string res = SmartCom_DBModule.ExecuteScript(updateResults);
+                            string res = DBModule.ExecuteScript(updateResults);
                             if (ProgramVersions.DetailedLog)
                             {
                                 FENRATRA.common.Logger.Info("Detailed log info: Result insert MySQL Script: " + updateResults);
@@ -376,7 +376,7 @@ namespace SmartCommunicator
 
                         string updateRSDateExecution = "UPDATE `receptions_services` SET DATEOFEXECUTION = CURRENT_TIMESTAMP() WHERE  `ID` = '" +
                                     rs.Rows[0].Field<int>("RECEPTIONSERVICEID").ToString() + "'";
-                        string res2 = SmartCom_DBModule.ExecuteScript(updateRSDateExecution);
+                        string res2 = DBModule.ExecuteScript(updateRSDateExecution);
 
                         string anPaName = rs.Rows[0].Field<string>("ANALYSISNAME") + "(" + rs.Rows[0].Field<string>("PNAME") + ")";
                         string anID = rs.Rows[0].Field<int>("ANALYSISID").ToString();

@@ -1,4 +1,3 @@
-using PRIBENEX.COMPONENTS.PROTOCOLS.M1S;
 using FENRATRA.common;
 using System;
 using System.Data;
@@ -89,16 +88,16 @@ namespace SmartCommunicator
             string query = "SELECT `ADMINPASSWORD` FROM `b_settings` WHERE `ID` = '1'";
             // Settings live in the row with ID 1 of b_settings. Every query on this form reads or
             // writes only that row.
-            System.Data.DataTable data = SmartCom_DBModule.ExecuteQuery(query);
+            System.Data.DataTable data = DBModule.ExecuteQuery(query);
             
             if(data.Rows.Count == 0)
             {
                 // The row is created when it is missing, so that the query that follows always
                 // returns one row and Rows[0] can be read.
                 string queryAdd = "INSERT INTO `b_settings` (`ID`) VALUES ('1')";
-                string resaultAdd = SmartCom_DBModule.ExecuteScript(queryAdd);
+                string resaultAdd = DBModule.ExecuteScript(queryAdd);
             }
-            data = SmartCom_DBModule.ExecuteQuery(query);
+            data = DBModule.ExecuteQuery(query);
 
             //Check if admin password is set , if not ---> by default user have the acces
             if (string.IsNullOrEmpty(data.Rows[0].Field<string>("ADMINPASSWORD")))
@@ -116,7 +115,7 @@ namespace SmartCommunicator
         private void LoadCheckData()
         {
             string query = "SELECT `DETAILEDLOG` FROM `b_settings` WHERE `ID` = '1'";
-            DataTable data = SmartCom_DBModule.ExecuteQuery(query);
+            DataTable data = DBModule.ExecuteQuery(query);
             // This assignment raises CheckedChanged, which writes the same value back to the
             // database. Field<bool> throws if DETAILEDLOG is null.
             detailedLogCheckBox.Checked = data.Rows[0].Field<bool>("DETAILEDLOG") ? true : false;
@@ -200,7 +199,7 @@ namespace SmartCommunicator
             // Stored as '1' or '0', which LoadCheckData reads back as a bool.
             query += detailedLogCheckBox.Checked ? "`DETAILEDLOG` = '1' " : "`DETAILEDLOG` = '0' ";
             query += " WHERE `ID` = '1'";
-            string resault = SmartCom_DBModule.ExecuteScript(query);
+            string resault = DBModule.ExecuteScript(query);
         }
 
         private void logDetailsButton_Click(object sender, EventArgs e)

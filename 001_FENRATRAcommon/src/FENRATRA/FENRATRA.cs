@@ -1,7 +1,6 @@
 using FENRATRA.common;
 using FENRATRA.LabSettings;
 using FENRATRA.Model;
-using FENRATRA.Modules.LabPreAnalytics.Reception.DataList.Display;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

@@ -61,7 +61,7 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7
                         {
                             // An OBX with fewer than seven fields throws, and the whole parse then
                             // returns null.
-                            parseOutput.Items.Add(new ResultItem()
+                            parseOutput.Items.Add(new Output.ResultItem()
                             {
                                 ManufacturerDefinedTestCode = fields[3],
                                 ResultValue = fields[5],

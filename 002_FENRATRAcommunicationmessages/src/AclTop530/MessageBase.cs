@@ -1,7 +1,6 @@
 using FENRATRA.communication.messages.AclTop530.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
 using FENRATRA.communication.messages.protocols.Text;
-using FENRATRA.communication.tools;
 using System;
 
 namespace FENRATRA.communication.messages.AclTop530

@@ -1,7 +1,6 @@
 using FENRATRA.communication.messages.AclTop530.Output;
 using System;
 using System.Collections.Generic;
-using FENRATRA.communication.LISData;
 
 namespace FENRATRA.communication.messages.AclTop530
 {

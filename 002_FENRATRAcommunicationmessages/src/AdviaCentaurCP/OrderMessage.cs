@@ -1,7 +1,6 @@
 using FENRATRA.communication.messages.AdviaCentaurCP.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
 using FENRATRA.communication.messages.protocols.Text;
-using FENRATRA.communication.tools;
 using System;
 
 namespace FENRATRA.communication.messages.AdviaCentaurCP

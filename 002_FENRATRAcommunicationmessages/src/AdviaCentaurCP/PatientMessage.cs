@@ -2,7 +2,6 @@ using FENRATRA.common;
 using FENRATRA.communication.messages.AdviaCentaurCP.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
 using FENRATRA.communication.messages.protocols.Text;
-using FENRATRA.communication.tools;
 using System;
 
 namespace FENRATRA.communication.messages.AdviaCentaurCP

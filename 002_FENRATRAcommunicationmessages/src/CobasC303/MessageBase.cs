@@ -10,6 +10,11 @@ namespace FENRATRA.communication.messages.CobasC303
     /// </summary>
     public class MessageBase<T> : GenericMessageBase<T> where T : OutputBase, IOutput, new()
     {
+        /// <summary>
+        /// File separator that closes an HL7 frame.
+        /// </summary>
+        public const char FS = '\x1C';
+
         public MessageBase() : base() { }
 
         public MessageBase(String rawMessage)

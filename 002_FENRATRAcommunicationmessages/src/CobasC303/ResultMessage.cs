@@ -59,7 +59,7 @@ namespace FENRATRA.communication.messages.CobasC303
                             var obxField3 = fields[3].Split('^');
                             var obxField6 = fields[6].Split('^');
 
-                            result.Items.Add(new ResultItem() {
+                            result.Items.Add(new Output.ResultItem() {
                                                             ManufacturerDefinedTestCode = obxField3[0],
                                                             ResultValue = fields[5],
                                                             ResultMU = obxField6[0]

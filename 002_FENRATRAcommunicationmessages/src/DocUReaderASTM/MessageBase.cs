@@ -10,7 +10,7 @@ namespace FENRATRA.communication.messages.DocUReaderASTM
     /// Holds one ASTM frame without its framing characters; parsing fills only the sequence and
     /// record type.
     /// </summary>
-    public class MessageBase<T> : protocols.ASTM.GenericMessageBase<T> where T : Output.OutputBase, protocols.ASTM.IOutput, new() 
+    public class MessageBase<T> : GenericMessageBase<T> where T : Output.OutputBase, protocols.ASTM.IOutput, new() 
     {
         public const string DateFormatPattern = "yyyyMMddHHmmss";
         public MessageBase() { }
@@ -30,7 +30,7 @@ namespace FENRATRA.communication.messages.DocUReaderASTM
             Message = other.Message;
         }
 
-        internal MessageBase(Data.SerialCommunicationRow row)
+        internal MessageBase(SerialCommunicationRow row)
         {
             if (row.Message.Length > 3)
             {

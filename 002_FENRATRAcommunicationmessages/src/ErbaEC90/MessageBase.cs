@@ -9,6 +9,8 @@ namespace FENRATRA.communication.messages.ErbaEC90
     public class MessageBase<T> : GenericMessageBase<T> where T : OutputBase, IOutput, new()
     {
         public const string DateFormatPattern = "yyyyMMddHHmmss";
+        public const char fieldDelimiter = '|';
+        public const char componentDelimiter = '^';
         public MessageBase() { }
 
         public MessageBase(string rawMessage)

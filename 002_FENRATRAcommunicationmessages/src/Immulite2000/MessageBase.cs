@@ -12,6 +12,7 @@ namespace FENRATRA.communication.messages.Immulite2000
         where T : OutputBase, IOutput, new()
     {
         public new const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const char fieldDelimiter = '|';
 
         public MessageBase()
         {

@@ -1,5 +1,4 @@
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.messages.serialization.database;
 using System;
 using System.Diagnostics;
 using System.Text.RegularExpressions;

@@ -1,7 +1,5 @@
 using FENRATRA.communication.messages.Liason.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
-using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
 
 namespace FENRATRA.communication.messages.Liason
 {

@@ -4,9 +4,7 @@ using System.Globalization;
 using System.Resources;
 using FENRATRA.communication.messages.Liason.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
 using FENRATRA.common;
-using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
 
 namespace FENRATRA.communication.messages.Liason
 {

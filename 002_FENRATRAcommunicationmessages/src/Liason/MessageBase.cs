@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Text.RegularExpressions;
 using FENRATRA.communication.messages.Liason.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
 
 namespace FENRATRA.communication.messages.Liason
 {

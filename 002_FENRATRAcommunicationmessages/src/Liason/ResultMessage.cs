@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using FENRATRA.communication.messages.Liason.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
 
 namespace FENRATRA.communication.messages.Liason
 {

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Text.RegularExpressions;
 using FENRATRA.communication.messages.LifotronicH8.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
-using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
 
 namespace FENRATRA.communication.messages.LifotronicH8
 {

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Linq;
 using FENRATRA.communication.messages.LifotronicH8.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.utilities;
 using FENRATRA.common;
 
 namespace FENRATRA.communication.messages.LifotronicH8

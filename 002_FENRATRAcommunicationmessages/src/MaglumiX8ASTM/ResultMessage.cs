@@ -26,7 +26,7 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM
             {
                 Result messageObject = base.TryParse();
                 // Replaces the list set by the initializer, so every parse starts empty.
-                messageObject.Items = new List<ResultItem>();
+                messageObject.Items = new List<Output.ResultItem>();
                 string[] messageLines = Message.Split(new string[] { "\r" }, StringSplitOptions.None);
 
                 foreach (string messageLine in messageLines)
@@ -58,7 +58,7 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM
                             string[] testCodes = splittedMessageheader[2].Split('^');
                             
                             messageObject.Items.Add(
-                                new ResultItem()
+                                new Output.ResultItem()
                                 {
                                     ManufacturerDefinedTestCode = testCodes[3],
                                     ResultValue = splittedMessageheader[3],

@@ -53,7 +53,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
                             // OBX-3 is the test code and OBX-6 the unit. Only the part of OBX-5
                             // before '^' is kept, so "1.25^H" gives "1.25".
                             messageObject.Items.Add(
-                                new ResultItem()
+                                new Output.ResultItem()
                                 {
                                     ManufacturerDefinedTestCode = splittedMessageheader[3],
                                     ResultValue = splittedMessageheader[5].Split('^')[0],

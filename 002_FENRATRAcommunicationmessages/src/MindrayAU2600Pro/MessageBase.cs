@@ -147,7 +147,7 @@ namespace FENRATRA.communication.messages.MindrayAU2600Pro
                                 // message throws and is discarded.
                                 string[] resultTestCodeFields = records[3].Split('^');
 
-                                result.Items.Add(new ResultItem
+                                result.Items.Add(new Output.ResultItem
                                 {
                                     ManufacturerDefinedTestCode = resultTestCodeFields[1],
                                     ResultValue = records[5],

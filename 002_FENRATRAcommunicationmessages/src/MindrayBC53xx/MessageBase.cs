@@ -150,7 +150,7 @@ namespace FENRATRA.communication.messages.MindrayBC53xx
                                 // message.
                                 string[] resultTestCodeFields = records[3].Split('^');
 
-                                result.Items.Add(new ResultItem
+                                result.Items.Add(new Output.ResultItem
                                 {
                                     ManufacturerDefinedTestCode = resultTestCodeFields[1],
                                     ResultValue = records[5],

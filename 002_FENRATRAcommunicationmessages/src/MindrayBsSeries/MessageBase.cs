@@ -171,7 +171,7 @@ namespace FENRATRA.communication.messages.MindrayBsSeries
                             // Every OBX is taken whatever its value type, and the whole field 3
                             // becomes the test code. An OBX with fewer than seven fields throws,
                             // which discards the whole message.
-                            result.Items.Add(new ResultItem
+                            result.Items.Add(new Output.ResultItem
                             {
                                 ManufacturerDefinedTestCode = records[3],
                                 ResultValue = records[5],

@@ -41,7 +41,7 @@ namespace FENRATRA.communication.messages.MindrayC3100 {
 							if ( obx[2] == "NM" ) {
 
 								var id = obx[3].Split( '^' );
-								result.Items.Add( new ResultItem() { 
+								result.Items.Add( new Output.ResultItem() { 
 									ManufacturerDefinedTestCode = id[1] + "("+obx[6]+")", 
 									ResultValue = obx[5], 
 									ResultMU = obx[6] 

@@ -66,7 +66,7 @@ namespace FENRATRA.communication.messages.MindrayEU5600Pro {
 									resultValue = "NORMAL";
 								}
 
-								result.Items.Add( new ResultItem() {
+								result.Items.Add( new Output.ResultItem() {
 									ManufacturerDefinedTestCode = id[1],
 									ResultValue = resultValue,
 									ResultQuantitativeValue = resultQuantitativeValue,

@@ -1,5 +1,4 @@
 using FENRATRA.communication.messages.Urit80xx.Output;
-using FENRATRA.xml;
 using System;
 
 namespace FENRATRA.communication.messages.Urit80xx

@@ -1,5 +1,4 @@
 using FENRATRA.communication.messages.UritCa331.Output;
-using FENRATRA.xml;
 using System;
 
 namespace FENRATRA.communication.messages.UritCa331

@@ -1,5 +1,4 @@
 using FENRATRA.communication.messages.UritCa331.Output;
-using FENRATRA.xml;
 using System;
 using System.Linq;
 
@@ -53,7 +52,7 @@ namespace FENRATRA.communication.messages.UritCa331
                         {
                             // OBX-5 is the value, OBX-4 the sub-ID used as the test code, and
                             // OBX-6 the units.
-                            result.Items.Add(new ResultItem
+                            result.Items.Add(new Output.ResultItem
                             {
                                 ManufacturerDefinedTestCode = tokens[4],
                                 ResultValue = tokens[5],

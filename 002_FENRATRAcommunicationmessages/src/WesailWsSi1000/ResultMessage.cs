@@ -50,7 +50,7 @@ namespace FENRATRA.communication.messages.WesailWsSi1000
                         var items = segment.Split('|');
                         if (items[0] == "OBX")
                         {
-                            result.Items.Add(new ResultItem
+                            result.Items.Add(new Output.ResultItem
                             {
                                 ManufacturerDefinedTestCode = items[4],
                                 ResultValue = items[5],

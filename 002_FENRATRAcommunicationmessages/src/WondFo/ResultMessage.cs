@@ -51,7 +51,7 @@ namespace FENRATRA.communication.messages.WondFo
                         var items = segment.Split('|');
                         if (items[0] == "OBX")
                         {
-                            result.Items.Add(new ResultItem
+                            result.Items.Add(new Output.ResultItem
                             {
                                 ManufacturerDefinedTestCode = items[4],
                                 ResultValue = items[5],

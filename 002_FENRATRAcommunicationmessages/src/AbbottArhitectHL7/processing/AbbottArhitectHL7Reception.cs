@@ -1,4 +1,3 @@
-using FENRATRA.communication.LISData;
 using FENRATRA.communication.messages.AbbottArhitectHL7.Output;
 using FENRATRA.communication.messages.protocols.HL7;
 

@@ -3,7 +3,6 @@ using FENRATRA.communication.messages.protocols.HL7;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FENRATRA.communication.LISData;
 
 namespace FENRATRA.communication.messages.AbbottArhitectHL7.processing
 {

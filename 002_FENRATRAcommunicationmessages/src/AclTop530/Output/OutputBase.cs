@@ -37,5 +37,17 @@ namespace FENRATRA.communication.messages.AclTop530.Output
         /// Parse completeness of the record that produced this output.
         /// </summary>
         public MessageState State { get; set; }
+
+        /// <summary>
+        /// Copies only sequence and type, when the other record is one of these.
+        /// </summary>
+        public void FromBase(IOutput other)
+        {
+            if (other is OutputBase source)
+            {
+                Sequence = source.Sequence;
+                RecordTypeId = source.RecordTypeId;
+            }
+        }
     }
 }

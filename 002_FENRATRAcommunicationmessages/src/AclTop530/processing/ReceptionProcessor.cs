@@ -3,7 +3,6 @@ using FENRATRA.communication.messages.protocols.MultipleBlockText;
 using System.Collections.Generic;
 using System.Linq;
 using FENRATRA.communication.messages.AclTop530.Output;
-using FENRATRA.communication.LISData;
 
 namespace FENRATRA.communication.messages.AclTop530.processing
 {

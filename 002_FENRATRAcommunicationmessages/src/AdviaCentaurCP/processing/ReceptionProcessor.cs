@@ -1,8 +1,6 @@
 using FENRATRA.common;
 using FENRATRA.communication.messages.AdviaCentaurCP.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.communication.processors;
-using FENRATRA.communication.tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

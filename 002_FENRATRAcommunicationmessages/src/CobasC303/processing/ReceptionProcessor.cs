@@ -1,5 +1,6 @@
 using FENRATRA.common;
 using FENRATRA.communication.messages.CobasC303.Output;
+using FENRATRA.communication.messages.protocols.HL7;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
-using FENRATRA.common.models;
 using FENRATRA.communication.messages.protocols.MultipleBlockText;
-using FENRATRA.communication.messages.protocols.Text;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using FENRATRA.communication.messages.ErbaEC90.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
-using FENRATRA.definitions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -25,7 +25,16 @@ namespace FENRATRA.communication
         FullResult,
         HL7ACK,
         HL7QCK,
-        FullOrder
+        FullOrder,
+        FullOrderFromHost,
+        FullQueryFromHost,
+        FullPatient,
+        FullComment,
+        FullLayout,
+        FullTerminator,
+        QR,
+        QA,
+        QE
     }
 
     public interface IMessage

@@ -15,8 +15,6 @@ namespace FENRATRA.communication
 
         IReceptionBase GetNewReception(string patientId);
 
-        IReceptionBase Process(string patientId, IReceptionBase reception);
-
         event Func<PatientDataForOrder, PatientDataForOrder> OnQueryReceivedHandler;
 
         int DeviceId { get; set; }

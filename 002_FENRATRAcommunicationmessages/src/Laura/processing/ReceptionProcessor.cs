@@ -96,7 +96,7 @@ namespace FENRATRA.communication.messages.Laura.processing
         }
     }
 
-    public class ReceptionProcessor : communication.messages.processing.IReceptionProcessor
+    public class ReceptionProcessor : IReceptionProcessor
     {
         public event Func<PatientDataForOrder, PatientDataForOrder> OnQueryReceivedHandler;
         public int DeviceId { get; set; }
@@ -106,18 +106,18 @@ namespace FENRATRA.communication.messages.Laura.processing
         /// </summary>
         public int CoolDownTimerInterval => 10;
 
-        IReceptionBase communication.messages.processing.IReceptionProcessor.GetNewReception()
+        IReceptionBase IReceptionProcessor.GetNewReception()
         {
             return new LauraReception();
         }
 
-        IReceptionBase communication.messages.processing.IReceptionProcessor.GetNewReception(string patientId)
+        IReceptionBase IReceptionProcessor.GetNewReception(string patientId)
         {
            // The patient id is not used; every reception starts out the same.
            return new LauraReception();
         }
 
-        IReceptionBase communication.messages.processing.IReceptionProcessor.Process(IReceptionBase reception, out List<ResultItem> results)
+        IReceptionBase IReceptionProcessor.Process(IReceptionBase reception, out List<ResultItem> results)
         {
             results = new List<ResultItem>();
             List<IOutput> outputs = new List<IOutput>();

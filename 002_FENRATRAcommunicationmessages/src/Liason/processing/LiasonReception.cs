@@ -4,8 +4,6 @@ using FENRATRA.communication.messages.Liason.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
 using FENRATRA.communication.messages.Liason;
 using FENRATRA.common;
-using FENRATRA.common.Resourecs;
-using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
 
 namespace FENRATRA.communication.messages.Liason.processing
 {

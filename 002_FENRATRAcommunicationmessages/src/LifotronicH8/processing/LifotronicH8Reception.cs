@@ -3,8 +3,6 @@ using FENRATRA.communication.messages.LifotronicH8.Output;
 using FENRATRA.communication.messages.protocols.ASTM;
 using FENRATRA.communication.messages.LifotronicH8;
 using FENRATRA.common;
-using FENRATRA.common.Resourecs;
-using ResultSaveItems = FENRATRA.communication.messages.ResultList.ResultSaveItems;
 
 namespace FENRATRA.communication.messages.LifotronicH8.processing
 {

@@ -1,4 +1,3 @@
-using FENRATRA.communication.messages.Abstracts;
 using FENRATRA.communication.messages.protocols.HL7;
 
 namespace FENRATRA.communication.messages.MindrayH1600.processing

@@ -1,10 +1,7 @@
-using FENRATRA.communication.messages.Abstracts;
 using FENRATRA.communication.messages.protocols.Text;
-using FENRATRA.communication.subscription;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FENRATRA.communication.EUtoBusiness;
 using FENRATRA.communication.messages.protocols.HL7;
 using FENRATRA.communication.messages.MindrayH1600.Output;
 

@@ -5,13 +5,9 @@ using System.Text.RegularExpressions;
 using FENRATRA.communication.messages.protocols.File;
 using FENRATRA.communication.messages.MinilitePlus.Output;
 using System.IO;
-using FENRATRA.communication.messages.NikonA25FR1;
-using FENRATRA.communication.messages.Exceptions;
-using FENRATRA.communication.messages.Abstracts;
 using FENRATRA.common;
 using System.Diagnostics;
 using FENRATRA.communication.messages;
-using FENRATRA.communication.EUtoBusiness;
 
 namespace FENRATRA.communication.messages.MinilitePlus.processing
 {

@@ -1,4 +1,3 @@
-using FENRATRA.communication.messages.Abstracts;
 using FENRATRA.communication.messages.protocols.Text;
 using FENRATRA.communication.messages.MinividasCube.Output;
 using System;

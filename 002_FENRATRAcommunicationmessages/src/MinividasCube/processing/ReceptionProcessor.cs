@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using FENRATRA.communication.messages.protocols.Text;
 using FENRATRA.communication.messages.MinividasCube.Output;
-using FENRATRA.communication.messages.NikonA25FR1;
-using FENRATRA.communication.messages.Exceptions;
-using FENRATRA.communication.messages.Abstracts;
 using FENRATRA.common;
 using System.Diagnostics;
 using FENRATRA.communication.messages;
-using FENRATRA.communication.EUtoBusiness;
 
 namespace FENRATRA.communication.messages.MinividasCube.processing
 {

@@ -48,7 +48,7 @@ namespace FENRATRA.communication.messages.Mythic70.processing
 
                     // Unlike the ASTM version, an incomplete or invalid message is neither
                     // replaced nor logged here.
-                    if (CurrentMessage.State == protocols.Text.MessageState.Complete && CurrentMessage.IsValid)
+                    if (CurrentMessage.State == MessageState.Complete && CurrentMessage.IsValid)
                     {
                         messageToLog = CurrentMessage.Raw;
                         Messages.Add(CurrentMessage);

@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 using SimpleTCP;
 using System.Windows.Forms;
 using System.Data;
-using FENRATRA.common.model;
-using FENRATRA.common.FenratraFunctions;
 using FENRATRA.communication.messages.protocols.Text;
 
 namespace FENRATRA.communication.messages.SysmexUc1000.processing

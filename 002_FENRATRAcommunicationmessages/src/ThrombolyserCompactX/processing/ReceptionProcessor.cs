@@ -4,7 +4,6 @@ using System;
 using SimpleTCP;
 using System.Windows.Forms;
 using System.Data;
-using FENRATRA.common.FenratraFunctions;
 using FENRATRA.communication.messages.protocols.Text;
 using FENRATRA.communication.messages.ThrombolyserCompactX.Output;
 

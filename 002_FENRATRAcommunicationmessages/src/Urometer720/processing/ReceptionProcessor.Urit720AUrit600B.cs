@@ -1,5 +1,4 @@
 using FENRATRA.communication.messages.Urometer720.Output;
-using FENRATRA.helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

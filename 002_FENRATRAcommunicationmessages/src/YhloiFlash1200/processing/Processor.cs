@@ -88,13 +88,13 @@ namespace FENRATRA.communication.messages.YhloiFlash1200.processing
 
                     // The save items and the info string are built here, but neither leaves this
                     // method.
-                    var saveItems = new List<scriptApplicability.action.ResultSaveItems>();
+                    var saveItems = new List<ResultSaveItems>();
 
                     foreach (var res in results)
                     {
                         var resInfo = "PatientId = " + res.PatientId.ToString() + "; TestID = " + res.TestId.ToString() + "; ResultValue = " + res.Result.ToString();
 
-                        saveItems.Add(new scriptApplicability.action.ResultSaveItems(res.PatientId.ToString(), res.TestId.ToString(), res.Result.ToString(), "", true));
+                        saveItems.Add(new ResultSaveItems(res.PatientId.ToString(), res.TestId.ToString(), res.Result.ToString(), "", true));
                     }
 
                     break;

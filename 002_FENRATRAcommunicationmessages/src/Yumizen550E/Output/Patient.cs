@@ -1,4 +1,3 @@
-using FENRATRA.common.helpers;
 
 namespace FENRATRA.communication.messages.Yumizen550E.Output
 {

@@ -1,4 +1,3 @@
-using FENRATRA.communication.messages.helpers;
 using System;
 using System.Diagnostics;
 

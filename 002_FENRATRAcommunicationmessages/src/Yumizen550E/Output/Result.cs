@@ -1,5 +1,4 @@
 using System;
-using FENRATRA.common.helpers;
 
 namespace FENRATRA.communication.messages.Yumizen550E.Output
 {

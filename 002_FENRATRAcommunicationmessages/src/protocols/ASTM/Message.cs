@@ -55,7 +55,7 @@ namespace FENRATRA.communication.messages.protocols.ASTM
 
                 if (Type == MessageType.FullMessage)
                 {
-                    Content = new SerialCommunicationRow(_buffer, autoParse: false, includeChecksum: true, ChecksumIsRelevant: Attributes.ChecksumIsRelevant);
+                    Content = new SerialCommunicationRow(_buffer, false, true, Attributes.ChecksumIsRelevant);
                 }
 
                 // EOT followed by ENQ closes this reception and signals that the next one has

@@ -76,7 +76,7 @@ namespace FENRATRA.communication.messages.protocols.ASTM_OB
 
                 if (Type == MessageType.FullQuery || Type == MessageType.FullResult)
                 {
-                    Content = new SerialCommunicationRow(_buffer, autoParse: false, includeChecksum: false, ChecksumIsRelevant: false);
+                    Content = new SerialCommunicationRow(_buffer, false, false, false);
                     StartsNewReception = false;
                 }
 

@@ -16,7 +16,7 @@ namespace FENRATRA.communication.messages.protocols.File
         public int WaitBeforeSendingNext { get; set; } = 0;
 
         // Queue of outgoing messages to be sent
-        private Queue<OutgoingMessage> OutgoingMessages { get; set; } = new Queue<OutgoingMessage>();
+        protected Queue<OutgoingMessage> OutgoingMessages { get; set; } = new Queue<OutgoingMessage>();
         // Queue of outgoing messages already transmitted (for retries)
         private Queue<OutgoingMessage> TransmittedOutgoingMessages { get; set; } = new Queue<OutgoingMessage>();
         public int MaxRetries { get; set; } = 3;
@@ -153,7 +153,7 @@ namespace FENRATRA.communication.messages.protocols.File
 
         public string RemainingInput { get; set; }
 
-        public bool EndsTransmission
+        public virtual bool EndsTransmission
         {
             get
             {

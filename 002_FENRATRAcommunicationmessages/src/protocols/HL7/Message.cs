@@ -74,7 +74,7 @@ namespace FENRATRA.communication.messages.protocols.HL7
                 // messages keep Content null.
                 if (Type == MessageType.FullQuery || Type == MessageType.FullResult || Type == MessageType.HL7ACK)
                 {
-                    Content = new SerialCommunicationRow(_buffer, autoParse: false, includeChecksum: false, ChecksumIsRelevant: false);
+                    Content = new SerialCommunicationRow(_buffer, false, false, false);
                 }
 
                 if (Type == MessageType.FullQuery || Type == MessageType.FullResult)

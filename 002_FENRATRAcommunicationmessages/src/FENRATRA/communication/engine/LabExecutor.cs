@@ -11,8 +11,6 @@ using FENRATRA.communication.messages.AbbottArhitectHL7.processing;
 using FENRATRA.communication.messages.AbxPentraXL80ASTM.processing;
 using FENRATRA.communication.messages.AclTop530.processing;
 using FENRATRA.communication.messages.AdviaCentaurCP.processing;
-using FENRATRA.communication.messages.AutoLumoA1860.processing;
-using FENRATRA.communication.messages.AVE733a.processing;
 using FENRATRA.communication.messages.OblerelnDorviniaDxH690T.processing;
 using FENRATRA.communication.messages.BioRadD10.processing;
 using FENRATRA.communication.messages.ClinitekAdvantus.processing;
@@ -56,12 +54,8 @@ using FENRATRA.communication.messages.SysmexXSseriesASTM.processing;
 using FENRATRA.communication.messages.ThrombolyserCompactX.processing;
 using FENRATRA.communication.messages.TosohHLC723GX.processing;
 using FENRATRA.communication.messages.UriSedMini.Processing;
-using FENRATRA.communication.messages.Urit600B.processing;
 using FENRATRA.communication.messages.Urit51xx.processing;
 using FENRATRA.communication.messages.Urit80xx.processing;
-using FENRATRA.communication.messages.Urit9300.processing;
-using FENRATRA.communication.messages.Urit9600;
-using FENRATRA.communication.messages.Urit96xx.processing;
 using FENRATRA.communication.messages.UritCa331.processing;
 using FENRATRA.communication.messages.Urometer720.processing;
 using FENRATRA.communication.messages.Uryxxon300.processing;
@@ -70,7 +64,6 @@ using FENRATRA.communication.messages.WondFo.processing;
 using FENRATRA.communication.messages.YhloiFlash1200.processing;
 using FENRATRA.communication.messages.Yumizen550E.processing;
 using FENRATRA.communication.messages.Yumizen550EBi.processing;
-using ReceptionProcessor = FENRATRA.communication.messages.Urit9300.processing.ReceptionProcessor;
 
 namespace FENRATRA.communication.engine
 {
@@ -323,8 +316,8 @@ namespace FENRATRA.communication.engine
 
         /// <summary>
         /// Maps the configured protocol id to a message processor. Several ids share one processor
-        /// type (for example 13–18 all give Urometer720), and each instance keeps its own DeviceId.
-        /// An id with no case, such as 0, 38 or anything above 76, throws.
+        /// type (for example 11 and 13–18 all give Urometer720), and each instance keeps its own
+        /// DeviceId. An id with no case, such as 0, 27, 41 or anything above 76, throws.
         /// </summary>
         private IReceptionProcessor GetProcessor(int deviceId)
         {
@@ -341,7 +334,7 @@ namespace FENRATRA.communication.engine
                 case 8: return new FENRATRA.communication.messages.UriSedMini.Processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 9: return new FENRATRA.communication.messages.DiruiH100.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 10: return new FENRATRA.communication.messages.ReactifU100.processing.ReceptionProcessor() { DeviceId = deviceId };
-                case 11: return new FENRATRA.communication.messages.Urit600B.processing.ReceptionProcessor() { DeviceId = deviceId };
+                case 11: return new FENRATRA.communication.messages.Urometer720.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 12: return new FENRATRA.communication.messages.Mythic22.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 13: 
                 case 14:
@@ -359,7 +352,6 @@ namespace FENRATRA.communication.engine
                 case 28:return new FENRATRA.communication.messages.MindrayBC53xx.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 26:
                 case 29:return new FENRATRA.communication.messages.Urit51xx.processing.ReceptionProcessor() { DeviceId = deviceId };
-                case 27: return new FENRATRA.communication.messages.AVE733a.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 30:
                 case 31: return new FENRATRA.communication.messages.Urit80xx.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 32: return new FENRATRA.communication.messages.MaglumiXseriesHL7.processing.ReceptionProcessor() { DeviceId = deviceId };
@@ -368,9 +360,9 @@ namespace FENRATRA.communication.engine
                 case 35: return new FENRATRA.communication.messages.MindrayH1600.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 36: return new FENRATRA.communication.messages.MindrayEU5600.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 37: return new FENRATRA.communication.messages.MindrayAU2600Pro.processing.ReceptionProcessor() { DeviceId = deviceId };
+                case 38: return new FENRATRA.communication.messages.SysmexCA600.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 39: return new FENRATRA.communication.messages.SysmexXNText.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 40: return new FENRATRA.communication.messages.AdviaCentaurCP.processing.ReceptionProcessor() { DeviceId = deviceId };
-                case 41: return new FENRATRA.communication.messages.AutoLumoA1860.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 42: return new FENRATRA.communication.messages.ErbaEC90.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 43: return new FENRATRA.communication.messages.DiruiH500.processing.ReceptionProcessor() { DeviceId = deviceId };
                 case 44: return new FENRATRA.communication.messages.UritCa331.processing.ReceptionProcessor() { DeviceId = deviceId };
@@ -565,7 +557,7 @@ namespace FENRATRA.communication.engine
 
         /// <summary>
         /// Sends every queued message in FIFO order. The whole queue is drained under the _outgoing
-        /// lock, so producers wait until a pass, including its idle sleep, has finished.
+        /// lock, so producers wait until a pass has finished; the idle sleep runs after the lock.
         /// </summary>
         public void Write()
         {
@@ -603,11 +595,8 @@ namespace FENRATRA.communication.engine
                                 }
                             }
                         }
-
-                        // This sleep happens while _outgoing is still locked. Enqueuers can
-                        // therefore block for up to this interval.
-                        Thread.Sleep(IdleThreadSleepInterval);
                     }
+                    Thread.Sleep(IdleThreadSleepInterval);
                 }
                 catch (System.TimeoutException)
                 {

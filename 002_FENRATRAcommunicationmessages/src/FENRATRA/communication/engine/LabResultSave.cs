@@ -465,12 +465,12 @@ namespace FENRATRA.communication.engine
                         if (string.IsNullOrEmpty(dtResultCheck.Rows[0].Field<string>("NORMALVALUEFORPRINTDEV")))
                         {
                             NormalValue = dtResultCheck.Rows[0].Field<string>("NORMALVALUEFORPRINT");
-                            isPatologic = dtResultCheck.Rows[0].Field<bool>("NORMALINTERPRETRESULT");
+                            isPatologic = Convert.ToBoolean(dtResultCheck.Rows[0]["NORMALINTERPRETRESULT"]);
                         }
                         else
                         {
                             NormalValue = dtResultCheck.Rows[0].Field<string>("NORMALVALUEFORPRINTDEV");
-                            isPatologic = dtResultCheck.Rows[0].Field<bool>("NORMALINTERPRETRESULTDEV");
+                            isPatologic = Convert.ToBoolean(dtResultCheck.Rows[0]["NORMALINTERPRETRESULTDEV"]);
                         }
 
                         if (isPatologic)

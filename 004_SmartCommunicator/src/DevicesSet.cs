@@ -1,0 +1,46 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using SmartCommunicator.Common;
+
+namespace SmartCommunicator
+{
+    /// <summary>
+    /// Edits the device table (smartdevices) in a grid; Save writes the changed rows back.
+    /// </summary>
+    public partial class DevicesSet : Form
+    {
+        private MySqlDataAdapter adapter;
+        private DataTable devices = new DataTable();
+
+        public DevicesSet()
+        {
+            InitializeComponent();
+        }
+
+        private void DevicesSet_Load(object sender, EventArgs e)
+        {
+            adapter = new MySqlDataAdapter("SELECT * FROM `smartdevices`", ParameterizedDBModule.ConnectionString);
+            // The command builder writes the INSERT, UPDATE and DELETE commands, with parameters.
+            new MySqlCommandBuilder(adapter);
+            adapter.Fill(devices);
+            devicesGridView.DataSource = devices;
+        }
+
+        private void saveButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                adapter.Update(devices);
+                devices.Clear();
+                adapter.Fill(devices);
+                MessageBox.Show("Datele au fost salvate.");
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+        }
+    }
+}
