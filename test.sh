@@ -12,7 +12,7 @@ if ! dotnet build FENRATRA.sln -c Release; then
     exit 1
 fi
 
-packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+packages=$(dotnet nuget locals global-packages -l | sed -n 's/^global-packages: *//p')
 log=$(mktemp)
 set +e
 xvfb-run -a mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \

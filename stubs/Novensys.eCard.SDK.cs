@@ -44,19 +44,19 @@ namespace Novensys.eCard.SDK.Entities.SmartCard
 
     public class DeviceData
     {
-        public CampCard NumarCard { get; set; } = new CampCard();
+        public CampCard NumarCard { get; } = new CampCard();
     }
 
     public class DateAdministrative
     {
-        public CampCard NumarAsigurat { get; set; } = new CampCard();
+        public CampCard NumarAsigurat { get; } = new CampCard();
     }
 
     public class DateIdentificare
     {
-        public CampCard CNP { get; set; } = new CampCard();
-        public CampCard Nume { get; set; } = new CampCard();
-        public CampCard Prenume { get; set; } = new CampCard();
+        public CampCard CNP { get; } = new CampCard();
+        public CampCard Nume { get; } = new CampCard();
+        public CampCard Prenume { get; } = new CampCard();
     }
 
     /// <summary>
@@ -176,7 +176,10 @@ namespace Novensys.eCard.SDK
         internal static string AdresaUM { get; private set; }
 
         /// <summary>The card in the reader, or null when the reader is empty.</summary>
-        internal static Card Card { get; private set; } = new Card("1234567890", "1800101221144", "1800101221144", "POPESCU", "ION", "1234");
+        internal static Card Card { get; private set; } = new Card
+        {
+            NumarCard = "1234567890", NumarAsigurat = "1800101221144", CNP = "1800101221144", Nume = "POPESCU", Prenume = "ION", Pin = "1234"
+        };
 
         public static ISesiuneCard StartSesiuneNoua()
         {
@@ -203,7 +206,7 @@ namespace Novensys.eCard.SDK
         /// </summary>
         public static void IntroduceCard(string numarCard, string numarAsigurat, string cnp, string nume, string prenume, string pin)
         {
-            Card = new Card(numarCard, numarAsigurat, cnp, nume, prenume, pin);
+            Card = new Card { NumarCard = numarCard, NumarAsigurat = numarAsigurat, CNP = cnp, Nume = nume, Prenume = prenume, Pin = pin };
             Anunta(StareCardInTerminal.Prezent);
         }
 
@@ -243,23 +246,8 @@ namespace Novensys.eCard.SDK
     /// </summary>
     internal class Card
     {
-        public Card(string numarCard, string numarAsigurat, string cnp, string nume, string prenume, string pin)
-        {
-            NumarCard = numarCard;
-            NumarAsigurat = numarAsigurat;
-            CNP = cnp;
-            Nume = nume;
-            Prenume = prenume;
-            Pin = pin;
-        }
-
-        public string NumarCard { get; }
-        public string NumarAsigurat { get; }
-        public string CNP { get; }
-        public string Nume { get; }
-        public string Prenume { get; }
-        public string Pin { get; set; }
-        public bool Activat { get; set; }
+        public string NumarCard, NumarAsigurat, CNP, Nume, Prenume, Pin;
+        public bool Activat;
     }
 
     internal class SesiuneCard : ISesiuneCard

@@ -3,6 +3,9 @@ using FENRATRA.common;
 using FENRATRA.Model;
 using MySql.Data.MySqlClient;
 
+// The program's parts share process-wide statics (current device, connection settings): one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FENRATRA.Tests
 {
     /// <summary>

@@ -41,13 +41,26 @@ namespace FENRATRA.Tests
         public List<ResultItem> Results { get; } = new List<ResultItem>();
 
         /// <summary>
-        /// Reads data/&lt;file&gt;: one write per line, with &lt;STX&gt;-style names for control characters.
+        /// Reads data/&lt;file&gt;: one write per line, with &lt;STX&gt;-style names for control characters;
+        /// lines that start with "## " are the sample's expectations, not writes.
         /// </summary>
         public static string[] Load(string file)
         {
+            return Lines(file).Where(l => !l.StartsWith("## ")).Select(Unescape).ToArray();
+        }
+
+        /// <summary>
+        /// The values of the sample's "## key value" lines, in order.
+        /// </summary>
+        public static List<string> Expectations(string file, string key)
+        {
+            return Lines(file).Where(l => l.StartsWith("## " + key + " ")).Select(l => l.Substring(key.Length + 4)).ToList();
+        }
+
+        private static string[] Lines(string file)
+        {
             return System.IO.File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file))
-                .Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(Unescape).ToArray();
+                .Replace("\r", "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static string Unescape(string text)

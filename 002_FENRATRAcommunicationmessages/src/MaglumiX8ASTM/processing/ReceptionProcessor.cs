@@ -115,18 +115,6 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM.processing
                                 // The test code is the fourth '^' component of field 2. For
                                 // example, "^^^TSH" gives "TSH".
                                 string[] testCodes = splittedMessageheader[2].Split('^');
-                                // Each R record adds two items to results, first through the
-                                // initializer and then through the constructor that also carries
-                                // DeviceId.
-                                results.Add(
-                                    new ResultItem()
-                                    {
-                                        PatientId = patientIdNubmer,
-                                        TestId = testCodes[3],
-                                        Result = splittedMessageheader[3],
-                                        MeasuremenetUnit = splittedMessageheader[4]
-                                    }
-                                );
                                 results.Add(new ResultItem(patientIdNubmer, testCodes[3], splittedMessageheader[3], "", splittedMessageheader[4], DeviceId));
                             }
                         }
