@@ -1,8 +1,9 @@
 // Stands in for the Novensys eCard SDK (the reader SDK of the Romanian health-insurance card),
-// which no package registry serves: the members that FENRATRA.common's ECardOperations and
-// eCardPassword use. It plays one reader without a keyboard, holding one card whose data and PIN
-// are kept in memory; the PIN is asked through UserInputRequired, and the state events fire when
-// the card, the authentication or the link to the management unit (UM) changes state.
+// which no package registry serves: the members that FENRATRA.common's ECardOperations uses. It
+// plays one reader without a keyboard with one card inserted, whose data and PIN are kept in
+// memory; the PIN is asked through UserInputRequired (ECardOperations answers it with the
+// eCardPassword dialog), and the state events fire when the authentication or the link to the
+// management unit (UM) changes state.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -94,7 +95,6 @@ namespace Novensys.eCard.SDK
     public enum CoduriRaspunsOperatieCard
     {
         Reusit = 0,
-        CardAbsent,
         PinIncorect,
         OperatieAnulata,
         TokenInvalid,
@@ -119,7 +119,6 @@ namespace Novensys.eCard.SDK
                 switch (cod)
                 {
                     case CoduriRaspunsOperatieCard.Reusit: return "Operatie reusita.";
-                    case CoduriRaspunsOperatieCard.CardAbsent: return "Nu exista card in terminal.";
                     case CoduriRaspunsOperatieCard.PinIncorect: return "PIN incorect.";
                     case CoduriRaspunsOperatieCard.OperatieAnulata: return "Operatie anulata.";
                     case CoduriRaspunsOperatieCard.TokenInvalid: return "Token invalid.";
@@ -165,30 +164,22 @@ namespace Novensys.eCard.SDK
     }
 
     /// <summary>
-    /// The one reader and the card in it. A session started here follows that reader.
+    /// The one reader, without a keyboard, and the card that stays in it.
     /// </summary>
     public static class ManagerSesiuniCard
     {
         internal const string NumeTerminal = "eCard Terminal 0";
 
-        private static readonly List<SesiuneCard> _sesiuni = new List<SesiuneCard>();
-
         internal static string AdresaUM { get; private set; }
 
-        /// <summary>The card in the reader, or null when the reader is empty.</summary>
-        internal static Card Card { get; private set; } = new Card
+        internal static readonly Card Card = new Card
         {
             NumarCard = "1234567890", NumarAsigurat = "1800101221144", CNP = "1800101221144", Nume = "POPESCU", Prenume = "ION", Pin = "1234"
         };
 
         public static ISesiuneCard StartSesiuneNoua()
         {
-            var sesiune = new SesiuneCard();
-            lock (_sesiuni)
-            {
-                _sesiuni.Add(sesiune);
-            }
-            return sesiune;
+            return new SesiuneCard();
         }
 
         public static void SetAdresaUnitateManagement(string adresa, int port)
@@ -199,45 +190,6 @@ namespace Novensys.eCard.SDK
         public static string[] GetSupportedTerminalNames()
         {
             return new[] { NumeTerminal };
-        }
-
-        /// <summary>
-        /// Puts a card into the reader (what the user does by hand); every open session is told.
-        /// </summary>
-        public static void IntroduceCard(string numarCard, string numarAsigurat, string cnp, string nume, string prenume, string pin)
-        {
-            Card = new Card { NumarCard = numarCard, NumarAsigurat = numarAsigurat, CNP = cnp, Nume = nume, Prenume = prenume, Pin = pin };
-            Anunta(StareCardInTerminal.Prezent);
-        }
-
-        /// <summary>
-        /// Takes the card out of the reader; every open session is told.
-        /// </summary>
-        public static void ScoateCard()
-        {
-            Card = null;
-            Anunta(StareCardInTerminal.Absent);
-        }
-
-        internal static void Inchide(SesiuneCard sesiune)
-        {
-            lock (_sesiuni)
-            {
-                _sesiuni.Remove(sesiune);
-            }
-        }
-
-        private static void Anunta(StareCardInTerminal stare)
-        {
-            SesiuneCard[] sesiuni;
-            lock (_sesiuni)
-            {
-                sesiuni = _sesiuni.ToArray();
-            }
-            foreach (var sesiune in sesiuni)
-            {
-                sesiune.CardSchimbat(stare);
-            }
         }
     }
 
@@ -260,7 +212,16 @@ namespace Novensys.eCard.SDK
         public bool TerminalConectat => true;
         public bool TerminalCuTastatura => false;
 
-        public event Action<StareCardInTerminal> StareCardInTerminalSchimbata;
+        /// <summary>
+        /// The card is in the reader before anyone watches it and stays there: each new subscriber is
+        /// told at once that it is present, and no change follows.
+        /// </summary>
+        public event Action<StareCardInTerminal> StareCardInTerminalSchimbata
+        {
+            add { value(StareCardInTerminal.Prezent); }
+            remove { }
+        }
+
         public event Action<StariAutentificare> StareAutentificareSchimbata;
         public event Action<StareComunicatieCuUM> StareComunicatieCuUMSchimbata;
         public event EventHandler<ReadCardTextEventArgs> UserInputRequired;
@@ -278,13 +239,10 @@ namespace Novensys.eCard.SDK
         /// </summary>
         public CoduriRaspunsOperatieCard SchimbaPIN(string token)
         {
-            Card card = ManagerSesiuniCard.Card;
-            if (card == null)
-                return CoduriRaspunsOperatieCard.CardAbsent;
             if (token == null || token != _token)
                 return CoduriRaspunsOperatieCard.TokenInvalid;
 
-            CoduriRaspunsOperatieCard cod = Autentifica(card);
+            CoduriRaspunsOperatieCard cod = Autentifica();
             if (cod != CoduriRaspunsOperatieCard.Reusit)
                 return cod;
 
@@ -292,7 +250,7 @@ namespace Novensys.eCard.SDK
             if (string.IsNullOrEmpty(pinNou))
                 return CoduriRaspunsOperatieCard.OperatieAnulata;
 
-            card.Pin = pinNou;
+            ManagerSesiuniCard.Card.Pin = pinNou;
             return CoduriRaspunsOperatieCard.Reusit;
         }
 
@@ -301,31 +259,26 @@ namespace Novensys.eCard.SDK
         /// </summary>
         public CoduriRaspunsOperatieCard ActiveazaCard(string token)
         {
-            Card card = ManagerSesiuniCard.Card;
-            if (card == null)
-                return CoduriRaspunsOperatieCard.CardAbsent;
             if (token == null || token != _token)
                 return CoduriRaspunsOperatieCard.TokenInvalid;
-            if (card.Activat)
+            if (ManagerSesiuniCard.Card.Activat)
                 return CoduriRaspunsOperatieCard.CardDejaActivat;
 
-            CoduriRaspunsOperatieCard cod = Autentifica(card);
+            CoduriRaspunsOperatieCard cod = Autentifica();
             if (cod == CoduriRaspunsOperatieCard.Reusit)
-                card.Activat = true;
+                ManagerSesiuniCard.Card.Activat = true;
             return cod;
         }
 
         /// <summary>
         /// Returns 0 and the asked-for groups that this card holds; the other groups are listed in
-        /// erori. A non-zero result is a CoduriRaspunsOperatieCard.
+        /// erori.
         /// </summary>
         public int CitesteDate(string token, List<CoduriCampuriCard> campuri, out CardData date, out Dictionary<CoduriCampuriCard, CoduriRaspunsOperatieCamp> erori)
         {
+            Card card = ManagerSesiuniCard.Card;
             date = new CardData();
             erori = new Dictionary<CoduriCampuriCard, CoduriRaspunsOperatieCamp>();
-            Card card = ManagerSesiuniCard.Card;
-            if (card == null)
-                return (int)CoduriRaspunsOperatieCard.CardAbsent;
 
             date.DeviceData = new DeviceData { NumarCard = { Valoare = card.NumarCard } };
             foreach (CoduriCampuriCard camp in campuri)
@@ -353,45 +306,36 @@ namespace Novensys.eCard.SDK
 
         /// <summary>
         /// Connects to the management unit and returns a token for this card and contract; throws
-        /// when no card is in the reader or the management unit's address is not set.
+        /// when the management unit's address is not set.
         /// </summary>
         public string ObtineToken(string cif, IdentificatorDrepturi identificator)
         {
-            Card card = ManagerSesiuniCard.Card;
-            if (card == null)
-                throw new InvalidOperationException("Nu exista card in terminal.");
             if (ManagerSesiuniCard.AdresaUM == null)
                 throw new InvalidOperationException("Adresa unitatii de management nu este setata.");
 
             SetStareComunicatie(StareComunicatieCuUM.Conectat);
-            string sursa = string.Join("|", ManagerSesiuniCard.AdresaUM, card.NumarCard, cif, identificator.NumarContract,
+            string sursa = string.Join("|", ManagerSesiuniCard.AdresaUM, ManagerSesiuniCard.Card.NumarCard, cif, identificator.NumarContract,
                 identificator.DataContract.ToString("yyyy-MM-dd"), identificator.CasaAsigurare, identificator.TipFurnizor, identificator.CUI);
             _token = Convert.ToBase64String(ComputeHash(Encoding.UTF8.GetBytes(sursa)));
             return _token;
         }
 
         /// <summary>
-        /// Ends the session: the token is dropped and the session no longer follows the reader.
+        /// Ends the card session: the token is dropped and the link to the management unit closed.
         /// </summary>
         public void Stop()
         {
             _token = null;
             SetStareAutentificare(StariAutentificare.Neautentificat);
             SetStareComunicatie(StareComunicatieCuUM.Deconectat);
-            ManagerSesiuniCard.Inchide(this);
         }
 
-        internal void CardSchimbat(StareCardInTerminal stare)
-        {
-            StareCardInTerminalSchimbata?.Invoke(stare);
-        }
-
-        private CoduriRaspunsOperatieCard Autentifica(Card card)
+        private CoduriRaspunsOperatieCard Autentifica()
         {
             string pin = CerePin("Introduceti PIN-ul cardului");
             if (pin == null)
                 return CoduriRaspunsOperatieCard.OperatieAnulata;
-            if (pin != card.Pin)
+            if (pin != ManagerSesiuniCard.Card.Pin)
             {
                 SetStareAutentificare(StariAutentificare.Esuat);
                 return CoduriRaspunsOperatieCard.PinIncorect;

@@ -156,20 +156,21 @@ namespace FENRATRA.common
 
         public static string ConnectToService(string server)
         {
-            SesiuneCard.StareCardInTerminalSchimbata += SesiuneCard_StareCardInTerminalSchimbata;
-            CardReader = SesiuneCard.TerminalCurent.ToString();
-            IsCardReaderPresent = SesiuneCard.TerminalConectat;
-            CardReaderHasKeyBoard = SesiuneCard.TerminalCuTastatura;
-            SesiuneCard.StareAutentificareSchimbata += SesiuneCard_StareAutentificareSchimbata;
-            SesiuneCard.StareComunicatieCuUMSchimbata += SesiuneCard_StareComunicatieCuUMSchimbata;
-
             if (server != Server)
             {
                 ManagerSesiuniCard.SetAdresaUnitateManagement(server, 443);
                 Server = server;
                 _sesiuneCard = null;
+                // The events go to the new session, the one used from here on.
+                SesiuneCard.StareCardInTerminalSchimbata += SesiuneCard_StareCardInTerminalSchimbata;
+                SesiuneCard.StareAutentificareSchimbata += SesiuneCard_StareAutentificareSchimbata;
+                SesiuneCard.StareComunicatieCuUMSchimbata += SesiuneCard_StareComunicatieCuUMSchimbata;
                 Token = GetToken(SesiuneCard);
             }
+
+            CardReader = SesiuneCard.TerminalCurent.ToString();
+            IsCardReaderPresent = SesiuneCard.TerminalConectat;
+            CardReaderHasKeyBoard = SesiuneCard.TerminalCuTastatura;
 
             var readers = ManagerSesiuniCard.GetSupportedTerminalNames();
 

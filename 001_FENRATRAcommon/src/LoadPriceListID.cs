@@ -67,7 +67,7 @@ namespace FENRATRA.common
                 }
                 else
                 {
-                    SQLQuery = "SELECT `VALUE` FROM `fcardprocent` WHERE `CARDSETID` = '" + CardPackID.ToString() + "' AND `PRICELISTID` <= '" + personPriceListID.ToString() + "' LIMIT 1";
+                    SQLQuery = "SELECT `VALUE` FROM `fcardprocent` WHERE `CARDSETID` = '" + CardPackID.ToString() + "' AND `PRICELISTID` = '" + personPriceListID.ToString() + "' LIMIT 1";
                     OutPutData = DBModule.ExecuteQuery(SQLQuery);
                     if (OutPutData.Rows.Count > 0)
                     {
@@ -84,7 +84,7 @@ namespace FENRATRA.common
                 }
                 else
                 {
-                    SQLQuery = "SELECT `VALUE` FROM `fcardprocent` WHERE `CARDSETID` = '" + CardPackID.ToString() + "' AND `PRICELISTID` <= '" + companyPriceListID.ToString() + "' LIMIT 1";
+                    SQLQuery = "SELECT `VALUE` FROM `fcardprocent` WHERE `CARDSETID` = '" + CardPackID.ToString() + "' AND `PRICELISTID` = '" + companyPriceListID.ToString() + "' LIMIT 1";
                     OutPutData = DBModule.ExecuteQuery(SQLQuery);
                     if (OutPutData.Rows.Count > 0)
                     {

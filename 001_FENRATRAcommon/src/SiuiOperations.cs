@@ -17,8 +17,8 @@ namespace FENRATRA.common
     {
         private static X509Certificate2 _userCertificate;
         /// <summary>
-        /// The first read opens a certificate-picker dialog, and the chosen certificate is cached
-        /// for the rest of the process. This has to run on a UI thread.
+        /// Unless a certificate was set, the first read opens a certificate-picker dialog, and the
+        /// chosen certificate is cached for the rest of the process. This has to run on a UI thread.
         /// </summary>
         public static X509Certificate2 UserCertificate
         {
@@ -30,6 +30,10 @@ namespace FENRATRA.common
                 }
 
                 return _userCertificate;
+            }
+            set
+            {
+                _userCertificate = value;
             }
         }
 

@@ -114,7 +114,7 @@ namespace FENRATRA.common
 
         public static double MDRD_CONV(string creatinine, int age, string psex, bool isAfro)
         {
-            double iRFG = 175 * Math.Pow( Convert.ToDouble(creatinine), -1.154) * Math.Pow(Convert.ToDouble(age), -0.742);
+            double iRFG = 175 * Math.Pow( Convert.ToDouble(creatinine), -1.154) * Math.Pow(Convert.ToDouble(age), -0.203);
 
             if (psex == "F")
             {

@@ -68,7 +68,7 @@ namespace FENRATRA.Tests
             var codes = new Dictionary<string, char>
             {
                 { "STX", '\x02' }, { "ETX", '\x03' }, { "EOT", '\x04' }, { "ENQ", '\x05' }, { "ACK", '\x06' },
-                { "LF", '\n' }, { "VT", '\x0B' }, { "CR", '\r' }, { "NAK", '\x15' }, { "ETB", '\x17' }, { "FS", '\x1C' }
+                { "LF", '\n' }, { "VT", '\x0B' }, { "CR", '\r' }, { "NAK", '\x15' }, { "ETB", '\x17' }, { "SUB", '\x1A' }, { "FS", '\x1C' }
             };
             return Regex.Replace(text, "<(" + string.Join("|", codes.Keys) + ")>", m => codes[m.Groups[1].Value].ToString());
         }

@@ -8,7 +8,7 @@ namespace FENRATRA.Tests
     /// <summary>
     /// One analyser sample per protocol id, fed write by write through the processor that
     /// LabExecutor.GetProcessor returns for that id. Each file under data/protocols holds its writes
-    /// and its expectations: "## ids", "## results" (every result as patientId/testCode=value),
+    /// and its expectations: "## ids", "## results" (every result as patientId/testCode=value, the value being the qualitative one where a result has no other),
     /// "## sent" (what the host answers while receiving) and one "## queued" line for each reply the
     /// processor queues (text the reply contains).
     /// </summary>
@@ -29,7 +29,7 @@ namespace FENRATRA.Tests
         {
             var driver = new ProtocolDriver(protocolId).Feed(ProtocolDriver.Load(file));
 
-            var results = driver.Results.Select(r => $"{r.PatientId}/{r.TestId}={r.Result}");
+            var results = driver.Results.Select(r => $"{r.PatientId}/{r.TestId}={(string.IsNullOrEmpty(r.Result) ? r.ResultQuali : r.Result)}");
             Assert.Equal(ProtocolDriver.Expectations(file, "results").Single().Split(' ').OrderBy(r => r), results.OrderBy(r => r));
             Assert.Equal(ProtocolDriver.Unescape(ProtocolDriver.Expectations(file, "sent").SingleOrDefault() ?? ""), string.Concat(driver.Sent));
             var queued = ProtocolDriver.Expectations(file, "queued");

@@ -43,9 +43,9 @@ namespace FENRATRA.communication.messages.ErbaEC90
                 string[] parts = Message.Split(fieldDelimiter);
                 IOutput b = new OutputBase();
                 string head = parts[0];
-                // Only heads of up to three characters starting with a digit are read. The record
-                // type is taken as the single character after the digit.
-                if (head.Length <= 3 && Regex.IsMatch(head, @"\d[H,L,P,OBR,OBX,C,Q]"))
+                // The head is a frame digit and the record type, which is one letter or, for
+                // OBR and OBX, three ("3OBR").
+                if (head.Length <= 4 && Regex.IsMatch(head, @"\d[H,L,P,OBR,OBX,C,Q]"))
                 {
                     b.Sequence = Convert.ToInt32(head[0].ToString());
                     // The sequence is one digit, so only 8 and 9 are rejected here.
@@ -53,7 +53,7 @@ namespace FENRATRA.communication.messages.ErbaEC90
                     {
                         throw new NotSupportedException("Sequence must be 1 through 7!");
                     }
-                    b.RecordTypeId = head[1].ToString();
+                    b.RecordTypeId = head.Substring(1);
                 }
 
                 // When the head does not match, the result keeps Sequence 0 and a null

@@ -149,6 +149,7 @@ namespace FENRATRA.communication.messages.DocUReaderText.processing
                     IsPathologic = false,
                     ManufacturerDefinedTestCode = pr.Groups[1].Value,
                     ResultValue = pr.Groups[2].Value,
+                    ResultQuantitativeValue = "",
                 });
             }
 

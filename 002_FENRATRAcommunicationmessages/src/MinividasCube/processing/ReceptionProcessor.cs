@@ -51,9 +51,16 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
 
                  // Each message is split on line feeds so every row is handled on its own.
                  var splitMsg = message.Split(new string[] { '\n'.ToString() }, StringSplitOptions.None);
+                 // The header row names the column that holds the patient id.
+                 var patientColumn = -1;
 
                  foreach (var half in splitMsg)
                  {
+                     if (half.Contains("\"patientIdentifier\""))
+                     {
+                         patientColumn = Array.FindIndex(half.Split(','), c => c.Contains("\"patientIdentifier\""));
+                     }
+
                      // Only rows that contain a comma and are not the header row (the one holding
                      // "patientIdentifier") are read as results.
                      if (!(!half.Contains("\"patientIdentifier\"") && half.Contains(",")))
@@ -85,7 +92,7 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
                      {
                          resMU = starr[9];
                      }
-                     resultsList.Add(new ResultItem(resultItem, result, resMU, resLimit, date, DeviceId));
+                     resultsList.Add(new ResultItem(starr[patientColumn].Replace("\"", ""), resultItem, result, resLimit, resMU, DeviceId));
                  }
              }));
 

@@ -53,7 +53,7 @@ namespace FENRATRA.communication.messages.SysmexUc1000.processing
                 interpretedResult = "NORMAL";
             } 
 
-            if (str.Substring(1, 0) == "0") {
+            if (str.Substring(0, 1) == "0") {
                 value.txtVal = interpretedResult;
                 value.numVal = "";
             } 

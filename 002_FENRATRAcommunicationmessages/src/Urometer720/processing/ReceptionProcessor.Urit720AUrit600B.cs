@@ -162,7 +162,8 @@ namespace FENRATRA.communication.messages.Urometer720.processing
                 {
                     IsPathologic = false,
                     ManufacturerDefinedTestCode = match.Groups[1].Value,
-                    ResultValue = match.Groups[2].Value
+                    ResultValue = match.Groups[2].Value,
+                    ResultQuantitativeValue = ""
                 });
             }
 

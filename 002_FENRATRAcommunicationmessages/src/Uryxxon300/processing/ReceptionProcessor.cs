@@ -172,7 +172,8 @@ namespace FENRATRA.communication.messages.Uryxxon300.processing
                 {
                     IsPathologic = false,
                     ManufacturerDefinedTestCode = m.Groups[1].Value,
-                    ResultValue = m.Groups[2].Value
+                    ResultValue = m.Groups[2].Value,
+                    ResultQuantitativeValue = ""
                 });
             }
 
