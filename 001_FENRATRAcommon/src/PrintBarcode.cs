@@ -169,19 +169,20 @@ namespace FENRATRA.common
             dataToWrite = "CLS" + LF;
             port.Write(dataToWrite);                    //Clear buffer prepare for printing
             dataToWrite = "BARCODE 100,20,\"";
-            if (parameters.barCodeType == "Code128") { dataToWrite += "128\","; }
-            else if (parameters.barCodeType == "Code39 Standard") { dataToWrite += "39\","; }
-            else if (parameters.barCodeType == "Code39 Check digit") { dataToWrite += "39C\","; }
-            else if (parameters.barCodeType == "EAN8") { dataToWrite += "EAN8\","; }
-            else if (parameters.barCodeType == "Interleaved 2/5") { dataToWrite += "25\","; }
-            else if (parameters.barCodeType == "Codabar") { dataToWrite += "CODA\","; }
+            // Only some type codes are followed by a comma, so the field list differs by type.
+            if (parameters.barCodeType == "Code128") { dataToWrite += "128,"; }
+            else if (parameters.barCodeType == "Code39 Standard") { dataToWrite += "39"; }
+            else if (parameters.barCodeType == "Code39 Check digit") { dataToWrite += "39C,"; }
+            else if (parameters.barCodeType == "EAN8") { dataToWrite += "EAN8,"; }
+            else if (parameters.barCodeType == "Interleaved 2/5") { dataToWrite += "25"; }
+            else if (parameters.barCodeType == "Codabar") { dataToWrite += "CODA"; }
             dataToWrite += parameters.height + ",0,0," + parameters.wideBar + ",2," + "\"" + parameters.BarcodeId + "\"" + LF;
             port.Write(dataToWrite);                    //Bar code 
             int barCodeEndY = parameters.height + 5;
 
             // This TEXT line is written twice, here and again after IDEndY is computed. The text
             // positions come from the same font size table as the serial label.
-            dataToWrite = "TEXT 100," + barCodeEndY + ",\"" + parameters.IDHeight + "\"," + "0,1,1," + "\"" + parameters.BarcodeId + "\"" + LF;
+            dataToWrite = "TEXT 100," + barCodeEndY + "\"" + parameters.IDHeight + "\"" + "0,1,1," + "\"" + parameters.BarcodeId + "\"" + LF;
             port.Write(dataToWrite);
             int IDEndY = 0;
             if (parameters.IDHeight == 1) { IDEndY = barCodeEndY + 16; }
@@ -191,7 +192,7 @@ namespace FENRATRA.common
             else if (parameters.IDHeight == 5) { IDEndY = barCodeEndY + 54; }
             port.Write(dataToWrite);                    //Patient code
 
-            dataToWrite = "TEXT 30," + IDEndY + ",\"" + parameters.nameHeight + "\"," + "0,1,1," + "\"" + parameters.Name + "\"" + LF;
+            dataToWrite = "TEXT 30," + IDEndY + "\"" + parameters.nameHeight + "\"" + "0,1,1," + "\"" + parameters.Name + "\"" + LF;
             port.Write(dataToWrite);                    //Patient name/note
 
             int nameEndY = 0;
@@ -200,7 +201,7 @@ namespace FENRATRA.common
             else if (parameters.nameHeight == 3) { nameEndY = IDEndY + 24; }
             else if (parameters.nameHeight == 4) { nameEndY = IDEndY + 28; }
             else if (parameters.nameHeight == 5) { nameEndY = IDEndY + 54; }
-            dataToWrite = "TEXT 30," + nameEndY + ",\"" + parameters.consHeight + "\",0,1,1," + "\"" + parameters.Consumable + "\"" + LF;
+            dataToWrite = "TEXT 30," + nameEndY + "\"" + parameters.consHeight + "\"0,1,1," + "\"" + parameters.Consumable + "\"" + LF;
             port.Write(dataToWrite);                    //Consumable          
             // The PRINT arguments are in the order set count, then Copies.
             dataToWrite = "PRINT 1," + parameters.Copies + LF;   //print quantity
