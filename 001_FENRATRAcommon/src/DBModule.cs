@@ -16,6 +16,14 @@ namespace FENRATRA.common
         private static string webpassword = System.Configuration.ConfigurationManager.AppSettings["WebDbPassword"];
         private static string webdatabase = System.Configuration.ConfigurationManager.AppSettings["WebDbName"];
 
+        /// <summary>
+        /// The laboratory database's connection, as ExecuteScript opens it, for data adapters.
+        /// </summary>
+        public static string ConnectionString
+        {
+            get { return "server=" + server + ";user id=" + username + ";password=" + password + ";database=" + database; }
+        }
+
         public static DataTable ExecuteSmartLabsQuery(string sqlSelect)
         {
             string server = SLDBdataManager.databaseconnect.Host;
@@ -47,7 +55,7 @@ namespace FENRATRA.common
         }
 
 
-        public static DataTable ExecuteQuery(string sqlSelect)
+        public static DataTable ExecuteQuery(string sqlSelect, params MySqlParameter[] parameters)
         {
             MySqlConnection conn = new MySqlConnection();
             MySqlCommand command = new MySqlCommand();
@@ -62,6 +70,7 @@ namespace FENRATRA.common
 
             command.Connection = conn;
             command.CommandText = sqlSelect;
+            command.Parameters.AddRange(parameters);
 
             MySqlDataReader dataReader = command.ExecuteReader();
 
@@ -73,17 +82,18 @@ namespace FENRATRA.common
         }
 
 
-        public static string ExecuteScript(string sqlScript)
+        public static string ExecuteScript(string sqlScript, params MySqlParameter[] parameters)
         {
-            return ExecuteScript(sqlScript, out long dummy);
+            return ExecuteScript(sqlScript, out long dummy, parameters);
         }
-        public static string ExecuteScript(string sqlScript, out long lastInsertedId)
+        public static string ExecuteScript(string sqlScript, out long lastInsertedId, params MySqlParameter[] parameters)
         {
             MySqlConnection conn = new MySqlConnection();
             conn.ConnectionString = "server=" + server + ";user id=" + username + ";password=" + password + ";database=" + database;
             conn.Open();
             MySqlCommand command = conn.CreateCommand();
             command.CommandText = sqlScript;
+            command.Parameters.AddRange(parameters);
 
             try
             {
@@ -102,7 +112,7 @@ namespace FENRATRA.common
             }
         }
 
-        public static DataTable ExecuteWebQuery(string sqlSelect)
+        public static DataTable ExecuteWebQuery(string sqlSelect, params MySqlParameter[] parameters)
         {
             MySqlConnection conn = new MySqlConnection();
             MySqlCommand command = new MySqlCommand();
@@ -119,6 +129,7 @@ namespace FENRATRA.common
 
                 command.Connection = conn;
                 command.CommandText = sqlSelect;
+                command.Parameters.AddRange(parameters);
 
                 MySqlDataReader dataReader = command.ExecuteReader();
 
@@ -169,17 +180,18 @@ namespace FENRATRA.common
             }
         }
 
-        public static string ExecuteWebScript(string sqlScript)
+        public static string ExecuteWebScript(string sqlScript, params MySqlParameter[] parameters)
         {
-            return ExecuteWebScript(sqlScript, out long dummy);
+            return ExecuteWebScript(sqlScript, out long dummy, parameters);
         }
-        public static string ExecuteWebScript(string sqlScript, out long lastInsertedId)
+        public static string ExecuteWebScript(string sqlScript, out long lastInsertedId, params MySqlParameter[] parameters)
         {
             MySqlConnection conn = new MySqlConnection();
             conn.ConnectionString = "server=" + webserver + ";user id=" + webusername + ";password=" + webpassword + ";database=" + webdatabase;
             conn.Open();
             MySqlCommand command = conn.CreateCommand();
             command.CommandText = sqlScript;
+            command.Parameters.AddRange(parameters);
 
             try
             {

@@ -1,7 +1,7 @@
+using FENRATRA.common;
 using System;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
-using SmartCommunicator.Common;
 
 namespace SmartCommunicator
 {
@@ -25,12 +25,12 @@ namespace SmartCommunicator
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            string resault = ParameterizedDBModule.ExecuteWebScript("INSERT INTO `bugtaskdetails` (`TASKID`, `DETAIL`, `DATEOF`) VALUES (@taskId, @detail, NOW())",
+            string resault = DBModule.ExecuteWebScript("INSERT INTO `bugtaskdetails` (`TASKID`, `DETAIL`, `DATEOF`) VALUES (@taskId, @detail, NOW())",
                 new MySqlParameter("@taskId", TaskId),
                 new MySqlParameter("@detail", detailTextBox.Text));
             if (resault == null)
             {
-                resault = ParameterizedDBModule.ExecuteWebScript("UPDATE `bugTasks` SET `STATUS` = @status WHERE `ID` = @taskId",
+                resault = DBModule.ExecuteWebScript("UPDATE `bugTasks` SET `STATUS` = @status WHERE `ID` = @taskId",
                     new MySqlParameter("@status", NewStatus),
                     new MySqlParameter("@taskId", TaskId));
             }

@@ -1,7 +1,7 @@
+using FENRATRA.common;
 using System;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
-using SmartCommunicator.Common;
 
 namespace SmartCommunicator
 {
@@ -30,7 +30,7 @@ namespace SmartCommunicator
                 return;
             }
             string column = passWordType == "Admin" ? "ADMINPASSWORD" : "USERPASSWORD";
-            string resault = ParameterizedDBModule.ExecuteScript("UPDATE `b_settings` SET `" + column + "` = @password WHERE `ID` = '1'",
+            string resault = DBModule.ExecuteScript("UPDATE `b_settings` SET `" + column + "` = @password WHERE `ID` = '1'",
                 new MySqlParameter("@password", newPasswordTextBox.Text));
             if (resault != null)
             {

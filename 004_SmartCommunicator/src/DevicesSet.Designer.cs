@@ -39,13 +39,13 @@ namespace SmartCommunicator
             this.devicesGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.devicesGridView.Location = new System.Drawing.Point(12, 12);
             this.devicesGridView.Name = "devicesGridView";
-            this.devicesGridView.Size = new System.Drawing.Size(876, 390);
+            this.devicesGridView.Size = new System.Drawing.Size(756, 360);
             this.devicesGridView.TabIndex = 0;
             // 
             // saveButton
             // 
             this.saveButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.saveButton.Location = new System.Drawing.Point(788, 412);
+            this.saveButton.Location = new System.Drawing.Point(668, 382);
             this.saveButton.Name = "saveButton";
             this.saveButton.Size = new System.Drawing.Size(100, 27);
             this.saveButton.TabIndex = 1;
@@ -57,7 +57,7 @@ namespace SmartCommunicator
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(900, 450);
+            this.ClientSize = new System.Drawing.Size(780, 420);
             this.Controls.Add(this.devicesGridView);
             this.Controls.Add(this.saveButton);
             this.Name = "DevicesSet";

@@ -1,8 +1,8 @@
+using FENRATRA.common;
 using System;
 using System.Data;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
-using SmartCommunicator.Common;
 
 namespace SmartCommunicator
 {
@@ -21,7 +21,7 @@ namespace SmartCommunicator
 
         private void DevicesSet_Load(object sender, EventArgs e)
         {
-            adapter = new MySqlDataAdapter("SELECT * FROM `smartdevices`", ParameterizedDBModule.ConnectionString);
+            adapter = new MySqlDataAdapter("SELECT * FROM `smartdevices`", DBModule.ConnectionString);
             // The command builder writes the INSERT, UPDATE and DELETE commands, with parameters.
             new MySqlCommandBuilder(adapter);
             adapter.Fill(devices);

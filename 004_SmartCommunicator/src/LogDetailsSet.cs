@@ -1,3 +1,4 @@
+using FENRATRA.common;
 using System;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
@@ -26,7 +27,7 @@ namespace SmartCommunicator
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            string resault = ParameterizedDBModule.ExecuteScript("UPDATE `b_settings` SET `LOGINSERTSCRIPT` = @logInsertScript, `RESULTDATA` = @resultData, " +
+            string resault = DBModule.ExecuteScript("UPDATE `b_settings` SET `LOGINSERTSCRIPT` = @logInsertScript, `RESULTDATA` = @resultData, " +
                 "`RESULTSELECT` = @resultSelect, `RESULTINSERTSCRIPT` = @resultInsertScript WHERE `ID` = '1'",
                 new MySqlParameter("@logInsertScript", logInsertScriptCheckBox.Checked),
                 new MySqlParameter("@resultData", resultDataCheckBox.Checked),

@@ -46,7 +46,7 @@ namespace SmartCommunicator
             SmartDeviceData.SmartDeviceId = device.Field<int>("SMARTDEVICEID").ToString();
             SpecialCommunicationData.SpecialData = device.Field<string>("SPECIALCOMMUNICATIONDATA");
 
-            DataTable corrections = ParameterizedDBModule.ExecuteQuery("SELECT `FROMRESULT`, `TORESULT`, `EXACTTEXT` FROM `resultcorrections` WHERE `ANALYSERID` = @analyserId",
+            DataTable corrections = DBModule.ExecuteQuery("SELECT `FROMRESULT`, `TORESULT`, `EXACTTEXT` FROM `resultcorrections` WHERE `ANALYSERID` = @analyserId",
                 new MySqlParameter("@analyserId", DeviceDataManager.CurrentDeviceData.DeviceId));
             ReplaceManager.resultCorrections = corrections.AsEnumerable()
                 .Select(r => new ResultCorrections(r.Field<string>("FROMRESULT"), r.Field<string>("TORESULT"), Convert.ToBoolean(r["EXACTTEXT"])))

@@ -182,13 +182,13 @@ namespace SmartCommunicator
                             default:
                                 {
                                     ModificationDescription += "Resulting import type: quantitative, ";
-                                    finalValue = resValue == "" ? resValue2 : resValue;
+                                    finalValue = string.IsNullOrEmpty(resValue) ? resValue2 : resValue;
                                 }
                                 break;
                             case "CALI":
                                 {
                                     ModificationDescription += "Result import type: qualitative, ";
-                                    finalValue = resValue2 == "" ? resValue : resValue2;
+                                    finalValue = string.IsNullOrEmpty(resValue2) ? resValue : resValue2;
                                 }
                                 break;
                             case "CALICANT":

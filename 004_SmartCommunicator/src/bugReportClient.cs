@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Windows.Forms;
 using FENRATRA.common;
 using MySql.Data.MySqlClient;
-using SmartCommunicator.Common;
 
 namespace SmartCommunicator
 {
@@ -20,7 +19,7 @@ namespace SmartCommunicator
 
         private void LoadTasks()
         {
-            tasksGridView.DataSource = ParameterizedDBModule.ExecuteWebQuery("SELECT `ID`, `TITLE` AS `Titlu`, `SHORT` AS `Descriere`, `STATUS` AS `Status` FROM `bugTasks` " +
+            tasksGridView.DataSource = DBModule.ExecuteWebQuery("SELECT `ID`, `TITLE` AS `Titlu`, `SHORT` AS `Descriere`, `STATUS` AS `Status` FROM `bugTasks` " +
                 "WHERE `CLIENTID` = @clientId ORDER BY `ID` DESC", new MySqlParameter("@clientId", ConfigurationManager.AppSettings["ClientId"]));
         }
 
@@ -37,7 +36,7 @@ namespace SmartCommunicator
                 MessageBox.Show("Completați titlul!");
                 return;
             }
-            string resault = ParameterizedDBModule.ExecuteWebScript("INSERT INTO `bugTasks` (`CLIENTID`, `TITLE`, `SHORT`, `STATUS`) VALUES (@clientId, @title, @short, 'NOU')",
+            string resault = DBModule.ExecuteWebScript("INSERT INTO `bugTasks` (`CLIENTID`, `TITLE`, `SHORT`, `STATUS`) VALUES (@clientId, @title, @short, 'NOU')",
                 new MySqlParameter("@clientId", ConfigurationManager.AppSettings["ClientId"]),
                 new MySqlParameter("@title", titleTextBox.Text),
                 new MySqlParameter("@short", shortTextBox.Text));

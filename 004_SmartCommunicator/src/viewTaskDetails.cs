@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using FENRATRA.common;
 using MySql.Data.MySqlClient;
-using SmartCommunicator.Common;
 
 namespace SmartCommunicator
 {
@@ -21,7 +20,7 @@ namespace SmartCommunicator
 
         private void viewTaskDetails_Load(object sender, EventArgs e)
         {
-            DataTable task = ParameterizedDBModule.ExecuteWebQuery("SELECT `TITLE`, `SHORT`, `STATUS` FROM `bugTasks` WHERE `ID` = @taskId",
+            DataTable task = DBModule.ExecuteWebQuery("SELECT `TITLE`, `SHORT`, `STATUS` FROM `bugTasks` WHERE `ID` = @taskId",
                 new MySqlParameter("@taskId", TaskId));
             if (task.Rows.Count > 0)
             {
@@ -30,7 +29,7 @@ namespace SmartCommunicator
                 shortTextBox.Text = task.Rows[0].Field<string>("SHORT");
             }
             DataGridFormatStyle.StyleDatagridviews(detailsGridView);
-            detailsGridView.DataSource = ParameterizedDBModule.ExecuteWebQuery("SELECT `DATEOF` AS `Data`, `DETAIL` AS `Notă` FROM `bugtaskdetails` WHERE `TASKID` = @taskId ORDER BY `DATEOF`, `ID`",
+            detailsGridView.DataSource = DBModule.ExecuteWebQuery("SELECT `DATEOF` AS `Data`, `DETAIL` AS `Notă` FROM `bugtaskdetails` WHERE `TASKID` = @taskId ORDER BY `DATEOF`, `ID`",
                 new MySqlParameter("@taskId", TaskId));
         }
     }

@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Windows.Forms;
 using FENRATRA.common;
 using Xunit;
 
@@ -55,47 +52,6 @@ namespace FENRATRA.Tests
                 Assert.False(ECardOperations.ChangeCardPIN(out string message));
                 Assert.Equal(expected, message);
             }
-        }
-    }
-
-    /// <summary>
-    /// Answers the dialogs that open on this thread: types the next PIN into eCardPassword and presses
-    /// OK; closes any other dialog, or eCardPassword when the next PIN is null or none is left. Seen
-    /// holds the dialogs' titles.
-    /// </summary>
-    internal sealed class Dialogs : IDisposable
-    {
-        private readonly Queue<string> _pins;
-        private readonly Timer _timer = new Timer { Interval = 100 };
-
-        public Dialogs(params string[] pins)
-        {
-            _pins = new Queue<string>(pins);
-            _timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.DialogResult == DialogResult.None);
-                if (form == null)
-                    return;
-                Seen.Add(form.Text);
-                string pin = _pins.Count > 0 ? _pins.Dequeue() : null;
-                if (form is eCardPassword && pin != null)
-                {
-                    form.Controls["PinCode"].Text = pin;
-                    ((Button)form.Controls["saveButton"]).PerformClick();
-                }
-                else
-                {
-                    form.Close();
-                }
-            };
-            _timer.Start();
-        }
-
-        public List<string> Seen { get; } = new List<string>();
-
-        public void Dispose()
-        {
-            _timer.Dispose();
         }
     }
 }
