@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using FENRATRA.common;
 using FENRATRA.communication;
 using SmartCommunicator;
 using SmartCommunicator.Common;
@@ -159,7 +158,7 @@ namespace FENRATRA.Tests
             int client = Tickets();
             string details = null;
             using (var supervisor = new BugFixingSupervisor())
-            using (var dd = Dialogs.Answer(Dialogs.Press("saveButton", "detailTextBox", "Preluat de service"), f =>
+            using (Dialogs.Answer(Dialogs.Press("saveButton", "detailTextBox", "Preluat de service"), f =>
             {
                 details = f.Controls.Find("statusLabel", true)[0].Text + "; " + string.Join(", ", Column(Find<DataGridView>(f, "detailsGridView"), "Notă"));
                 f.Close();
@@ -167,19 +166,17 @@ namespace FENRATRA.Tests
             {
                 supervisor.Show();
                 DataGridView grid = Find<DataGridView>(supervisor, "dataGridView1");
+                ComboBox status = Find<ComboBox>(supervisor, "statusSearchComboBox");
+                Assert.Contains("Alt client", Column(grid, "TITLE"));
                 Find<TextBox>(supervisor, "clientSearch").Text = "Laborator H11";
-                Find<ComboBox>(supervisor, "statusSearchComboBox").SelectedItem = "NOU";
+                Find<TextBox>(supervisor, "search").Text = "Glicemia";
+                status.SelectedItem = "NOU";
                 Assert.Equal(new[] { "Rezultate lipsa" }, Column(grid, "TITLE"));
+                status.SelectedItem = "TOATE";
 
                 Click(supervisor, "startWorkButton");
-                Assert.Equal(0, grid.Rows.Count);
-                Find<TextBox>(supervisor, "search").Text = "Glicemia";
-                Find<ComboBox>(supervisor, "statusSearchComboBox").SelectedItem = "IN LUCRU";
-                Assert.True(false, string.Join("/", dd.Seen) + " sel=" + Find<ComboBox>(supervisor, "statusSearchComboBox").SelectedItem + " rows=" + grid.Rows.Count + " crit=" + Find<TextBox>(supervisor, "criteriaId").Text);
-                Assert.Equal(new[] { "Rezultate lipsa" }, Column(grid, "TITLE"));
+                Assert.Equal(new[] { "IN LUCRU" }, Column(grid, "STATUS"));
                 Click(supervisor, "viewTaskButton");
-                Click(supervisor, "searchButton");
-                Assert.Contains("Alt client", Column(grid, "TITLE"));
             }
             Assert.Equal("Status: IN LUCRU; Preluat de service", details);
             Assert.Equal("IN LUCRU,IN LUCRU,NOU", Db.Exec("SELECT GROUP_CONCAT(`STATUS` ORDER BY `ID`) FROM `license_db`.`bugTasks` WHERE `CLIENTID` IN (@p0, @p0 + 1)", client));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -12,6 +13,11 @@ using FENRATRA.Siui.Services.Parameters;
 using FENRATRA.SiuiServices;
 using Stubs;
 using Xunit;
+using Xunit.Abstractions;
+
+// Under Mono the first SOAP call of System.Web.Services points ConfigurationManager at the web
+// configuration, so the appSettings that other tests read come back empty after it: SIUI runs last.
+[assembly: TestCollectionOrderer("FENRATRA.Tests.SiuiLast", "FENRATRA.Tests")]
 
 namespace FENRATRA.Tests
 {
@@ -121,6 +127,14 @@ namespace FENRATRA.Tests
                 : content.Length < 0x100 ? new byte[] { 0x81, (byte)content.Length }
                 : new byte[] { 0x82, (byte)(content.Length >> 8), (byte)content.Length };
             return new[] { tag }.Concat(length).Concat(content).ToArray();
+        }
+    }
+
+    public class SiuiLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.Contains(nameof(SiuiTests)));
         }
     }
 
