@@ -32,6 +32,8 @@ namespace SmartCommunicator
         {
             try
             {
+                // The row being edited in the grid is committed to the table first.
+                BindingContext[devices].EndCurrentEdit();
                 adapter.Update(devices);
                 devices.Clear();
                 adapter.Fill(devices);

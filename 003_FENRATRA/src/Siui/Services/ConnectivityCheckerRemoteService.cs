@@ -49,10 +49,7 @@ public class ConnectivityCheckerRemoteService
         request.Timeout = _timeout;
         request.Credentials = new NetworkCredential(_username, _password);
         request.CookieContainer = CookieJar.Cookies;
-        if (_certificate != null)
-        {
-            request.ClientCertificates.Add(_certificate);
-        }
+        request.ClientCertificates.Add(_certificate);
 
         using (request.GetResponse())
         {

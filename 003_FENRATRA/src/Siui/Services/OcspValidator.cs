@@ -25,10 +25,7 @@ internal static class OcspValidator
         credentialCache.Add(uri, "Basic", new NetworkCredential(username, password));
         request.Credentials = credentialCache;
         request.CookieContainer = CookieJar.Cookies;
-        if (certificate != null)
-        {
-            request.ClientCertificates.Add(certificate);
-        }
+        request.ClientCertificates.Add(certificate);
 
         using (request.GetResponse())
         {

@@ -78,10 +78,7 @@ public abstract class AbstractWebService<TService, TResult, TResponse, TParams>
             webService.Timeout = _requestTimeout;
             webService.Credentials = new NetworkCredential(_username, _password);
             webService.CookieContainer = CookieJar.Cookies;
-            if (_certificate != null)
-            {
-                webService.ClientCertificates.Add(_certificate);
-            }
+            webService.ClientCertificates.Add(_certificate);
 
             TResponse response = CallWebServiceMethod(webService, parameters);
             return ProcessResponse(parameters, response);
