@@ -35,17 +35,7 @@ namespace FENRATRA.Tests
                 using (var client = new TcpClient())
                 {
                     client.Connect(IPAddress.Loopback, port);
-                    var stream = client.GetStream();
-                    stream.ReadTimeout = 10000;
-                    foreach (var write in ProtocolDriver.Load("protocols/konelab.txt"))
-                    {
-                        var bytes = System.Text.Encoding.UTF8.GetBytes(write);
-                        stream.Write(bytes, 0, bytes.Length);
-                        if (write != "\x04")
-                        {
-                            sent += (char)stream.ReadByte();
-                        }
-                    }
+                    sent = ProtocolDriver.PlayAsAnalyser(client.GetStream(), "protocols/konelab.txt");
                 }
             }, "protocols/konelab.txt");
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using FENRATRA.communication;
 using FENRATRA.communication.engine;
@@ -56,17 +55,7 @@ namespace FENRATRA.Tests
                 Assert.True(executor.OpenChannel(1).Result);
                 using (TcpClient analyser = listener.AcceptTcpClient())
                 {
-                    NetworkStream stream = analyser.GetStream();
-                    stream.ReadTimeout = 10000;
-                    foreach (string write in ProtocolDriver.Load("protocols/konelab.txt"))
-                    {
-                        byte[] bytes = Encoding.UTF8.GetBytes(write);
-                        stream.Write(bytes, 0, bytes.Length);
-                        if (write != "\x04")
-                        {
-                            sent += (char)stream.ReadByte();
-                        }
-                    }
+                    sent = ProtocolDriver.PlayAsAnalyser(analyser.GetStream(), "protocols/konelab.txt");
                     for (int i = 0; i < 100 && ResultRow(receptionService) == null; i++)
                     {
                         Thread.Sleep(100);

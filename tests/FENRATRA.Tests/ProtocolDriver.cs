@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using FENRATRA.communication;
@@ -133,6 +134,36 @@ namespace FENRATRA.Tests
                     readAgain = false;
                 }
             } while (readAgain);
+        }
+
+        /// <summary>
+        /// LabExecutor.AddPatientForManualReception for one typed barcode: the host's own reception,
+        /// processed as ProcessReceptions processes it.
+        /// </summary>
+        public ProtocolDriver SendTypedBarcode(string patientId)
+        {
+            Process(Processor.GetNewReception(patientId));
+            return this;
+        }
+
+        /// <summary>
+        /// Plays data/&lt;file&gt; as the analyser on a connected socket: each write, then the host's
+        /// one-character answer to every write but EOT. Returns the answers.
+        /// </summary>
+        public static string PlayAsAnalyser(NetworkStream stream, string file)
+        {
+            var answers = "";
+            stream.ReadTimeout = 10000;
+            foreach (var write in Load(file))
+            {
+                var bytes = System.Text.Encoding.UTF8.GetBytes(write);
+                stream.Write(bytes, 0, bytes.Length);
+                if (write != "\x04")
+                {
+                    answers += (char)stream.ReadByte();
+                }
+            }
+            return answers;
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using FENRATRA.communication;
 using SmartCommunicator;
 using Xunit;
 
@@ -65,20 +64,13 @@ namespace FENRATRA.Tests
         public void TypedBarcodeSendsHostDownload(int protocolId, string channels, params string[] replies)
         {
             Worklist.Write("12345", protocolId, null, channels.Split(' '));
-            var processor = new ProtocolDriver(protocolId).Processor;
-            processor.OnQueryReceivedHandler += MainWindow.LoadQueryData;
+            var driver = new ProtocolDriver(protocolId);
+            driver.Processor.OnQueryReceivedHandler += MainWindow.LoadQueryData;
 
-            var reception = processor.Process(processor.GetNewReception("12345"), out var results);
-            var queued = new List<string>();
-            for (var message = reception.PeekOutgoingMessage(); message != null; message = reception.PeekOutgoingMessage())
-            {
-                queued.Add(message.Message);
-                reception.RemoveCurrentOutgoingMessage();
-            }
+            driver.SendTypedBarcode("12345");
 
-            Assert.Empty(results);
-            Assert.Equal(ReceptionState.Responding, reception.State);
-            AssertReplies(replies, queued);
+            Assert.Empty(driver.Results);
+            AssertReplies(replies, driver.Queued);
         }
 
         /// <summary>

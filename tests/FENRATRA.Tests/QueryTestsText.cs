@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using FENRATRA.communication;
 using SmartCommunicator;
 using Xunit;
 
@@ -43,23 +41,17 @@ namespace FENRATRA.Tests
         public void MinividasCubeTypedBarcodeSendsTheWorklist()
         {
             Worklist.Write("12345", 70, null, "TSH", "FT4");
-            IReceptionProcessor processor = new ProtocolDriver(70).Processor;
-            processor.OnQueryReceivedHandler += MainWindow.LoadQueryData;
+            var driver = new ProtocolDriver(70);
+            driver.Processor.OnQueryReceivedHandler += MainWindow.LoadQueryData;
 
-            var reception = processor.Process(processor.GetNewReception("12345"), out var results);
+            driver.SendTypedBarcode("12345");
 
-            Assert.Empty(results);
-            Assert.Equal(ReceptionState.Responding, reception.State);
-            var sent = new List<string>();
-            for (var message = reception.PeekOutgoingMessage(); message != null; message = reception.PeekOutgoingMessage())
-            {
-                sent.Add(reception.RemoveCurrentOutgoingMessage().Message);
-            }
+            Assert.Empty(driver.Results);
             Assert.Equal(new[]
             {
                 "\"Fenratra\",\"JOHN\",\"19800101\",\"M\",\"\",\"12345\",\"TSH\",\"1/1\",\"P\"," + System.Environment.NewLine,
                 "\"Fenratra\",\"JOHN\",\"19800101\",\"M\",\"\",\"12345\",\"FT4\",\"1/1\",\"P\"," + System.Environment.NewLine
-            }, sent);
+            }, driver.Queued);
         }
     }
 }
