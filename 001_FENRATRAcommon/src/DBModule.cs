@@ -17,7 +17,7 @@ namespace FENRATRA.common
         private static string webdatabase = System.Configuration.ConfigurationManager.AppSettings["WebDbName"];
 
         /// <summary>
-        /// The laboratory database's connection, as ExecuteScript opens it, for data adapters.
+        /// The laboratory database's connection, as ExecuteScript and the data adapters open it.
         /// </summary>
         public static string ConnectionString
         {
@@ -89,7 +89,7 @@ namespace FENRATRA.common
         public static string ExecuteScript(string sqlScript, out long lastInsertedId, params MySqlParameter[] parameters)
         {
             MySqlConnection conn = new MySqlConnection();
-            conn.ConnectionString = "server=" + server + ";user id=" + username + ";password=" + password + ";database=" + database;
+            conn.ConnectionString = ConnectionString;
             conn.Open();
             MySqlCommand command = conn.CreateCommand();
             command.CommandText = sqlScript;
