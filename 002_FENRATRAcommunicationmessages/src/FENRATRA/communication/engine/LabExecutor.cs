@@ -510,7 +510,12 @@ namespace FENRATRA.communication.engine
                 writeThread.Join();
 
                 // Work still pending in the queues is discarded, so a reopened channel starts
-                // empty. Results that have not been delivered yet stay queued.
+                // empty. Results that have not been delivered yet stay queued. The unfinished
+                // reception and the running timers go too: left over, the next channel's first
+                // data would be added to the old reception, or a late tick would end its own.
+                reception = null;
+                cooldownTimer.Stop();
+                responseWaitTimer.Stop();
                 lock (_outgoing)
                 {
                     _outgoing.Clear();
