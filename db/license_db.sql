@@ -8,6 +8,9 @@ CREATE TABLE `licenses` (
     `NAME` VARCHAR(200) NOT NULL
 );
 
+-- This laboratory: the client that App.config's ClientId names.
+INSERT INTO `licenses` (`ID`, `NAME`) VALUES (1, 'Laborator');
+
 -- STATUS: NOU, REFUZAT, IN LUCRU or REZOLVAT.
 CREATE TABLE `bugTasks` (
     `ID` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

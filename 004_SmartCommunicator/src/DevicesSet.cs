@@ -34,9 +34,21 @@ namespace SmartCommunicator
             {
                 // The row being edited in the grid is committed to the table first.
                 BindingContext[devices].EndCurrentEdit();
+                // The grid may add a row as soon as its empty last row is clicked (Mono's does); rows
+                // never typed into are not devices.
+                foreach (DataRow row in devices.Select(null, null, DataViewRowState.Added))
+                {
+                    if (Array.TrueForAll(row.ItemArray, value => value is DBNull))
+                    {
+                        row.Delete();
+                    }
+                }
                 adapter.Update(devices);
                 devices.Clear();
                 adapter.Fill(devices);
+                // Bound anew, the grid shows the rows as they were read back.
+                devicesGridView.DataSource = null;
+                devicesGridView.DataSource = devices;
                 MessageBox.Show("Datele au fost salvate.");
             }
             catch (Exception ex)

@@ -202,6 +202,13 @@ namespace SmartCommunicator
         {
             new Settings().ShowDialog();
             ProgramVersions.Load();
+            // A device added or changed in Settings is offered at once; the selection stays.
+            object selected = deviceComboBox.SelectedValue;
+            deviceComboBox.DataSource = LoadDevices();
+            if (selected != null)
+            {
+                deviceComboBox.SelectedValue = selected;
+            }
         }
 
         private void MainWindow_FormClosing(object sender, FormClosingEventArgs e)

@@ -153,7 +153,7 @@ namespace SmartCommunicator
         {
             // The data folder is the SmartCommunicator directory under the common application data
             // folder that is shared by all users.
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).ToString() + @"\SmartCommunicator";
+            string path = Program.DataFolder;
             Process.Start("explorer.exe", path);
         }
 

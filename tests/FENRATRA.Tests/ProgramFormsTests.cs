@@ -2,6 +2,9 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using FENRATRA.communication;
 using SmartCommunicator;
@@ -82,11 +85,104 @@ namespace FENRATRA.Tests
                 grid.EndEdit();
                 Click(devicesSet, "saveButton");
                 Assert.Single(dialogs.Seen); // "Datele au fost salvate."
+                // The grid shows the rows as they were read back.
+                Assert.Equal(4001, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["ID"].Value, 9102)).Cells["SERVERPORT"].Value);
             }
 
             var adapter = MainWindow.PrepareDevice(MainWindow.LoadDevices().Select("ID = 9102").Single());
             Assert.Equal(4001, adapter.ServerPort);
             Assert.Equal("Cobas H11", DeviceDataManager.CurrentDeviceData.DeviceName);
+        }
+
+        /// <summary>
+        /// A device typed into the grid's empty row, after a row that Mono's grid added when that row
+        /// was clicked and that was never typed into, is saved from Settings; once Settings closes the
+        /// main window offers it, and Conectare opens its TCP port; the selection outlasts Settings.
+        /// </summary>
+        [Fact]
+        public void DeviceTypedInSettings_IsSavedOfferedAndConnects()
+        {
+            Db.Exec("DELETE FROM `smartdevices` WHERE `ID` = 9103");
+            Db.Exec("REPLACE INTO `smartdevices` (`ID`, `NAME`, `PROTOCOLID`) VALUES (9104, 'Analizor', 1)");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using (var main = new MainWindow())
+            using (var dialogs = Dialogs.Answer(f => Click(f, "deviceSetButton"), f =>
+            {
+                // One click in the empty last row; the device is typed into the last row it added.
+                DataGridView grid = Find<DataGridView>(f, "devicesGridView");
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["ID"];
+                DataGridViewRow row = grid.Rows[grid.NewRowIndex - 1];
+                row.Cells["ID"].Value = 9103;
+                row.Cells["NAME"].Value = "Konelab nou";
+                row.Cells["PROTOCOLID"].Value = 7;
+                row.Cells["SMARTDEVICEID"].Value = 1;
+                row.Cells["COMMUNICATIONTYPE"].Value = "TCP";
+                row.Cells["TCPCOMMUNICATIONTYPE"].Value = "SERVER";
+                row.Cells["SERVERPORT"].Value = port;
+                grid.EndEdit();
+                Click(f, "saveButton");
+            }))
+            {
+                main.Show();
+                Click(main, "settingsButton");
+                Assert.Equal(new[] { "Setări", "Aparate conectate", "", "Aparate conectate", "Setări" }, dialogs.Seen);
+                Find<ComboBox>(main, "deviceComboBox").SelectedValue = 9103;
+                Click(main, "connectButton");
+                for (int i = 0; i < 100 && !Find<Button>(main, "disconnectButton").Enabled; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                try
+                {
+                    new TcpClient("127.0.0.1", port).Close();
+                    // Settings opened again while connected: the combo still shows the connected device.
+                    Click(main, "settingsButton");
+                    Assert.Equal(9103, Find<ComboBox>(main, "deviceComboBox").SelectedValue);
+                }
+                finally
+                {
+                    Click(main, "disconnectButton");
+                }
+            }
+            Assert.Equal("Konelab nou", Db.Exec("SELECT `NAME` FROM `smartdevices` WHERE `ID` = 9103"));
+        }
+
+        /// <summary>
+        /// "Deschide folderul de date" starts explorer.exe (here a script on PATH that writes down its
+        /// argument) on the data folder.
+        /// </summary>
+        [Fact]
+        public void OpenFolder_StartsExplorerOnTheDataFolder()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "explorer-" + Guid.NewGuid().ToString("N"));
+            string seen = Path.Combine(bin, "seen.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\necho \"$1\" > " + seen + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "explorer.exe")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            try
+            {
+                using (var settings = new Settings())
+                {
+                    settings.Show();
+                    Click(settings, "openFolderButton");
+                }
+                for (int i = 0; i < 100 && !(File.Exists(seen) && File.ReadAllText(seen).EndsWith("\n")); i++)
+                {
+                    Thread.Sleep(50);
+                }
+                Assert.Equal(DataFolder, File.ReadAllText(seen).TrimEnd('\n'));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
         }
 
         [Fact]
@@ -122,7 +218,8 @@ namespace FENRATRA.Tests
         }
 
         /// <summary>
-        /// The client lists its own tickets, newest first, and sends a new one (a title is required).
+        /// The client lists its own tickets, newest first, and sends a new one (a title is required),
+        /// which the supervisor lists with its filters empty.
         /// </summary>
         [Fact]
         public void BugReportClient_ListsAndSendsTickets()
@@ -146,6 +243,11 @@ namespace FENRATRA.Tests
                 Assert.Single(dialogs.Seen);
             }
             Assert.Equal(1L, Db.Exec("SELECT COUNT(*) FROM `license_db`.`bugTasks` WHERE `CLIENTID` = @p0 AND `SHORT` = 'Codul de bare nu se citeste'", client));
+            using (var supervisor = new BugFixingSupervisor())
+            {
+                supervisor.Show();
+                Assert.Contains("Eticheta gresita", Column(Find<DataGridView>(supervisor, "dataGridView1"), "TITLE"));
+            }
         }
 
         /// <summary>
@@ -168,7 +270,7 @@ namespace FENRATRA.Tests
                 DataGridView grid = Find<DataGridView>(supervisor, "dataGridView1");
                 ComboBox status = Find<ComboBox>(supervisor, "statusSearchComboBox");
                 Assert.Contains("Alt client", Column(grid, "TITLE"));
-                Find<TextBox>(supervisor, "clientSearch").Text = "Laborator H11";
+                Find<TextBox>(supervisor, "clientSearch").Text = "Laborator";
                 Find<TextBox>(supervisor, "search").Text = "Glicemia";
                 status.SelectedItem = "NOU";
                 Assert.Equal(new[] { "Rezultate lipsa" }, Column(grid, "TITLE"));
@@ -183,14 +285,15 @@ namespace FENRATRA.Tests
         }
 
         /// <summary>
-        /// The client of ClientId ("Laborator H11") with two tickets, and another client with one.
+        /// The client of ClientId ("Laborator", as db/license_db.sql loads it) with two tickets, and
+        /// another client with one.
         /// </summary>
         private static int Tickets()
         {
             int client = int.Parse(ConfigurationManager.AppSettings["ClientId"]);
             Db.Exec("DELETE FROM `license_db`.`bugtaskdetails` WHERE `TASKID` IN (SELECT `ID` FROM `license_db`.`bugTasks` WHERE `CLIENTID` IN (@p0, @p0 + 1))", client);
             Db.Exec("DELETE FROM `license_db`.`bugTasks` WHERE `CLIENTID` IN (@p0, @p0 + 1)", client);
-            Db.Exec("REPLACE INTO `license_db`.`licenses` (`ID`, `NAME`) VALUES (@p0, 'Laborator H11'), (@p0 + 1, 'Clinica Alta')", client);
+            Db.Exec("REPLACE INTO `license_db`.`licenses` (`ID`, `NAME`) VALUES (@p0 + 1, 'Clinica Alta')", client);
             Db.Exec("INSERT INTO `license_db`.`bugTasks` (`CLIENTID`, `TITLE`, `SHORT`, `STATUS`) VALUES (@p0, 'Rezultate lipsa', 'Glicemia nu apare', 'NOU'), " +
                 "(@p0, 'Nu se conecteaza', 'Portul COM3', 'IN LUCRU'), (@p0 + 1, 'Alt client', 'Imprimanta', 'NOU')", client);
             return client;
