@@ -19,16 +19,17 @@ namespace FENRATRA.Commons.Reports
 			// non-empty check.
 			String selectString = @"SELECT `MAILADDRESS`, `SENDERNAME`, `SMTPSERVER`, `MAILU`, `MAILP`, `MAILPORT`, `USEMAILSSL` FROM `mycompany` WHERE `ID` = '1'";
 			DataTable emailDataFromDB = common.DBModule.ExecuteQuery(selectString);
-			// Rows[0] throws if the table has no row with ID 1. A null or empty text field makes
-			// the method return false instead.
-			if (!String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("MAILADDRESS"))
+			// A missing row with ID 1 or a null or empty text field makes
+			// the method return false.
+			if (emailDataFromDB.Rows.Count > 0
+				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("MAILADDRESS"))
 				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("SENDERNAME"))
 				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("SMTPSERVER"))
 				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("MAILU"))
 				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("MAILP"))
 				&& !String.IsNullOrEmpty(emailDataFromDB.Rows[0].Field<String>("MAILPORT")))
 			{
-				// Field<Boolean> throws if USEMAILSSL is NULL in the database, because the check
+				// A NULL USEMAILSSL in the database is read as false, because the check
 				// above does not cover it.
 				EmailManager.CurrentEmailData = new EmailData()
 				{
@@ -36,7 +37,7 @@ namespace FENRATRA.Commons.Reports
 					from = emailDataFromDB.Rows[0].Field<String>("SENDERNAME"),
 					emailPort = emailDataFromDB.Rows[0].Field<String>("MAILPORT"),
 					host = emailDataFromDB.Rows[0].Field<String>("SMTPSERVER"),
-					enableSsl = emailDataFromDB.Rows[0].Field<Boolean>("USEMAILSSL"),
+					enableSsl = emailDataFromDB.Rows[0].Field<Boolean?>("USEMAILSSL") ?? false,
 					userName = emailDataFromDB.Rows[0].Field<String>("MAILU"),
 					password = emailDataFromDB.Rows[0].Field<String>("MAILP"),
 				};
