@@ -129,7 +129,7 @@ namespace FENRATRA.common
                 FPHeaderImageHeight = FPHeaderimageAsByteArrayHeight,
                 SummaryImage = SummaryimageAsByteArray,
                 SummaryImageHeight = SummaryimageAsByteArrayHeight,
-                SummaryText = RaportSettings.Rows[0].Field<string>("SUMMARYTEXT"),
+                SummaryText = SummaryText,
                 NoteText = RaportSettings.Rows[0].Field<string>("NOTETEXT"),
                 copyText = "Fenratra (ver. 1.0) © Calnorex Software Company. All rights reserved. Toate drepturile rezervate",
                 title = RaportSettings.Rows[0].Field<string>("TITLE")

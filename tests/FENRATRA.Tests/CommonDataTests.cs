@@ -163,7 +163,7 @@ namespace FENRATRA.Tests
             Assert.Equal(new[] { 60, 40, 0 }, new[] { data.HeaderImageHeight, data.FPHeaderImageHeight, data.SummaryImageHeight });
             Assert.Equal(new byte[65536], data.SummaryImage);
             Assert.Equal("Buletin de analize", data.title);
-            Assert.Equal(@"{\rtf1\ansi Rezultate {\b validate}.}", data.SummaryText);
+            Assert.Contains("Rezultate <strong>validate</strong>.", data.SummaryText);
             Assert.Equal("", data.NoteText);
         }
 
