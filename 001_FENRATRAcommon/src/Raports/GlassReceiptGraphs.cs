@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace FENRATRA.common.Raports
 {
@@ -91,10 +92,10 @@ namespace FENRATRA.common.Raports
         {
             decimal a = 0.0m;
             // Commas are turned into dots so that "12,5" and "12.5" are read the same way.
-            // TryParse still uses the current culture, so how the dot is read depends on that
-            // culture's decimal and group separators. Text with a comma used as a thousands
-            // separator becomes a dot and is read under those same culture rules.
-            bool d = Decimal.TryParse(value.Replace(",", "."), out a);
+            // TryParse uses the invariant culture, so the dot is always read as the decimal
+            // point. Text with a comma used as a thousands separator becomes a dot and is read
+            // as a decimal point too.
+            bool d = Decimal.TryParse(value.Replace(",", "."), NumberStyles.Number, CultureInfo.InvariantCulture, out a);
             if (d)
             {
                 // Each band starts exactly where the previous one ends, so the order of the checks
