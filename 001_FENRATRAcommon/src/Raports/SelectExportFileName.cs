@@ -23,13 +23,15 @@ namespace FENRATRA.common.Raports
         {
             // The folder picker swaps only the folder part. With "C:\Out\log.pdf", defaultPath is
             // "C:\Out", the kept tail is "\log.pdf", and choosing "D:\R" gives "D:\R\log.pdf".
-            string defaultPath = System.IO.Path.GetFullPath(System.IO.Path.GetDirectoryName(exportFilename.Text));
+            string dirPart = exportFilename.Text == "" ? null : System.IO.Path.GetDirectoryName(exportFilename.Text);
+            string defaultPath = string.IsNullOrEmpty(dirPart) ? "" : System.IO.Path.GetFullPath(dirPart);
 
             folderBrowserDialog1.SelectedPath = defaultPath;
 
             // The tail keeps its leading backslash, so appending it straight to SelectedPath gives
             // a valid path without adding a separator.
-            string toEliminate = exportFilename.Text.Replace(defaultPath, "");
+            string namePart = System.IO.Path.GetFileName(exportFilename.Text);
+            string toEliminate = defaultPath == "" ? (namePart == "" ? "" : "\\" + namePart) : exportFilename.Text.Replace(defaultPath, "");
 
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
