@@ -63,9 +63,9 @@ namespace FENRATRA.common
             x509Store.Open(OpenFlags.ReadOnly);
 
             // With SingleSelection the collection holds at most one certificate. If the user
-            // cancels, it is empty and indexing it throws.
+            // cancels, it is empty and null is returned.
             X509Certificate2Collection td = X509Certificate2UI.SelectFromCollection(x509Store.Certificates, "Title", "MSG", X509SelectionFlag.SingleSelection);
-            return td[0];
+            return td.Count > 0 ? td[0] : null;
         }
 
         public static string GetTokenOld(
@@ -100,11 +100,12 @@ namespace FENRATRA.common
             // requests.
             httpWebRequest.CookieContainer = CookieJar.Cookies;
 
-            var httpWebReponse = httpWebRequest.GetResponse();
-
-            // The token is read from a response header; the result is null when the header is
-            // absent.
-            return httpWebReponse.Headers["OSCP_RESPONSE"];
+            using (var httpWebReponse = httpWebRequest.GetResponse())
+            {
+                // The token is read from a response header; the result is null when the header is
+                // absent.
+                return httpWebReponse.Headers["OSCP_RESPONSE"];
+            }
         }
 
         /// <summary>
@@ -122,12 +123,13 @@ namespace FENRATRA.common
                 // The check runs on a background task. The continuation runs on the UI
                 // synchronisation context, so the method returns before ConnectionExists is
                 // updated, and it must be called from a thread that has that context.
-                Task.Factory.StartNew((() => new FENRATRA.Siui.Services.ConnectivityCheckerRemoteService(ServiceUrl, OCSPUrl, UserName, Password, UserCertificate, Timeout, false).GetResponse()), TaskCreationOptions.LongRunning).ContinueWith(delegate (Task<bool> prev)
+                var certificate = UserCertificate;
+                Task.Factory.StartNew((() => new FENRATRA.Siui.Services.ConnectivityCheckerRemoteService(ServiceUrl, OCSPUrl, UserName, Password, certificate, Timeout, false).GetResponse()), TaskCreationOptions.LongRunning).ContinueWith(delegate (Task<bool> prev)
                 {
                     if (!prev.IsFaulted)
                     {
                         LastMessage = string.Empty;
-                        ConnectionExists = true;
+                        ConnectionExists = prev.Result;
                     }
                     else
                     {
