@@ -66,6 +66,7 @@ namespace FENRATRA.common
             {
                 digit1 = value.Substring(value.Length - 3, 1);
                 res1 = oneToString(digit1, true);
+                if (digit1 == "2") { res1 = "doua"; }
                 if (digit1 == "1")
                 {
                     res = res + res1 + "suta";
@@ -85,7 +86,8 @@ namespace FENRATRA.common
                 if (digit2 == "1" || digit2 == "0") { }
                 else
                 {
-                    res = res + res2 + "zecisi";
+                    res = res + res2 + "zeci";
+                    if (value.Substring(value.Length - 1, 1) != "0") { res += "si"; }
                 }
             }
 

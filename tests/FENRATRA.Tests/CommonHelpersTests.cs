@@ -141,7 +141,7 @@ namespace FENRATRA.Tests
         public void Value2Text_SpellsHigherGroupsAndSkipsZeroGroups()
         {
             // hundreds digit 2 reads "doi" + "sute"; a tens digit of 1 with units 0 reads "zece"
-            Assert.Equal("doisutecincisprazece", Value2Text.ConvertOnevalue("215"));
+            Assert.Equal("douasutecincisprazece", Value2Text.ConvertOnevalue("215"));
             Assert.Equal("doimiliardezece", Value2Text.ConvertOnevalue("2000000010"));
             Assert.Equal("unbiliardetreimilioane", Value2Text.ConvertOnevalue("1000003000000"));
         }
