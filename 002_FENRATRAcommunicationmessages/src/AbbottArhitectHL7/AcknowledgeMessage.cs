@@ -11,9 +11,9 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// "hh" is the 12-hour hour, so the timestamp is ambiguous between morning and afternoon.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {
