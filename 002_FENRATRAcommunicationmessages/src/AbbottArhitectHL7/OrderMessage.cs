@@ -51,7 +51,7 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7
                     var test = (Order.SpecimenTypes)Convert.ToInt32(pt4Script);
 
                     Message = $"{'\x0B'}MSH|^~\\&|Mindray|ZennoNor|||{DateTime.Now.ToString(DateFormatPattern)}||DSR^Q03|{query.MessageControlId}|P|2.3.1||||||ASCII|||\r" +
-                              "MSA|AA|2|Message Accepted|||0|\r" +
+                              $"MSA|AA|{query.MessageControlId}|Message Accepted|||0|\r" +
                               "ERR|0|\r" +
                               "QAK|SR|OK|\r" + query.QrdString + "\r" +
                               "QRF||||||RCT|COR|ALL||\r" +
