@@ -44,8 +44,13 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7.processing
             {
                     case MessageType.FullQuery:
 
-                    // A failed parse returns null, and the next line would then throw.
+                    // A failed parse returns null, and the reception is then failed.
                     var parseOutput = new QueryMessage(message.Raw).TryParse();
+                    if (parseOutput == null)
+                    {
+                        reception.Fail("The query message could not be parsed!");
+                        return reception;
+                    }
                     string messageControlId = parseOutput.MessageControlId;
                     QueryAcknowledge acknowledge = new QueryAcknowledge(messageControlId);
                     // The QCK is queued ahead of the DSR, so the analyzer receives the
