@@ -10,9 +10,9 @@ namespace FENRATRA.communication.messages.AclTop530
     {
 
         /// <summary>
-        /// hh is the 12-hour clock, so exact parsing fails for hours 13 to 23.
+        /// HH is the 24-hour clock, so exact parsing accepts hours 0 to 23.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public MessageBase() { }
 
