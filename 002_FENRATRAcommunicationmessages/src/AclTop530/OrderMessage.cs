@@ -30,7 +30,7 @@ namespace FENRATRA.communication.messages.AclTop530
             int totalRow = codeList.Count;
             // The header is followed by a single patient record "P|1"; every order record below
             // belongs to it.
-            Message = "H|\\^&||Fenratra|Maglumi|||||Lis||P|E1394-97|20100319"+ DateTime.Now.ToString(DateFormatPattern) + "\rP|1" +
+            Message = "H|\\^&||Fenratra|Maglumi|||||Lis||P|E1394-97|"+ DateTime.Now.ToString(DateFormatPattern) + "\rP|1" +
 "\r";
 
             int rowNumber = 1;
