@@ -9,9 +9,9 @@ namespace FENRATRA.communication.messages.AclTop530.processing
     public class ReceptionProcessor : IReceptionProcessor
     {
         /// <summary>
-        /// "hh" is the 12-hour clock, so afternoon timestamps repeat morning hour values.
+        /// "HH" is the 24-hour clock, so afternoon timestamps keep their own hour values.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
         public int DeviceId { get; set; }
         /// <summary>
         /// Fixed cool-down value; its unit is set by whoever consumes it.
