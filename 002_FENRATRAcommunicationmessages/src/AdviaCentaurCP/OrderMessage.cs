@@ -54,8 +54,8 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
                     order.ManufacturerDefinedTestCode = universaltestidParts[3];
                 }
 
-                // Priority, action code and order type are all read from field 5 here; a value
-                // counts only if it names a member of each enum.
+                // Priority is read from field 5 here; a value counts only if it names a member
+                // of the enum.
                 if (Enum.TryParse(variableParts[5], out Order.Priorities prio))
                     order.Priority = prio;
 
@@ -65,7 +65,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
                         order.SpecimenCollectionDateTime = date;
                 }
 
-                if (Enum.TryParse(variableParts[5], out Order.ActionCodes batt))
+                if (Enum.TryParse(variableParts[11], out Order.ActionCodes batt))
                     order.ActionCode = batt;
 
                 // Specimen descriptor
@@ -77,7 +77,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
                         order.SpecimenType = specimenTypeParse;
                 }
 
-                if (Enum.TryParse(variableParts[5], out Order.OrderTypes oType))
+                if (variableParts.Length > 25 && Enum.TryParse(variableParts[25], out Order.OrderTypes oType))
                     order.OrderType = oType;
 
                 return order;
