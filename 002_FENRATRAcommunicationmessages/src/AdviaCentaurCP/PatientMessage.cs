@@ -16,7 +16,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
 
         /// <summary>
         /// Builds an outgoing patient record; sequence is the frame number the caller has already
-        /// reduced modulo 7.
+        /// reduced modulo 8.
         /// </summary>
         public PatientMessage(PatientData patient, int sequence)
         {

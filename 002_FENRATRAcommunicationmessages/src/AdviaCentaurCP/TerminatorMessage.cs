@@ -8,7 +8,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
     {
         public TerminatorMessage() { }
         /// <summary>
-        /// Builds a normal-termination record; Sequence is the caller's frame number modulo 7.
+        /// Builds a normal-termination record; Sequence is the caller's frame number modulo 8.
         /// </summary>
         public TerminatorMessage(int Sequence)
         {

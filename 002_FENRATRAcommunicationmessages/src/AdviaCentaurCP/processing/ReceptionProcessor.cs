@@ -74,7 +74,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP.processing
             // query
             if (outputs.Any(m => m is Query))
             {
-                // Frame numbers cycle 1..6 then 0, e.g. the seventh record gets 7 % 7 = 0.
+                // Frame numbers cycle 1..7 then 0, e.g. the eighth record gets 8 % 8 = 0.
                 var sequence = 0;
 
                 // Response with message start and standard answer -> no entity parsing needed -> add to modal reception class
@@ -82,7 +82,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP.processing
 
                 // Answer with standard message
                 reception.AddOutgoingMessage(new OutgoingMessage(
-                    GetHostHeader(((++sequence) % 7), (Header)(outputs.First(m => m is Header))).Message, true));
+                    GetHostHeader(((++sequence) % 8), (Header)(outputs.First(m => m is Header))).Message, true));
 
                 // Uses only the first query; further queries in the same reception are not
                 // answered.
@@ -104,7 +104,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP.processing
 
                 // Answer with standard message Patient
                 reception.AddOutgoingMessage(new OutgoingMessage(
-                    new PatientMessage(reception.PatientData, (++sequence) % 7).Message, true));
+                    new PatientMessage(reception.PatientData, (++sequence) % 8).Message, true));
 
                 // Answer with standard message Order
 
@@ -115,10 +115,10 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP.processing
                 testCodes.ForEach(code =>
 
                     reception.AddOutgoingMessage(new OutgoingMessage(
-                        new OrderMessage(reception.PatientData.ReceptionID, (++sequence) % 7, code, pt4Script, orderCount++).Message, true)));
+                        new OrderMessage(reception.PatientData.ReceptionID, (++sequence) % 8, code, pt4Script, orderCount++).Message, true)));
 
                 // Answer with standard message Termination
-                reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage((++sequence) % 7).Message, true));
+                reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage((++sequence) % 8).Message, true));
 
                 // Response with message end and standard answer -> no entity parsing needed -> add to modal reception class
                 reception.AddOutgoingMessage(new OutgoingMessage(((char)Shared.ASCII_EOT).ToString()));
@@ -133,8 +133,8 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP.processing
                 {
                     // add even if no response needed for saving results, etc
 
-                    var patient = (Patient)outputs.First(m => m is Patient);
-                    if (!outputs.Any(m => m is Order) ||
+                    var patient = (Patient)outputs.FirstOrDefault(m => m is Patient);
+                    if (patient == null || !outputs.Any(m => m is Order) ||
                         !outputs.Any(m => m is Result))
                     {
                         // invalid entities
