@@ -88,13 +88,14 @@ namespace FENRATRA.communication.messages.BioRadD10.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // All results go to the first order's patient id; no qualitative value is sent.
+                // Each result goes to the patient id of the order before it; no qualitative value is sent.
                 Order order = (Order)outputs.First(m => m is Order);
                 List<IOutput> res = outputs.Where(m => m is Result).ToList();
                 foreach (Result item in res)
                 {
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(item)).LastOrDefault(m => m is Order) ?? order;
                     results.Add(
-                        new ResultItem(order.PatientId,
+                        new ResultItem(itemOrder.PatientId,
                         item.ManufacturerDefinedTestCode,
                         item.ResultValue,
                         "",
