@@ -49,7 +49,7 @@ namespace FENRATRA.communication.messages.ClinitekAdvantus
 
                 // The class includes ',' as well, so "1," also matches; a prefix that does not
                 // match leaves Sequence 0 and RecordTypeId null, which the derived checks reject.
-                if (sequenceIdRecordType.Length == 2 && System.Text.RegularExpressions.Regex.IsMatch(sequenceIdRecordType, @"\d[H,L,P,O,R]"))
+                if (sequenceIdRecordType.Length == 2 && System.Text.RegularExpressions.Regex.IsMatch(sequenceIdRecordType, @"\d[H,L,P,O,R,M]"))
                 {
                     output.Sequence = Convert.ToInt32(sequenceIdRecordType[0].ToString());
                     // Sequence numbers 8 and 9 are refused; 0 is accepted.
