@@ -55,8 +55,13 @@ namespace FENRATRA.communication.messages.CobasC303.processing
             {
                 case MessageType.FullQuery:
                     var queryMessage = new QueryMessage(message.Raw);
-                    // TryParse can return null; this path then throws on the next line.
+                    // TryParse can return null; the reception is then failed.
                     var query = queryMessage.TryParse();
+                    if (query == null)
+                    {
+                        reception.Fail("Query message could not be parsed!");
+                        return reception;
+                    }
                     var queryId = query.MessageControlId;
 
                     // The query acknowledgement is queued before the order, so the instrument
@@ -87,6 +92,11 @@ namespace FENRATRA.communication.messages.CobasC303.processing
                 case MessageType.FullResult:
                     var resultMessage = new ResultMessage(message.Raw);
                     var result = resultMessage.TryParse();
+                    if (result == null)
+                    {
+                        reception.Fail("Result message could not be parsed!");
+                        return reception;
+                    }
                     var resultId = result.MessageControlId;
 
                     // The result's control id is echoed in the ACK so the instrument can match it.
