@@ -89,9 +89,9 @@ namespace FENRATRA.communication.messages.DiruiCS1200.processing
                     // and its results.
                     int resIndex = outputs.IndexOf(r);
                     Order relatedOrder = null;
-                    // The scan stops before index 1. With outputs H, O, R the order is at index 1
-                    // and is never checked, so that result is only logged.
-                    for (int i = resIndex -1; i > 1; i--)
+                    // The scan runs back to index 0, so with outputs H, O, R the order at index 1
+                    // is checked.
+                    for (int i = resIndex -1; i >= 0; i--)
                     {
                         if (outputs[i] is Order o)
                         {
