@@ -41,8 +41,13 @@ namespace FENRATRA.communication.messages.DiruiFUS1000.processing
             {
                 case MessageType.FullResult:
                 {
-                    // A parse failure gives null, and the next line then throws.
+                    // A parse failure gives null, and the reception is then failed.
                     var result = new ResultMessage(message.Raw).TryParse();
+                    if( result == null )
+                    {
+                        reception.Fail("Result message could not be parsed!");
+                        return reception;
+                    }
                     var messageControlId = result.MessageControlId;
                     var ackFromMachineB = new Output.Acknowledge(messageControlId);
                     // The ACK echoes the result's control id, and the reception moves to
