@@ -47,12 +47,12 @@ namespace FENRATRA.communication.messages.DiruiH100.processing
                 // consumed, so ExtractResults only sees the lines after it.
                 while (!patidfound) 
                 {
-                    // When no "\r\n" is left, IndexOf gives -1 and the +2 makes the substring
-                    // start at offset 1.
-                    string nextResults = resultString.Substring(resultString.IndexOf("\r\n") + 2);
+                    // When no "\r\n" is left, the remaining text is taken as the last line.
+                    int lineEnd = resultString.IndexOf("\r\n");
+                    string nextResults = lineEnd < 0 ? "" : resultString.Substring(lineEnd + 2);
                     // Replace removes every copy of the remaining text, so patientString is the
                     // first line with its "\r\n".
-                    string patientString = resultString.Replace(nextResults, "");
+                    string patientString = nextResults.Length == 0 ? resultString : resultString.Replace(nextResults, "");
                     if(patientString.Contains("ID:"))
                     {
                         patidfound = true;
@@ -139,21 +139,22 @@ namespace FENRATRA.communication.messages.DiruiH100.processing
 
             foreach (var line in lines)
             {
-                // Header lines holding "Date", "No." or "ID:" are skipped; every other line,
-                // including an empty trailing one, must have at least four tokens or indexing
-                // throws.
+                // Header lines holding "Date", "No." or "ID:" are skipped; other lines with
+                // fewer than three tokens, such as an empty trailing one, are passed over.
                 if (!line.Contains("Date") && !line.Contains("No.") && !line.Contains("ID:"))
                 {
                     string pattern2 = @"\s+";
                     string replacement = " ";
-                    // Collapses runs of whitespace, so a row with a leading space splits to an
-                    // empty token 0, then code, number and qualitative value.
-                    string result = Regex.Replace(line, pattern2, replacement);
+                    // Collapses runs of whitespace and trims the ends, so a row splits to code,
+                    // number and qualitative value.
+                    string result = Regex.Replace(line, pattern2, replacement).Trim();
                     string[] tempstr = result.Split(' ');
+                    if (tempstr.Length < 3)
+                        continue;
                     // Example: " LEU  Neg  -" gives param "LEU", resultnum "Neg", resultquali "-".
-                    string param = tempstr[1];
-                    string resultnum = tempstr[2];
-                    string resultquali = tempstr[3];
+                    string param = tempstr[0];
+                    string resultnum = tempstr[1];
+                    string resultquali = tempstr[2];
 
                     outputs.Add(new Output.Result
                     {
