@@ -56,8 +56,9 @@ namespace FENRATRA.communication.messages.DiruiH500.processing
                     // Whatever follows is treated as result lines.
                     while (isPatientId == false)
                     {
-                        var subHeader = msg.Substring((msg.IndexOf("\r\n")) + 2);
-                        var message = msg.Replace(subHeader, "");
+                        var lineEnd = msg.IndexOf("\r\n");
+                        var subHeader = lineEnd < 0 ? "" : msg.Substring(lineEnd + 2);
+                        var message = subHeader.Length == 0 ? msg : msg.Replace(subHeader, "");
                         if (message.Contains("ID:"))
                         {
                             isPatientId = true;
@@ -108,8 +109,8 @@ namespace FENRATRA.communication.messages.DiruiH500.processing
                 {
                     // With whitespace collapsed to single spaces, a line that starts with a space
                     // gives an empty first element, so the test code sits at index 1.
-                    string exTab = Regex.Replace(ex, @"\s+", " "); // replace all tabs with whitespace and exclude all multiwhitespaces
-                    exTab = exTab.Replace("*", " ");
+                    string exTab = ex.Replace("*", " ");
+                    exTab = Regex.Replace(exTab, @"\s+", " "); // replace all tabs with whitespace and exclude all multiwhitespaces
                     // Each kept line needs at least four space-separated parts, otherwise indexing
                     // throws.
                     string[] exArray = exTab.Split(new string[] { " " }, StringSplitOptions.None);
@@ -120,11 +121,11 @@ namespace FENRATRA.communication.messages.DiruiH500.processing
                     // The "-" replacement runs after "Neg" and "Pos", so any dash inside a value
                     // also becomes NEGATIV. Units are removed from the text.
                     value = value.Replace("Neg", "NEGATIV").Replace("-", "NEGATIV").Replace("Pos", "POZITIV").Replace("Normal", "NORMAL")
-                        .Replace("Leu/uL", "").Replace("g/L", "").Replace("mmol/L", "").Replace("mg/mmol", "").Replace("Ery/uL", "")
-                        .Replace("mg/L", "").Replace("umol/L", "");
+                        .Replace("Leu/uL", "").Replace("mmol/L", "").Replace("mg/mmol", "").Replace("Ery/uL", "")
+                        .Replace("mg/L", "").Replace("g/L", "").Replace("umol/L", "");
                     rValue = rValue.Replace("Neg", "NEGATIV").Replace("-", "NEGATIV").Replace("Pos", "POZITIV").Replace("Normal", "NORMAL")
-                        .Replace("Leu/uL", "").Replace("g/L", "").Replace("mmol/L", "").Replace("mg/mmol", "").Replace("Ery/uL", "")
-                        .Replace("mg/L", "").Replace("umol/L", "");
+                        .Replace("Leu/uL", "").Replace("mmol/L", "").Replace("mg/mmol", "").Replace("Ery/uL", "")
+                        .Replace("mg/L", "").Replace("g/L", "").Replace("umol/L", "");
                     results.Add(new Result()
                     {
                         IsPathologic = false,
