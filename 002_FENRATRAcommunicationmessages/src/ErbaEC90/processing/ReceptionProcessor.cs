@@ -64,9 +64,10 @@ namespace FENRATRA.communication.messages.ErbaEC90.processing
             // producing any items.
             if (outputs.Any(m => m is Result))
             {
-                // Expects a patient record whenever results are present; First throws if there is
-                // none.
-                var transmission = (Patient)outputs.First(m => m is Patient);
+                // Expects a patient record whenever results are present; the reception fails if
+                // there is none.
+                var transmission = (Patient)outputs.FirstOrDefault(m => m is Patient);
+                if (transmission == null) return reception.Fail("No patient record!");
                 if (outputs.Any(m => m is Order) == false || outputs.Any(m => m is Result) == false) return reception.Fail("No orders or results!");
 
                 // Only the first order is used, and all results in the reception are attached to
