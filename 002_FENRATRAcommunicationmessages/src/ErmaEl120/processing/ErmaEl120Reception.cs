@@ -88,7 +88,7 @@ namespace FENRATRA.communication.messages.ErmaEl120.processing
                 {
                     return new string[2];
                 }
-                return new string[] { match.Groups["message"].Value, match.Groups["rest"].Value };
+                return new string[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
             }
         }
     }
