@@ -29,12 +29,14 @@ namespace FENRATRA.communication.messages.ErmaEl120.processing
             {
                 ReceivedText= m.Content.Message;
             });
-            // The split needs at least 19 fields, or the indexing below throws.
+            // Text with fewer than 19 fields, or a value field without '=', fails the reception.
             string[] ReceivedOutput = ReceivedText.Split('|');
+            if (ReceivedOutput.Length < 19 || !new[] { 8, 11, 14, 17 }.All(i => ReceivedOutput[i].Contains("=")))
+                return reception.Fail("Malformed result message!");
             // Field 5 is the reception id, with spaces removed.
             receptionId = ReceivedOutput[5].Replace(" ","");
             // Fields 8, 11, 14 and 17 hold "name=value", and the field after each is passed along
-            // with it. Each value needs an '=' or the [1] index throws.
+            // with it.
             results.Add(new ResultItem(receptionId, ReceivedOutput[8].Split('=')[0], ReceivedOutput[8].Split('=')[1].Replace(" ", ""), "", ReceivedOutput[9], DeviceId));
             results.Add(new ResultItem(receptionId, ReceivedOutput[11].Split('=')[0], ReceivedOutput[11].Split('=')[1].Replace(" ", ""), "", ReceivedOutput[12], DeviceId));
             results.Add(new ResultItem(receptionId, ReceivedOutput[14].Split('=')[0], ReceivedOutput[14].Split('=')[1].Replace(" ", ""), "", ReceivedOutput[15], DeviceId));
