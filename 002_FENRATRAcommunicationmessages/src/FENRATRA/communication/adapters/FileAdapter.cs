@@ -22,6 +22,8 @@ namespace FENRATRA.communication.adapters
 
         private string worklistFile = null;
 
+        private string unsentOutput = null;
+
         private string worklistFolder = null;
         private string resultFolder = null;
 
@@ -162,8 +164,8 @@ namespace FENRATRA.communication.adapters
 
         /// <summary>
         /// Reads each matching result file and queues its text followed by a single 0x1A character
-        /// as a file boundary. The file is deleted only after both have been queued, so a file that
-        /// fails to read stays on disk for the next pass.
+        /// as a file boundary. The file is deleted before its text is queued, so a file that fails
+        /// to read or delete stays on disk for the next pass and is not queued twice.
         /// </summary>
         public override void ReadToEnd()
         {
@@ -172,10 +174,10 @@ namespace FENRATRA.communication.adapters
                 try
                 {
                     string str = File.ReadAllText(resultFile, Encoding.UTF8);
+                    File.Delete(resultFile);
 
                     _incomingQueue.Enqueue(str);
                     _incomingQueue.Enqueue(((char)0x1a).ToString());
-                    File.Delete(resultFile);
                 }
                 catch (Exception e)
                 {
@@ -194,6 +196,12 @@ namespace FENRATRA.communication.adapters
             StringBuilder sb = new StringBuilder();
             string str;
 
+            if (unsentOutput != null)
+            {
+                sb.Append(unsentOutput);
+                unsentOutput = null;
+            }
+
             while (this._outgoingQueue.TryDequeue(out str))
             {
                 sb.Append(str);
@@ -202,7 +210,16 @@ namespace FENRATRA.communication.adapters
             if (sb.Length > 0)
             {
                 // When there is data to write, write to the file.
-                File.AppendAllText(worklistFile, sb.ToString(), Encoding.UTF8);
+                try
+                {
+                    File.AppendAllText(worklistFile, sb.ToString(), Encoding.UTF8);
+                }
+                catch (Exception e)
+                {
+                    unsentOutput = sb.ToString();
+                    Logger.Error("Unable to write worklist file [" + worklistFile + "]", e);
+                    System.Threading.Thread.Sleep(SourceWriteSleepInterval);
+                }
             }
             else
             {
