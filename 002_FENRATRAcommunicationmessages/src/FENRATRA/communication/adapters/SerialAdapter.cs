@@ -198,7 +198,17 @@ namespace FENRATRA.communication.adapters
                             break;
                         }
 
-                        _serialPort.Write(chunk);
+                        try
+                        {
+                            _serialPort.Write(chunk);
+                        }
+                        catch (Exception)
+                        {
+                            // Any write error stops the adapter as Faulted, as the read loop does. This
+                            // loop runs inside the task that Stop waits for, so Stop runs beside it.
+                            System.Threading.Tasks.Task.Run(() => Stop(AdapterStates.Faulted));
+                            return;
+                        }
                     }
                 }
                 // delay before the next write attempt in the next iteration
