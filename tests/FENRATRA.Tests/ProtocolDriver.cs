@@ -127,6 +127,7 @@ namespace FENRATRA.Tests
                     else
                     {
                         reception = null;
+                        readAgain = false;
                     }
                 }
                 else

@@ -661,7 +661,7 @@ namespace FENRATRA.communication.engine
                                     // When leftover input is being parsed again, its reply is
                                     // dropped. Only the reply to the first pass in this read is
                                     // queued.
-                                    if (readAgain)
+                                    if (readAgain && outgoingMessage != null)
                                     {
                                         outgoingMessage.Message = null;
                                     }
@@ -741,6 +741,7 @@ namespace FENRATRA.communication.engine
                                             // only when the cooldown has run out, not at once.
                                             responseWaitTimer.Stop();
                                             reception = null;
+                                            readAgain = false;
                                             cooldownTimer.Start();
                                         }
                                     }
@@ -755,7 +756,14 @@ namespace FENRATRA.communication.engine
                         // Replies to our own transmission, for example acknowledgements. The state
                         // is checked again after the receiving block, but the two states cannot
                         // both be active in one pass.
-                        if (currentCommunicationState == CommunicationState.Sending)
+                        if (currentCommunicationState == CommunicationState.Sending && currentTransmission == null)
+                        {
+                            // The pause after the last transmission. The data is kept and parsed
+                            // again once the line is back to Idle.
+                            goToNextReception = true;
+                            Thread.Sleep(10);
+                        }
+                        else if (currentCommunicationState == CommunicationState.Sending)
                         {
                             lock (currentTransmission)
                             {
@@ -1057,7 +1065,18 @@ namespace FENRATRA.communication.engine
                         currentTransmission = SafeDequeueReceptionToTransmit();
                         while (currentTransmission != null)
                         {
-                            SetCommunicationState(CommunicationState.Sending);
+                            try
+                            {
+                                SetCommunicationState(CommunicationState.Sending);
+                            }
+                            catch (ArgumentException)
+                            {
+                                // The line is receiving; the transmission is queued again for a
+                                // later pass.
+                                SafeEnqueueReceptionToTransmit(currentTransmission);
+                                currentTransmission = null;
+                                break;
+                            }
                             // The state is set to Responding before any message is queued. Read
                             // and the timers rely on this state to complete the transmission or
                             // queue it for a retry.
