@@ -10,10 +10,10 @@ namespace FENRATRA.communication.messages.Immulite2000
     public class HeaderMessage : MessageBase<Header>
     {
         /// <summary>
-        /// 12-hour "hh" again: an afternoon time fails to parse and leaves the time unset. The
-        /// outgoing time is also written on the 12-hour clock.
+        /// 24-hour "HH": afternoon times parse and set the time. The
+        /// outgoing time is also written on the 24-hour clock.
         /// </summary>
-        public new const string DateFormatPattern = "yyyyMMddhhmmss";
+        public new const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public HeaderMessage(string rawMessage)
             : base(rawMessage)
