@@ -71,13 +71,13 @@ namespace FENRATRA.communication.messages.Immulite2000.processing
                 // results in the same reception are not converted.
                 if (outputs.Any(m => m is Query))
                 {
-                    // Frame numbers run 1 to 6 and then wrap to 0, because the count is taken
-                    // modulo 7; the seventh frame gets 0.
+                    // Frame numbers run 1 to 7 and then wrap to 0, because the count is taken
+                    // modulo 8; the eighth frame gets 0.
                     int sequence = 0;
                     reception.AddOutgoingMessage(new OutgoingMessage(ENQ.ToString(), true));
                     // A Header must be among the outputs, because First throws when none is
                     // present.
-                    reception.AddOutgoingMessage(new OutgoingMessage(GetHostHeader(++sequence % 7, outputs.First(m => m is Header) as Header).Message, true));
+                    reception.AddOutgoingMessage(new OutgoingMessage(GetHostHeader(++sequence % 8, outputs.First(m => m is Header) as Header).Message, true));
                     var login = outputs.Where(m => m is Query).ToList();
 
                     int patientIndex = 1;
@@ -103,18 +103,18 @@ namespace FENRATRA.communication.messages.Immulite2000.processing
                         // Patients are numbered from 1 in query order.
                         reqData.PatientData.Index = patientIndex++;
                         reception.PatientData = reqData.PatientData;
-                        reception.AddOutgoingMessage(new OutgoingMessage(new PatientMessage(reception.PatientData, ++sequence % 7).Message, true));
+                        reception.AddOutgoingMessage(new OutgoingMessage(new PatientMessage(reception.PatientData, ++sequence % 8).Message, true));
 
                         List<string> codes = reqData.QuerryAnalysis.TestCodes;
                         string pt4Script = reqData.ProbeType;
                         // Order numbers restart at 1 for each patient.
                         int orderCount = 1;
                         codes.ForEach(code => {
-                            reception.AddOutgoingMessage(new OutgoingMessage(new OrderMessage(reception.PatientData.ReceptionID, ++sequence % 7, code, pt4Script, orderCount++).Message, true));
+                            reception.AddOutgoingMessage(new OutgoingMessage(new OrderMessage(reception.PatientData.ReceptionID, ++sequence % 8, code, pt4Script, orderCount++).Message, true));
                         });
                     }
 
-                    reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage(++sequence % 7).Message, true));
+                    reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage(++sequence % 8).Message, true));
                     reception.AddOutgoingMessage(new OutgoingMessage(EOT.ToString(), false));
                     reception.State = ReceptionState.Responding;
                     return reception;
