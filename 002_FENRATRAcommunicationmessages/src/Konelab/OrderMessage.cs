@@ -62,7 +62,7 @@ namespace FENRATRA.communication.messages.Konelab
                     order.ManufacturerDefinedTestCode = universalTestIdData[3];
                 }
 
-                // Priority, action code and order type are all read from field 5. Each is set only
+                // Priority, action code and order type are read from fields 5, 11 and 25. Each is set only
                 // if that text names a member of its enum.
                 if (Enum.TryParse<Order.Priorities>(parts[5], out var priority))
                     order.Priority = priority;
@@ -71,7 +71,7 @@ namespace FENRATRA.communication.messages.Konelab
                         DateTimeStyles.None, out var specimenCollectionDateTime))
                     order.SpecimenCollectionDateTime = specimenCollectionDateTime;
 
-                if (Enum.TryParse<Order.ActionCodes>(parts[5], out var action))
+                if (Enum.TryParse<Order.ActionCodes>(parts[11], out var action))
                     order.ActionCode = action;
 
 
@@ -86,7 +86,7 @@ namespace FENRATRA.communication.messages.Konelab
                         order.SpecimenType = specimenType;
                 }
 
-                if (Enum.TryParse<Order.OrderTypes>(parts[5], out var orderType))
+                if (parts.Length > 25 && Enum.TryParse<Order.OrderTypes>(parts[25], out var orderType))
                     order.OrderType = orderType;
                 return order;
             }
