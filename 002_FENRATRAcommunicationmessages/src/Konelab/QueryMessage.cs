@@ -39,53 +39,53 @@ namespace FENRATRA.communication.messages.Konelab
                 var startingRangeId = parts[2];
                 if (!string.IsNullOrEmpty(startingRangeId))
                 {
-                    // A range ID with fewer than four ^ components throws and the whole query
-                    // becomes null.
+                    // A range ID with fewer than four ^ components leaves the missing properties
+                    // unset.
                     var startingRangeIdData = startingRangeId.Split('^');
                     if (!string.IsNullOrWhiteSpace(startingRangeIdData[0]))
                         query.SampleId = startingRangeIdData[0];
-                    if (!string.IsNullOrWhiteSpace(startingRangeIdData[1]))
+                    if (startingRangeIdData.Length > 1 && !string.IsNullOrWhiteSpace(startingRangeIdData[1]))
                         query.PatientId = startingRangeIdData[1];
-                    if (!string.IsNullOrWhiteSpace(startingRangeIdData[2]))
+                    if (startingRangeIdData.Length > 2 && !string.IsNullOrWhiteSpace(startingRangeIdData[2]))
                         query.Segment = startingRangeIdData[2];
-                    if (!string.IsNullOrWhiteSpace(startingRangeIdData[3]))
+                    if (startingRangeIdData.Length > 3 && !string.IsNullOrWhiteSpace(startingRangeIdData[3]))
                         query.Position = startingRangeIdData[3];
                 }
 
                 var universalTestId = parts[4];
                 if (!string.IsNullOrEmpty(universalTestId))
                 {
-                    // The test ID needs five ^ components: ID, name, type, manufacturer code and
-                    // dilution factor. Fewer throw.
+                    // The test ID has up to five ^ components: ID, name, type, manufacturer code and
+                    // dilution factor. Missing ones are left unset.
                     var universalTestIdData = universalTestId.Split('^');
                     if (!string.IsNullOrWhiteSpace(universalTestIdData[0]))
                         query.UniversalTestId = universalTestIdData[0];
-                    if (!string.IsNullOrWhiteSpace(universalTestIdData[1]))
+                    if (universalTestIdData.Length > 1 && !string.IsNullOrWhiteSpace(universalTestIdData[1]))
                         query.UniversalTestName = universalTestIdData[1];
-                    if (!string.IsNullOrWhiteSpace(universalTestIdData[2]))
+                    if (universalTestIdData.Length > 2 && !string.IsNullOrWhiteSpace(universalTestIdData[2]))
                         query.UniversalTestIdType = universalTestIdData[2];
-                    if (!string.IsNullOrWhiteSpace(universalTestIdData[3]))
+                    if (universalTestIdData.Length > 3 && !string.IsNullOrWhiteSpace(universalTestIdData[3]))
                         query.ManufacturerDefinedTestCode = universalTestIdData[3];
-                    if (!string.IsNullOrWhiteSpace(universalTestIdData[4]))
+                    if (universalTestIdData.Length > 4 && !string.IsNullOrWhiteSpace(universalTestIdData[4]))
                         query.AutoDilutionFactor = universalTestIdData[4];
                 }
 
-                if (!string.IsNullOrWhiteSpace(parts[5]) &&
+                if (parts.Length > 5 && !string.IsNullOrWhiteSpace(parts[5]) &&
                     Enum.TryParse<Query.TimeLimitNature>(parts[5], out var timeLimit))
                     query.NatureOfRequestTimeLimits = timeLimit;
 
                 // The begin and end times must be exactly yyyyMMddHHmmss; other text is ignored.
-                if (!string.IsNullOrWhiteSpace(parts[6]) && DateTime.TryParseExact(parts[6], DateFormatPattern, null,
+                if (parts.Length > 6 && !string.IsNullOrWhiteSpace(parts[6]) && DateTime.TryParseExact(parts[6], DateFormatPattern, null,
                         DateTimeStyles.None, out var beginningRequestResultsDateTime))
                     query.BeginningRequestResultsDateTime = beginningRequestResultsDateTime;
 
-                if (!string.IsNullOrWhiteSpace(parts[7]) && DateTime.TryParseExact(parts[7], DateFormatPattern, null,
+                if (parts.Length > 7 && !string.IsNullOrWhiteSpace(parts[7]) && DateTime.TryParseExact(parts[7], DateFormatPattern, null,
                         DateTimeStyles.None, out var endingRequestResultsDateTime))
                     query.EndingRequestResultsDateTime = endingRequestResultsDateTime;
 
-                // The status comes from field 12, so a query needs at least 13 fields or the parse
-                // throws.
-                if (!string.IsNullOrWhiteSpace(parts[12]) &&
+                // The status comes from field 12. A query with trailing fields left off leaves those
+                // values unset.
+                if (parts.Length > 12 && !string.IsNullOrWhiteSpace(parts[12]) &&
                     Enum.TryParse<Query.QueryStatusCodes>(parts[12], out var status))
                     query.StatusCode = status;
 
