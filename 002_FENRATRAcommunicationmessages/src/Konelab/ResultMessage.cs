@@ -49,11 +49,11 @@ namespace FENRATRA.communication.messages.Konelab
                 var referenceRange = parts[5];
                 if (!string.IsNullOrEmpty(referenceRange))
                 {
-                    // The low and high references are split from the test ID field, not from field
-                    // 5. With the "^^^code" form both come out empty.
-                    var universalTestIdData = universalTestId.Split('^');
-                    result.ReferenceLow = universalTestIdData[0];
-                    result.ReferenceHigh = universalTestIdData[1];
+                    // The low and high references are split from field 5; without ^ only the low one is set.
+                    var referenceRangeData = referenceRange.Split('^');
+                    result.ReferenceLow = referenceRangeData[0];
+                    if (referenceRangeData.Length > 1)
+                        result.ReferenceHigh = referenceRangeData[1];
                 }
 
                 result.AbnormalFlags = parts[6];
