@@ -66,11 +66,11 @@ namespace FENRATRA.communication.messages.Konelab.processing
             {
                 int sequence = 0;
                 // The reply opens with ENQ (0x05) and closes with EOT (0x04); each frame in
-                // between carries a sequence counted modulo 7.
+                // between carries a sequence counted modulo 8.
                 reception.AddOutgoingMessage(new OutgoingMessage(((char)0x05).ToString(), true, 0));
                 // Requires a header among the outputs; First throws if none was received. The host
                 // header reuses the instrument's delimiters.
-                reception.AddOutgoingMessage(new OutgoingMessage(GetHostHeader(++sequence % 7, ((Output.Header)outputs.First(m => m is Output.Header))).Message, true, 0));
+                reception.AddOutgoingMessage(new OutgoingMessage(GetHostHeader(++sequence % 8, ((Output.Header)outputs.First(m => m is Output.Header))).Message, true, 0));
                 string patientId = (outputs.First(m => m is Output.Query) as Output.Query).PatientId;
                 // A null return means no patient data was found, and the reception is failed
                 // rather than answered.
@@ -81,15 +81,15 @@ namespace FENRATRA.communication.messages.Konelab.processing
                     return reception;
                 }
                 reception.PatientData = patientDataForOrder.PatientData;
-                reception.AddOutgoingMessage(new OutgoingMessage(new PatientMessage(reception.PatientData, ++sequence % 7).Message, true, 0));
+                reception.AddOutgoingMessage(new OutgoingMessage(new PatientMessage(reception.PatientData, ++sequence % 8).Message, true, 0));
                 List<string> codes = patientDataForOrder.QuerryAnalysis.TestCodes;
                 string probeType = patientDataForOrder.ProbeType;
                 int orderCount = 1;
                 // One order record per test code; orderCount numbers them from 1 in list order.
                 // Each frame advances the sequence, for example header 1, patient 2, orders 3 to
-                // 6, terminator 0 for four codes.
-                codes.ForEach(code => reception.AddOutgoingMessage(new OutgoingMessage(new OrderMessage(reception.PatientData.ReceptionID, ++sequence % 7, code, probeType, orderCount++).Message, true, 0)));
-                reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage(++sequence % 7).Message, true, 0));
+                // 6, terminator 7 for four codes.
+                codes.ForEach(code => reception.AddOutgoingMessage(new OutgoingMessage(new OrderMessage(reception.PatientData.ReceptionID, ++sequence % 8, code, probeType, orderCount++).Message, true, 0)));
+                reception.AddOutgoingMessage(new OutgoingMessage(new TerminatorMessage(++sequence % 8).Message, true, 0));
                 // The EOT frame is the only one created with false as its second argument.
                 reception.AddOutgoingMessage(new OutgoingMessage(((char)0x04).ToString(), false, 0));
                 reception.State = ReceptionState.Responding;
