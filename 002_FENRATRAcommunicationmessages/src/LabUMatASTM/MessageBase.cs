@@ -12,10 +12,10 @@ namespace FENRATRA.communication.messages.LabUMatASTM
         where T : OutputBase, IOutput, new()
     {
         /// <summary>
-        /// "hh" is the 12-hour clock, so "20240101150000" does not match this pattern and the
-        /// header time is left unset.
+        /// "HH" is the 24-hour clock, so "20240101150000" matches this pattern and the
+        /// header time is set.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public MessageBase()
         {
