@@ -67,12 +67,18 @@ namespace FENRATRA.communication.messages.LabUMatASTM.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // All results take the patient id of the first order, even when several orders are
-                // present.
+                // Each result takes the patient id of the nearest order before it, or of the first
+                // order when none precedes it.
                 Order order = (Order) outputs.First(m => m is Order);
-                List<IOutput> results1 = outputs.Where(m => m is Result).ToList();
-                foreach (Result item in results1)
+                List<IOutput> results1 = outputs.Where(m => m is Result || m is Order).ToList();
+                foreach (IOutput output in results1)
                 {
+                    if (output is Order)
+                    {
+                        order = (Order) output;
+                        continue;
+                    }
+                    Result item = (Result) output;
                     results.Add(new ResultItem(order.PatientId,item.ManufacturerDefinedTestCode,item.ResultValue,item.ResultQualiValue,DeviceId));
                 }
             }
