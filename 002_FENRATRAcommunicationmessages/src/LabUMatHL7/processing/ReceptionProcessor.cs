@@ -44,6 +44,11 @@ namespace FENRATRA.communication.messages.LabUMatHL7.processing
                 case MessageType.FullResult:
                     {
                         var result = new ResultMessage(msg.Raw).TryParse();
+                        if (result == null)
+                        {
+                            reception.Fail("Result message could not be parsed!");
+                            return reception;
+                        }
                         var messageControlId = result.MessageControlId;
                         // The acknowledgement echoes the message control id of the received
                         // result, so the analyser can match it to what it sent.
