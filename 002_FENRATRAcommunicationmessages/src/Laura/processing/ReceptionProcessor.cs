@@ -21,7 +21,7 @@ namespace FENRATRA.communication.messages.Laura.processing
         /// The lazy match takes the shortest STX..ETX span, so two messages in one chunk are split
         /// at the first ETX.
         /// </summary>
-        private readonly string messagePattern = @"(?<message>\x02.*?\x03)";
+        private readonly string messagePattern = @"(?<message>\x02.*?\x03)(?<rest>.*)";
 
         protected override ITextMessage GetNewMessage()
         {
@@ -90,8 +90,7 @@ namespace FENRATRA.communication.messages.Laura.processing
             {
                 return new string[2];
             }
-            // The pattern has no group named rest, so the second element is always an empty
-            // string.
+            // The second element holds everything after the first ETX.
             return new[] { m.Groups["message"].Value, m.Groups["rest"].Value };
         }
     }
@@ -138,10 +137,10 @@ namespace FENRATRA.communication.messages.Laura.processing
                 // it is parsed as results.
                 while (!doing)
                 {
-                    // Without a newline IndexOf gives -1, so ttc is the whole text and process
-                    // becomes empty.
-                    var ttc = msgc.Substring(msgc.IndexOf("\n") + 1);
-                    var process = msgc.Replace(ttc, "");
+                    // Without a newline the whole text is the line to check and nothing remains.
+                    var nl = msgc.IndexOf("\n");
+                    var ttc = nl < 0 ? "" : msgc.Substring(nl + 1);
+                    var process = ttc.Length == 0 ? msgc : msgc.Replace(ttc, "");
                     if (process.Contains("ID:"))
                     {
                         doing = true;
@@ -231,7 +230,7 @@ namespace FENRATRA.communication.messages.Laura.processing
                             Replace("Pos", "POZITIV").
                             Replace("Norm", "NORMAL").
                             Replace("Leu/uL", "").
-                            Replace("g/L", "").
+                            Replace("mg/L", "").Replace("g/L", "").
                             Replace("mmol/L", "").
                             Replace("mg/mmol", "").
                             Replace("Ery/uL", "").
