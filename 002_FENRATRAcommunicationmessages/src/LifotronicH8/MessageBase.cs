@@ -12,7 +12,7 @@ namespace FENRATRA.communication.messages.LifotronicH8
     /// </summary>
     public class MessageBase<T> : GenericMessageBase<T> where T : OutputBase, IOutput, new()
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public MessageBase() { }
 
