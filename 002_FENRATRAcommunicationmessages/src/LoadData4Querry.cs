@@ -16,15 +16,25 @@ namespace FENRATRA.communication.messages
             return value?.Replace("\\", "\\\\").Replace("'", "''");
         }
 
+        private static bool IsAllDigits(string value)
+        {
+            if (string.IsNullOrEmpty(value)) return false;
+            foreach (char c in value)
+            {
+                if (c < '0' || c > '9') return false;
+            }
+            return true;
+        }
+
         /// <summary>
-        /// Looks up a patient by barcode. Any ID that is not a plain integer loses its first two
-        /// characters as a prefix.
+        /// Looks up a patient by barcode. Any ID of two or more characters that is neither a plain
+        /// integer nor all digits loses its first two characters as a prefix.
         /// </summary>
         public static PatientData LoadPatientData(string PatientId)
         {
             string prepatID = PatientId;
             string prefix = "";
-            if (int.TryParse(PatientId, out var _) != true)
+            if (int.TryParse(PatientId, out var _) != true && !IsAllDigits(PatientId) && PatientId.Length >= 2)
             {
                 PatientId = PatientId.Remove(0, 2);
                 // Replace removes every occurrence of the remaining ID, so an ID that repeats
@@ -76,7 +86,7 @@ namespace FENRATRA.communication.messages
         {
             string prepatID = PatientId;
             string prefix = "";
-            bool hasPrefix = int.TryParse(PatientId, out var _) != true;
+            bool hasPrefix = int.TryParse(PatientId, out var _) != true && !IsAllDigits(PatientId) && PatientId.Length >= 2;
             if (hasPrefix)
             {
                 PatientId = PatientId.Remove(0, 2);
@@ -168,7 +178,7 @@ namespace FENRATRA.communication.messages
             string patientId = patientIdData;
             string patInitials = "";
 
-            if (int.TryParse(patientId, out var _) != true)
+            if (int.TryParse(patientId, out var _) != true && !IsAllDigits(patientId) && patientId.Length >= 2)
             {
                 patientId = patientId.Remove(0, 2);
                 patInitials = patientIdData.Replace(patientId, "");
