@@ -45,8 +45,13 @@ namespace FENRATRA.communication.messages.MNChip.processing
                     break;
 
                 case FENRATRA.communication.MessageType.FullResult:
-                    // TryParse may return null, and that would throw on the next line.
+                    // TryParse may return null when the message cannot be parsed.
                     var result = new ResultMessage(message.Raw).TryParse();
+                    if (result == null)
+                    {
+                        reception.Fail("Result message could not be parsed!");
+                        return reception;
+                    }
 
                     results = result.Items.ConvertAll(ri => new ResultItem(result.PatientId, ri.ManufacturerDefinedTestCode, ri.ResultValue, null, DeviceId));
 
