@@ -10,7 +10,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
     /// </summary>
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage() { }
 
