@@ -9,7 +9,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
     /// </summary>
     public class OrderMessage : MessageBase<Order>
     {
-        public const string DateTimeFormatPattern = "yyyyMMddhhmmss";
+        public const string DateTimeFormatPattern = "yyyyMMddHHmmss";
         public const string DateFormatPattern = "yyyyMMdd";
 
         public OrderMessage() { }
@@ -34,8 +34,9 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
             // "19800503000000".
             string birthday = patient.BirthDate.Year.ToString("0000") + patient.BirthDate.Month.ToString("00") + patient.BirthDate.Day.ToString("00") + "000000";
 
-            // Age counts calendar years only. Someone born in 1980 gets 44 for any date in 2024.
+            // Age counts completed years. Someone born on 3 May 1980 gets 43 before 3 May 2024 and 44 from then on.
             int age = Convert.ToInt32(DateTime.Now.Year) - Convert.ToInt32(patient.BirthDate.Year);
+            if (DateTime.Now.Date < patient.BirthDate.Date.AddYears(age)) { age--; }
 
             string sex = "";
             // Any value other than "M", including null or empty, is sent as "2".
