@@ -56,8 +56,14 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7.processing
             switch (message.Type)
             {
                 case MessageType.FullQuery:
-                    // A failed parse returns null and the next line then throws.
+                    // A failed parse returns null and the reception is then failed.
                     Output.Query queryFullQ = new QueryMessage(message.Raw).TryParse();
+
+                    if (queryFullQ == null)
+                    {
+                        reception.Fail("Query message could not be parsed!");
+                        return reception;
+                    }
 
                     Output.QueryAcknowledge qak = new Output.QueryAcknowledge(queryFullQ.MessageControlId);
 
@@ -78,6 +84,12 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7.processing
                 case MessageType.FullResult:
 
                     Output.Result messageObject = new ResultMessage(message.Raw).TryParse();
+
+                    if (messageObject == null)
+                    {
+                        reception.Fail("Result message could not be parsed!");
+                        return reception;
+                    }
 
                     Output.Acknowledge ack = new Output.Acknowledge(messageObject.MessageControlId);
 
