@@ -53,8 +53,12 @@ namespace FENRATRA.communication.messages.MindrayAU2600Pro.processing
                     {
                         ResultMessage resultMessage = new ResultMessage(m.Raw);
                         Result result = resultMessage.TryParse();
+                        if (result == null)
+                        {
+                            reception.Fail("The result message could not be parsed!");
+                            return reception;
+                        }
 
-                        // A failed parse leaves result null, and this line throws.
                         string currentMessageControlId = result.MessageControlId;
                         Acknowledge acknowledge = new Acknowledge(currentMessageControlId);
                         // The acknowledgement is queued first so the analyzer gets an answer for
