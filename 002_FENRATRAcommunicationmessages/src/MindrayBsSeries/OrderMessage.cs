@@ -51,7 +51,7 @@ namespace FENRATRA.communication.messages.MindrayBsSeries {
 
 			// DSP rows 1 to 28 sit at fixed positions: 3 name, 4 birth date, 5 sex, 21 reception
 			// id, 26 sample type.
-			this.Message += "MSA|AA|2|Message Accepted|||0|\r" +
+			this.Message += "MSA|AA|" + query.MessageControlId + "|Message Accepted|||0|\r" +
 						"ERR|0|\rQAK|SR|OK|\r" +
 						query.QrdString +
 						"\rQRF||||||RCT|COR|ALL||" +
