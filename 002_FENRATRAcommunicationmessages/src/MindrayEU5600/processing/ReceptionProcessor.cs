@@ -28,8 +28,12 @@ namespace FENRATRA.communication.messages.MindrayEU5600.processing {
 			}
 			switch ( message.Type ) {
 				case MessageType.FullResult:
-					// TryParse returns null on a malformed message, and the next line then throws.
+					// TryParse returns null on a malformed message, and the reception then fails.
 					var testResult = (new ResultMessage( message.Raw )).TryParse();
+					if ( testResult == null ) {
+						reception.Fail( "Malformed result message!" );
+						break;
+					}
 
 					//Ack
 					string messageControlId = testResult.MessageControlId;
