@@ -29,8 +29,12 @@ namespace FENRATRA.communication.messages.MindrayEU5600Pro.processing {
 			}
 			switch ( message.Type ) {
 				case MessageType.FullResult:
-					// A null parse result throws at the next line.
+					// A null parse result fails the reception.
 					var testResult = (new ResultMessage( message.Raw )).TryParse();
+					if ( testResult == null ) {
+						reception.Fail( "The result message could not be parsed!" );
+						return reception;
+					}
 
 					//Ack
 					string messageControlId = testResult.MessageControlId;
