@@ -45,8 +45,13 @@ namespace FENRATRA.communication.messages.MindrayH1600.processing
             {
                 case FENRATRA.communication.MessageType.FullResult:
                     {
-                        // TryParse returns null on bad input, which makes the next line throw.
+                        // TryParse returns null on bad input.
                         var incomingResult = new ResultMessage(msg.Raw).TryParse();
+                        if (incomingResult == null)
+                        {
+                            reception.Fail("Result message could not be parsed!");
+                            return reception;
+                        }
                         var messgControlID = incomingResult.MessageControlId;
                         var ackMsg = new Acknowledge(messgControlID);
                         reception.AddOutgoingMessage(new OutgoingMessage(new AcknowledgeMessage(ackMsg).Message, false, 0));
