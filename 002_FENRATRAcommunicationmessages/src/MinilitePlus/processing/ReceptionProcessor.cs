@@ -115,8 +115,7 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
         {
             results = new List<ResultItem>();
             List<IOutput> outputs = new List<IOutput>();
-            // Stays "0" when no ID line is found. With several messages, the last ID read applies
-            // to every result.
+            // Stays "0" when no ID line is found.
             string patientId = "0";
             ((IEnumerable<IMessage>)reception.Messages).Where<IMessage>((Func<IMessage, bool>)(m => m.Type == MessageType.FullMessage)).ToList<IMessage>().ForEach((Action<IMessage>)(m =>
              {
@@ -174,9 +173,11 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
                     continue;
                 // Runs of whitespace collapse to one space, e.g. "1  Na   140 ok" becomes "1 Na
                 // 140 ok". Column 1 is the code, 2 the value, 3 the quantitative value. Rows with
-                // fewer than 4 columns, empty ones included, throw.
+                // fewer than 4 columns, empty ones included, are skipped.
                 var regex = Regex.Replace(splittedRow, @"\s+", " ");
                 var _results = regex.Split(new string[] { " " }, StringSplitOptions.None);
+                if (_results.Length < 4)
+                    continue;
                 var itemCode = _results[1];
                 var result = _results[2];
                 var resultQuantitative = _results[3];
