@@ -81,7 +81,7 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
 
                      // Column 9 may hold "unit|limit", e.g. "\"UI/ml|0.5\"" gives unit UI/ml and
                      // limit 0.5. Otherwise the whole column is taken as the unit, quotes
-                     // included.
+                     // removed.
                      if (starr[9].Contains("|"))
                      {
                          var spl = starr[9].Split('|');
@@ -90,7 +90,7 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
                      }
                      else
                      {
-                         resMU = starr[9];
+                         resMU = starr[9].Replace("\"", "");
                      }
                      resultsList.Add(new ResultItem(starr[patientColumn].Replace("\"", ""), resultItem, result, resLimit, resMU, DeviceId));
                  }
