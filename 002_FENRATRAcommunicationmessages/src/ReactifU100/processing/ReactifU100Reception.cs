@@ -117,8 +117,8 @@ namespace FENRATRA.communication.messages.ReactifU100.processing
             }
             else
             {
-                // The pattern has no "rest" group, so the second part is always an empty string.
-                return new[] { match.Groups["message"].Value, match.Groups["rest"].Value };
+                // The second part is the text that follows the matched message.
+                return new[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
             }
         }
         #endregion
