@@ -159,13 +159,15 @@ namespace FENRATRA.communication.messages.ReactifU100.processing
                     // dropped with it.
                     newText = newText.Substring(1);
                     string[] resRowParams = newText.Split(new[] { " " }, StringSplitOptions.None);
+                    if (resRowParams.Length < 2)
+                        continue;
 
                     bool isPathologic = false;
                     if (firstChar == '*')
                         isPathologic = true;
 
                     string parIdent = resRowParams[0];
-                    // A line with only one column after the flag throws here.
+                    // Lines with only one column after the flag were skipped above.
                     string parRes = resRowParams[1];
                     string parResQuantitative = "";
                     string parUM = "";
