@@ -71,7 +71,7 @@ namespace FENRATRA.communication.messages.SysmexCA600
                 var sequenceRecordType = chunks[0];
                 // Expects a digit followed by a record letter, such as "2R"; anything else leaves
                 // Sequence 0 and RecordTypeId null.
-                if (sequenceRecordType.Length == 2 && Regex.IsMatch(sequenceRecordType, @"\d[H,L,P,O,R]"))
+                if (sequenceRecordType.Length == 2 && Regex.IsMatch(sequenceRecordType, @"\d[H,L,M,P,O,R]"))
                 {
                     result.Sequence = Convert.ToInt32(sequenceRecordType[0].ToString());
                     // A single digit means 8 and 9 are the only values rejected here.
