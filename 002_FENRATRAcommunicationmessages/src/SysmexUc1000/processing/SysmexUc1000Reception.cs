@@ -7,7 +7,7 @@ namespace FENRATRA.communication.messages.SysmexUc1000.processing
     public class SysmexUc1000Reception : ReceptionBase
     {
         readonly string terminatorPattern = ((char)0x03).ToString();
-        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")";
+        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")(?<rest>.*)";
 
         protected override ITextMessage GetNewMessage()
         {
