@@ -29,9 +29,14 @@ namespace FENRATRA.communication.messages.SysmexXNText.processing
         // reads a fixed-width numeric field and scales it by the given divisor
         private static string ReadScaledValue(string content, int start, int length, decimal divisor)
         {
-            // Convert.ToDecimal throws on a non-numeric field, ending Process. For example, "0715"
+            // A blank or non-numeric field gives an empty value. For example, "0715"
             // / 100 gives 7.15.
-            decimal value = Convert.ToDecimal(content.Substring(start, length)) / divisor;
+            decimal parsed;
+            if (!decimal.TryParse(content.Substring(start, length), out parsed))
+            {
+                return "";
+            }
+            decimal value = parsed / divisor;
             return value.ToString();
         }
 
@@ -94,7 +99,7 @@ namespace FENRATRA.communication.messages.SysmexXNText.processing
                     finalMch = ReadScaledValue(rawContent, 81, 4, 10);
                     finalMchc = ReadScaledValue(rawContent, 86, 4, 10);
                     // PLT is not scaled, e.g. "0250" gives "250".
-                    finalPlt = Convert.ToDecimal(rawContent.Substring(91, 4)).ToString();
+                    finalPlt = ReadScaledValue(rawContent, 91, 4, 1);
                     finalLymp = ReadScaledValue(rawContent, 96, 4, 10);
                     finalMonop = ReadScaledValue(rawContent, 101, 4, 10);
                     finalNeup = ReadScaledValue(rawContent, 106, 4, 10);
