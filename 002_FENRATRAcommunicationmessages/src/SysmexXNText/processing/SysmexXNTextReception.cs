@@ -74,7 +74,7 @@ namespace FENRATRA.communication.messages.SysmexXNText.processing
             if (string.IsNullOrEmpty(str)) return new string[2];
             var match = Regex.Match(str, messagePattern, RegexOptions.Singleline);
             if (!match.Success) return new string[2];
-            return new[] { match.Groups["message"].Value, match.Groups["rest"].Value };
+            return new[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
         }
 
     }
