@@ -17,7 +17,7 @@ namespace FENRATRA.communication.messages.ThrombolyserCompactX.processing
         /// The lazy .*? takes the shortest STX..ETX span, so only the first frame is matched.
         /// Singleline lets it span line breaks.
         /// </summary>
-        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")";
+        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")(?<rest>.*)";
 
         protected override ITextMessage GetNewMessage()
         {
