@@ -62,10 +62,10 @@ namespace FENRATRA.communication.messages.TosohHLC723GX.processing
         /// </summary>
         readonly string terminatorPattern = ((Char)3).ToString();
         /// <summary>
-        /// There is no "rest" group in this pattern, so the second part comes back as an empty
-        /// string and text after ETX is not carried over.
+        /// The "rest" group in this pattern holds the text after ETX, which is carried over as
+        /// remaining input.
         /// </summary>
-        readonly string messagePattern = @"(?<message>\x02.*?\x03)";
+        readonly string messagePattern = @"(?<message>\x02.*?\x03)(?<rest>.*)";
 
         private bool ContainsMessageTerminator(string str)
         {
