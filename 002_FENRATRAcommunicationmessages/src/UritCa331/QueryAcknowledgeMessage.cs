@@ -8,7 +8,7 @@ namespace FENRATRA.communication.messages.UritCa331
     /// </summary>
     public class QueryAcknowledgeMessage : MessageBase<QueryAcknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public QueryAcknowledgeMessage()
         {
