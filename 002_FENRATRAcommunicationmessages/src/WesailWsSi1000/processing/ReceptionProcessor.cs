@@ -45,6 +45,12 @@ namespace FENRATRA.communication.messages.WesailWsSi1000.processing
                     var m = new ResultMessage(message.Raw);
                     var result = m.TryParse();
 
+                    if (result == null)
+                    {
+                        reception.Fail("Result message could not be parsed!");
+                        return reception;
+                    }
+
                     var messageControlId = result.MessageControlId;
                     var acknowledge = new Acknowledge(messageControlId);
 
