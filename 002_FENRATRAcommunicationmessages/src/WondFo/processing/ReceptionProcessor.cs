@@ -45,6 +45,11 @@ namespace FENRATRA.communication.messages.WondFo.processing
                 case MessageType.FullResult:
                     var m = new ResultMessage(message.Raw);
                     var result = m.TryParse();
+                    if (result == null)
+                    {
+                        reception.Fail("The result message could not be parsed!");
+                        return reception;
+                    }
 
                     var messageControlId = result.MessageControlId;
                     var acknowledge = new Acknowledge(messageControlId);
