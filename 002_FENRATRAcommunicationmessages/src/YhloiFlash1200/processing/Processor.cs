@@ -47,8 +47,14 @@ namespace FENRATRA.communication.messages.YhloiFlash1200.processing
             {
                 case MessageType.FullQuery:
 
-                    // A failed parse returns null, and the next line then throws.
+                    // A failed parse returns null, and the reception then fails.
                     var fullQuery = new QueryMessage(message.Raw).TryParse();
+
+                    if (fullQuery == null)
+                    {
+                        reception.Fail("The query message could not be parsed!");
+                        return reception;
+                    }
 
                     var acknowledge = new YhloiFlash1200.Output.QueryAcknowledge(fullQuery.MessageControlId);
 
