@@ -145,9 +145,13 @@ namespace FENRATRA.communication.messages.protocols.ASTM_OB
             {
                 foreach (string record in records)
                 {
-                    // Throws ArgumentOutOfRangeException for an empty record, for example the
-                    // empty string after a trailing CR. Records are scanned in order, so the first
+                    // An empty record, for example the empty string after a trailing CR, is
+                    // skipped. Records are scanned in order, so the first
                     // R or Q record decides the type.
+                    if (record.Length == 0)
+                    {
+                        continue;
+                    }
                     string recordType = record.Substring(0, 1);
                     if(recordType == "R")
                     {
