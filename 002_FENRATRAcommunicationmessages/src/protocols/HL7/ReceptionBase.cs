@@ -126,8 +126,7 @@ namespace FENRATRA.communication.messages.protocols.HL7
                 if (State == ReceptionState.Responding)
                 {
 
-                    // A Message that has already completed throws here, because it is no longer
-                    // Listening.
+                    // CurrentMessage is replaced below once it completes, so it is Listening here.
                     CurrentMessage.AddString(str);
 
 
@@ -153,6 +152,11 @@ namespace FENRATRA.communication.messages.protocols.HL7
                         {
                             responseOrMessage = PeekOutgoingMessage();
                         }
+                    }
+
+                    if (CurrentMessage.State == MessageState.Complete)
+                    {
+                        CurrentMessage = GetNewMessage();
                     }
 
                     // Reception can end with a F/ACK message only
