@@ -85,6 +85,10 @@ namespace SmartCommunicator
                 if (dataFromRow == null) return;
 
                 dataGridView1.Enabled = true;
+                viewTaskButton.Enabled = true;
+                declineButton.Enabled = true;
+                startWorkButton.Enabled = true;
+                resolvedTaskButton.Enabled = true;
                 writeDataToComponents(dataFromRow);
 
             }
@@ -175,11 +179,11 @@ namespace SmartCommunicator
 
         private void dataGridView1_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (dataGridView1.SelectedRows.Count > 0)
+            if (e.RowIndex >= 0)
             {
                 try
                 {
-                    DataRow dataFromRow = ((DataRowView)dataGridView1.SelectedRows[0].DataBoundItem).Row;
+                    DataRow dataFromRow = ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Row;
                     if (dataFromRow == null) return;
                     writeDataToComponents(dataFromRow);
                 }
