@@ -10,7 +10,7 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7
     /// </summary>
     public class OrderMessage : MessageBase<Order>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
 
         public OrderMessage()

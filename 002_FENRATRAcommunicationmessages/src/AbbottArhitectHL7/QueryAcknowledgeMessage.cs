@@ -6,7 +6,7 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7
 {
     public class QueryAcknowledgeMessage : MessageBase<QueryAcknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
         public QueryAcknowledgeMessage()
         {
 

@@ -11,7 +11,7 @@ namespace FENRATRA.communication.messages.Immulite2000
     public class MessageBase<T> : GenericMessageBase<T>
         where T : OutputBase, IOutput, new()
     {
-        public new const string DateFormatPattern = "yyyyMMddhhmmss";
+        public new const string DateFormatPattern = "yyyyMMddHHmmss";
         public const char fieldDelimiter = '|';
 
         public MessageBase()

@@ -6,10 +6,9 @@ namespace FENRATRA.communication.messages.MNChip
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// "hh" gives a 12-hour clock with no AM/PM marker, so morning and afternoon times format
-        /// the same.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

@@ -11,7 +11,7 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM
     /// </summary>
     public class MessageBase<T> : GenericMessageBase<T> where T : OutputBase, IOutput, new()
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public MessageBase()
         {

@@ -9,7 +9,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
     /// </summary>
     public class QueryAcknowledgeMessage : MessageBase<QueryAcknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public QueryAcknowledgeMessage() { }
 

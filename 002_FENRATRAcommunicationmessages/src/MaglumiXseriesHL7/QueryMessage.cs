@@ -9,7 +9,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7
     /// </summary>
     public class QueryMessage : MessageBase<Query>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public QueryMessage() { }
 

@@ -79,10 +79,9 @@ namespace FENRATRA.communication.messages.MindrayBsSeries
     public class QueryMessage : MessageBase<Output.Query>
     {
         /// <summary>
-        /// Lower-case "hh" is a 12-hour clock, so 13:05 formats as "01"; the acknowledgement
-        /// builders in the other families use "HH".
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public QueryMessage() { }
 

@@ -10,7 +10,7 @@ namespace FENRATRA.communication.messages.MindrayBsSeries {
 	/// </summary>
 	public class OrderMessage : MessageBase<FENRATRA.communication.messages.MindrayBsSeries.Output.Order> {
 
-		public const string DateFormatPattern = @"yyyyMMddhhmmss";
+		public const string DateFormatPattern = @"yyyyMMddHHmmss";
 		public const string BDDateFormatPattern = @"yyyyMMdd";
 
 		public OrderMessage() {

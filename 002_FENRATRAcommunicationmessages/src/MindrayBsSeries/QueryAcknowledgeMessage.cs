@@ -9,9 +9,9 @@ namespace FENRATRA.communication.messages.MindrayBsSeries {
 	public class QueryAcknowledgeMessage : MessageBase<QueryAcknowledge> {
 
 		/// <summary>
-		/// hh is a 12-hour hour.
+		/// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
 		/// </summary>
-		public const string DateFormatPattern = @"yyyyMMddhhmmss";
+		public const string DateFormatPattern = @"yyyyMMddHHmmss";
 
 		public QueryAcknowledgeMessage() {
 		}

@@ -9,9 +9,9 @@ namespace FENRATRA.communication.messages.MindrayC3100 {
 	public class AcknowledgeMessage : MessageBase<Acknowledge> {
 
 		/// <summary>
-		/// hh is a 12-hour hour, so afternoon times repeat morning values.
+		/// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
 		/// </summary>
-		public const string DateFormatPattern = @"yyyyMMddhhmmss";
+		public const string DateFormatPattern = @"yyyyMMddHHmmss";
 
 		public AcknowledgeMessage() {
 		}

@@ -11,9 +11,9 @@ namespace FENRATRA.communication.messages.MindrayEU5600
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// hh gives a 12-hour clock.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

@@ -9,9 +9,9 @@ namespace FENRATRA.communication.messages.MindrayEU5600Pro {
 	public class AcknowledgeMessage : MessageBase<Acknowledge> {
 
 		/// <summary>
-		/// Lowercase hh gives a 12-hour clock, so 14:05 is written as 02.
+		/// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
 		/// </summary>
-		public const string DateFormatPattern = @"yyyyMMddhhmmss";
+		public const string DateFormatPattern = @"yyyyMMddHHmmss";
 
 		public AcknowledgeMessage() {
 		}

@@ -10,9 +10,9 @@ namespace FENRATRA.communication.messages.MindrayH1600
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// hh is a 12-hour clock, so afternoon times repeat morning ones.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

@@ -6,7 +6,7 @@ namespace FENRATRA.communication.messages.MinividasCube
     public class MessageBase<T> : GenericMessageBase<T>
         where T : Output.OutputBase, IOutput, new()
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         #region Constructors
         public MessageBase()

@@ -4,7 +4,7 @@ namespace FENRATRA.communication.messages.MinividasCube
 {
     public class OrderMessage : MessageBase<Output.Order>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
         public const string BDDateFormatPattern = "yyyyMMdd";
 
         #region Constructors

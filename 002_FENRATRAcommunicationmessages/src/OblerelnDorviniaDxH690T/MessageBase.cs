@@ -14,9 +14,9 @@ namespace FENRATRA.communication.messages.OblerelnDorviniaDxH690T
     public class MessageBase<T> : GenericMessageBase<T> where T : FENRATRA.communication.messages.OblerelnDorviniaDxH690T.Output.OutputBase, FENRATRA.communication.messages.protocols.ASTM.IOutput, new()
     {
         /// <summary>
-        /// Unlike the other classes, this pattern uses a 12-hour clock (hh).
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public MessageBase() { }
 

@@ -8,7 +8,7 @@ namespace FENRATRA.communication.messages.OblerelnDorviniaDxH690T
     public class OrderMessage : MessageBase<Order>
     {
         /// <summary>
-        /// This pattern uses the 24-hour clock, not the hh pattern in MessageBase.
+        /// This pattern uses the 24-hour clock, as MessageBase does.
         /// </summary>
         public const string DateFormatPattern = "yyyyMMddHHmmss";
 

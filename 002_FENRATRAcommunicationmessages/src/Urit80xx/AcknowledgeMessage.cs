@@ -4,12 +4,11 @@ using System;
 namespace FENRATRA.communication.messages.Urit80xx
 {
     /// <summary>
-    /// Builds the HL7 ACK^R01 reply that echoes the control ID, with SB/FS framing. The "hh" in the
-    /// format gives a 12-hour timestamp.
+    /// Builds the HL7 ACK^R01 reply that echoes the control ID, with SB/FS framing.
     /// </summary>
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

@@ -10,9 +10,9 @@ namespace FENRATRA.communication.messages.UritCa331
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// "hh" is a 12-hour clock, so afternoon timestamps repeat morning hours.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

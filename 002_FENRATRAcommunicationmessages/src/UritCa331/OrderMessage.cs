@@ -11,8 +11,8 @@ namespace FENRATRA.communication.messages.UritCa331
     /// </summary>
     public class OrderMessage : MessageBase<Order>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
-        public const string DateFormatPatternForMessageID = "yyyyMMddhhmm";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
+        public const string DateFormatPatternForMessageID = "yyyyMMddHHmm";
         public OrderMessage()
         {
         }

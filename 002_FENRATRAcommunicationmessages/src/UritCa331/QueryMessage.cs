@@ -8,7 +8,7 @@ namespace FENRATRA.communication.messages.UritCa331
     /// </summary>
     public class QueryMessage : MessageBase<Query>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public QueryMessage()
         {

@@ -8,7 +8,7 @@ namespace FENRATRA.communication.messages.WesailWsSi1000
     /// </summary>
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage()
         {

@@ -7,9 +7,9 @@ namespace FENRATRA.communication.messages.YhloiFlash1200
     public class AcknowledgeMessage : MessageBase<Acknowledge>
     {
         /// <summary>
-        /// The hh pattern is a 12-hour clock, and no AM or PM marker is written.
+        /// "HH" is the 24-hour hour, so the timestamp distinguishes morning from afternoon.
         /// </summary>
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
 
         public AcknowledgeMessage() : base()
         {

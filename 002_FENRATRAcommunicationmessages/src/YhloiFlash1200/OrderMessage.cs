@@ -7,8 +7,8 @@ namespace FENRATRA.communication.messages.YhloiFlash1200
 {
     public class OrderMessage : MessageBase<Order>
     {
-        public const string DateFormatPattern = "yyyyMMddhhmmss";
-        public const string DateFormatPatternForMessageID = "yyyyMMddhhmm";
+        public const string DateFormatPattern = "yyyyMMddHHmmss";
+        public const string DateFormatPatternForMessageID = "yyyyMMddHHmm";
 
         public OrderMessage() : base()
         {
@@ -41,8 +41,7 @@ namespace FENRATRA.communication.messages.YhloiFlash1200
                 gender = "M";
             else
                 gender = "F";
-            // For example, 14:05 on 1 March 2024 with counter 7 gives "2024030102050007" (hh is a
-            // 12-hour clock).
+            // For example, 14:05 on 1 March 2024 with counter 7 gives "2024030114050007".
             var msgID = DateTime.Now.ToString(DateFormatPatternForMessageID) + nextID.ToString("0000");
 
             // The probe type must be a numeric string, otherwise Convert throws.

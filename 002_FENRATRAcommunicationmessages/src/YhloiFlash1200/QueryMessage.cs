@@ -6,7 +6,7 @@ namespace FENRATRA.communication.messages.YhloiFlash1200
 {
         public class QueryMessage : MessageBase<Query>
         {
-            public const string DateFormatPattern = "yyyyMMddhhmmss";
+            public const string DateFormatPattern = "yyyyMMddHHmmss";
 
             public QueryMessage() : base()
             {
