@@ -94,9 +94,8 @@ namespace FENRATRA.communication.messages.DiruiH100.processing
             {
                 return new string[2];
             }
-            // The pattern defines no "rest" group, so the second element is always an empty
-            // string.
-            return new string[] { match.Groups["message"].Value, match.Groups["rest"].Value };
+            // The second element holds whatever follows the terminator.
+            return new string[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
         }
     }
 }

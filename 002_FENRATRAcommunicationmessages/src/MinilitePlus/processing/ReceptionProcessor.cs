@@ -73,13 +73,12 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
         {
             if (string.IsNullOrEmpty(str))
                 return new string[2];
-            // The pattern has no "rest" group, so the second element always comes back empty.
             Match match = Regex.Match(str, messagePattern, RegexOptions.Singleline);
             return !match.Success
                 ? new string[2] : new string[2]
                 {
           match.Groups["message"].Value,
-          match.Groups["rest"].Value
+          str.Substring(match.Index + match.Length)
                 };
         }
     }
