@@ -123,15 +123,15 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
                  if (!message.Contains("ID:"))
                      return;
                  bool flag = false;
-                 // Drops lines from the front until the line holding "ID:" has been read. If no
-                 // CRLF is left, IndexOf returns -1 and Substring(1) cuts off only the first
-                 // character.
+                 // Drops lines from the front until the line holding "ID:" has been read. When no
+                 // CRLF is left, the remaining text is taken as the last line.
                  while (!flag)
                  {
-                     string str = message.Substring(message.IndexOf("\r\n") + 2);
+                     int lineEnd = message.IndexOf("\r\n");
+                     string str = lineEnd < 0 ? "" : message.Substring(lineEnd + 2);
                      // Replace takes out every occurrence of the rest, not only the tail, so the
                      // line is found by subtraction.
-                     string half = message.Replace(@str, "");
+                     string half = str.Length == 0 ? message : message.Replace(@str, "");
                      if (half.Contains("ID:"))
                      {
                          flag = true;

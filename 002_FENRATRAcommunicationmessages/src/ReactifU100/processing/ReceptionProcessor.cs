@@ -50,12 +50,13 @@ namespace FENRATRA.communication.messages.ReactifU100.processing
                     bool isRowPatPid = false;
                     while (!isRowPatPid)
                     {
-                        // Splits off the first CRLF-ended line; without a CRLF IndexOf is -1 and
-                        // the whole text is kept.
-                        string restString = strMsg.Substring(strMsg.IndexOf("\r\n") + 2);
+                        // Splits off the first CRLF-ended line; without a CRLF the whole text is
+                        // the last line.
+                        int lineEnd = strMsg.IndexOf("\r\n");
+                        string restString = lineEnd < 0 ? "" : strMsg.Substring(lineEnd + 2);
                         // Removes the rest by text match, so the same text elsewhere in the line
                         // is also removed.
-                        string currentLine = strMsg.Replace(restString, "");
+                        string currentLine = restString.Length == 0 ? strMsg : strMsg.Replace(restString, "");
 
                         if (currentLine.Contains("No."))
                         {

@@ -108,9 +108,11 @@ namespace FENRATRA.communication.messages.Uryxxon300.processing
                 while (!foundPatientId)
                 {
                     // Splits off the first CRLF-terminated line: s is the rest and l is the line
-                    // itself. Each pass drops one line until the marker line is reached.
-                    var s = input.Substring(input.IndexOf("\r\n") + 2);
-                    var l = input.Replace(s, "");
+                    // itself. Each pass drops one line until the marker line is reached; without a
+                    // CRLF the whole text is the last line.
+                    var lineEnd = input.IndexOf("\r\n");
+                    var s = lineEnd < 0 ? "" : input.Substring(lineEnd + 2);
+                    var l = s.Length == 0 ? input : input.Replace(s, "");
                     if (l.Contains("Pat.ID"))
                     {
                         foundPatientId = true;
