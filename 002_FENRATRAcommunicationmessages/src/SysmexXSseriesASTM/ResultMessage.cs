@@ -45,9 +45,8 @@ namespace FENRATRA.communication.messages.SysmexXSseriesASTM
                 resultBase.ResultMU = messageParts[4];
 
                 DateTime resultCompleted;
-                // Needs at least thirteen fields, otherwise indexing throws. An unparseable date
-                // is skipped.
-                if (!string.IsNullOrWhiteSpace(messageParts[12]) && DateTime.TryParseExact(messageParts[12], DateFormatPattern, null, System.Globalization.DateTimeStyles.None, out resultCompleted))
+                // A missing or unparseable date is skipped.
+                if (messageParts.Length > 12 && !string.IsNullOrWhiteSpace(messageParts[12]) && DateTime.TryParseExact(messageParts[12], DateFormatPattern, null, System.Globalization.DateTimeStyles.None, out resultCompleted))
                 {
                     resultBase.ResultCompleted = resultCompleted;
                 }

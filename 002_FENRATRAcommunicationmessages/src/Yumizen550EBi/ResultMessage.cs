@@ -39,7 +39,7 @@ namespace FENRATRA.communication.messages.Yumizen550EBi
 				output.ResultValue = messageParts[3];
 				output.ResultMU = messageParts[4];
 				// hack: prevent error where timestamp is fine but suffixed with +TIME
-				if (!string.IsNullOrWhiteSpace(messageParts[12]) && DateTime.TryParseExact(messageParts[12], DateFormatPattern, null, DateTimeStyles.None, out var resultCompleted))
+				if (messageParts.Length > 12 && !string.IsNullOrWhiteSpace(messageParts[12]) && DateTime.TryParseExact(messageParts[12], DateFormatPattern, null, DateTimeStyles.None, out var resultCompleted))
 					output.ResultCompleted = resultCompleted;
 
 				return output;
