@@ -102,11 +102,11 @@ namespace FENRATRA.communication.messages.AbbottArhitectASTM.processing
                 var resultList = outputs.Where(m => m is Result).ToList();
                 foreach (Result result in resultList)
                 {
-                    // Each result is paired with the nearest preceding Order; the search stops
-                    // above index 1, so orders at index 0 or 1 are never matched.
+                    // Each result is paired with the nearest preceding Order; the search runs back
+                    // to index 0.
                     var resultIndex = outputs.IndexOf(result);
                     Order itemOrder = null;
-                    for(var i = resultIndex - 1; i > 1; i--)
+                    for(var i = resultIndex - 1; i >= 0; i--)
                     {
                         if (outputs[i] is Order)
                         {

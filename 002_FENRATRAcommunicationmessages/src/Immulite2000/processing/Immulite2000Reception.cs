@@ -135,9 +135,8 @@ namespace FENRATRA.communication.messages.Immulite2000.processing
                         int iResOut = outputs.IndexOf(resOut);
 
                         Order ordOut = null;
-                        // Walks back to the nearest Order before the result. Indexes 0 and 1 are
-                        // never checked.
-                        for (int i = iResOut - 1; i > 1; i--)
+                        // Walks back to the nearest Order before the result, down to index 0.
+                        for (int i = iResOut - 1; i >= 0; i--)
                         {
                             if (outputs[i] is Order)
                             {
