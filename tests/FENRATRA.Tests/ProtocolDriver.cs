@@ -96,7 +96,7 @@ namespace FENRATRA.Tests
             do
             {
                 var outgoingMessage = reception.AddString(s, out _);
-                if (readAgain)
+                if (readAgain && outgoingMessage != null)
                 {
                     outgoingMessage.Message = null;
                 }
