@@ -30,8 +30,8 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM
             // pt4Script must hold an integer string, or Convert.ToInt32 throws.
             Order.SpecimenTypes specifiert = (Order.SpecimenTypes)System.Convert.ToInt32(pt4Script);
             int numberOfAnalysis = codeList.Count;
-            // The header ends with the fixed digits 20100319 followed by today's date in yyyyMMdd.
-            Message = $"H|\\^&||Fenratra|Maglumi|||||Lis||P|E1394-97|20100319{System.DateTime.Now.ToString(DateFormatPattern)}\r" +
+            // The header ends with today's date in yyyyMMdd.
+            Message = $"H|\\^&||Fenratra|Maglumi|||||Lis||P|E1394-97|{System.DateTime.Now.ToString(DateFormatPattern)}\r" +
             $"P|1\r";
 
             int rowNumber = 1;
