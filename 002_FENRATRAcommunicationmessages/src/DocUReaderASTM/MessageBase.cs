@@ -49,7 +49,7 @@ namespace FENRATRA.communication.messages.DocUReaderASTM
                 var field1 = fields[0];
                 // The class also lets a comma through, and Q records are not matched, so they get
                 // no record type.
-                if (field1.Length == 2 && Regex.IsMatch(field1, @"\d[H,L,P,O,R]"))
+                if (field1.Length == 2 && Regex.IsMatch(field1, @"\d[H,L,M,P,O,R]"))
                 {
                     output.Sequence = Convert.ToInt32(field1[0].ToString());
                     // A single digit can reach 8 or 9, which are rejected; 0 passes.

@@ -45,7 +45,7 @@ namespace FENRATRA.communication.messages.DorviniaDxH900
                 string s0 = tokens[0];
                 // Needs one digit plus a type letter. Otherwise the sequence and type stay empty
                 // and callers reject the record.
-                if (s0.Length == 2 && Regex.IsMatch(s0, @"\d[H,L,P,O,R]"))
+                if (s0.Length == 2 && Regex.IsMatch(s0, @"\d[H,L,M,P,O,R]"))
                 {
                     output.Sequence = Convert.ToInt32(s0[0].ToString());
                     // Allows 0 to 7; a digit of 8 or 9 makes the parse return null.

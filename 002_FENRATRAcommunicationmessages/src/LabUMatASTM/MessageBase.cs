@@ -61,7 +61,7 @@ namespace FENRATRA.communication.messages.LabUMatASTM
                 // The first field must be a digit and a record letter, e.g. "2R" gives sequence 2
                 // and type "R". Otherwise the record type stays null and callers reject the
                 // record.
-                if (index.Length == 2 && System.Text.RegularExpressions.Regex.IsMatch(index, @"\d[H,L,P,O,R]"))
+                if (index.Length == 2 && System.Text.RegularExpressions.Regex.IsMatch(index, @"\d[H,L,M,P,O,R]"))
                 {
                     output.Sequence = Convert.ToInt32(index[0].ToString());
                     // A digit of 8 or 9 is treated as a failed parse and returns null.
