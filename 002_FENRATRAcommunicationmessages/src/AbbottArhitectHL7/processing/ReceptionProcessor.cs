@@ -72,6 +72,11 @@ namespace FENRATRA.communication.messages.AbbottArhitectHL7.processing
 
                 case MessageType.FullResult:
                     var parseOutput1 = new ResultMessage(message.Raw).TryParse();
+                    if (parseOutput1 == null)
+                    {
+                        reception.Fail("The result message could not be parsed!");
+                        return reception;
+                    }
 
                     messageControlId = parseOutput1.MessageControlId;
                     Acknowledge acknowledge1 = new Acknowledge(messageControlId);

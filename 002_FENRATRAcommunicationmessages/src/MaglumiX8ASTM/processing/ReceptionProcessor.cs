@@ -55,8 +55,13 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM.processing
             switch (message.Type)
             {
                 case MessageType.FullQuery:
-                    // TryParse can return null, and then reading PatientId throws.
+                    // TryParse can return null; the reception is then failed.
                     Output.Query query = new QueryMessage(message.Raw).TryParse();
+                    if (query == null)
+                    {
+                        reception.Fail("The query message could not be parsed!");
+                        return reception;
+                    }
 
                     // ENQ and then STX go out before the order body, and ETX and EOT after it.
                     // This order frames the reply as an ASTM transfer.

@@ -54,8 +54,12 @@ namespace FENRATRA.communication.messages.MindrayBC53xx.processing
                     {
                         ResultMessage resultMessage = new ResultMessage(m.Raw);
                         Result result = resultMessage.TryParse();
+                        if (result == null)
+                        {
+                            reception.Fail("The result message could not be parsed!");
+                            return reception;
+                        }
 
-                        // If the parse failed, result is null and this line throws.
                         string currentMessageControlId = result.MessageControlId;
                         Acknowledge acknowledge = new Acknowledge(currentMessageControlId);
                         // The ACK is queued before the results are converted, so the analyzer is

@@ -62,9 +62,13 @@ namespace FENRATRA.communication.messages.MindrayBsSeries.processing
                     {
                         //Perse the query
                         QueryMessage queryMessageReceived = new QueryMessage(m.Raw);
-                        // If TryParse returned null, reading MessageControlId on the next line
-                        // throws out of Process; nothing here catches it.
+                        // If TryParse returns null, the reception is then failed.
                         Query query = queryMessageReceived.TryParse();
+                        if (query == null)
+                        {
+                            reception.Fail("The query message could not be parsed!");
+                            return reception;
+                        }
 
                         //Acknowledge
                         string currentMessageControlId = query.MessageControlId;
@@ -94,6 +98,11 @@ namespace FENRATRA.communication.messages.MindrayBsSeries.processing
                     {
                         ResultMessage resultMessage = new ResultMessage(m.Raw);
                         Result result = resultMessage.TryParse();
+                        if (result == null)
+                        {
+                            reception.Fail("The result message could not be parsed!");
+                            return reception;
+                        }
 
                         string currentMessageControlId = result.MessageControlId;
                         Acknowledge acknowledge = new Acknowledge(currentMessageControlId);

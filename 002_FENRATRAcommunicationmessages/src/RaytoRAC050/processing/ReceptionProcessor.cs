@@ -22,7 +22,7 @@ namespace FENRATRA.communication.messages.RaytoRAC050.processing
 
         /// <summary>
         /// Only the first message is read, and only a result message gives items. If its parse
-        /// fails, this throws.
+        /// fails, the reception is failed.
         /// </summary>
         public IReceptionBase Process(IReceptionBase reception, out List<ResultItem> results)
         {
@@ -34,6 +34,8 @@ namespace FENRATRA.communication.messages.RaytoRAC050.processing
             if (message.Type == MessageType.FullResult)
             {
                 var result = new ResultMessage(message.Raw).TryParse();
+                if (result == null)
+                    return reception.Fail("The result message could not be parsed!");
                 var acknowledge = new Output.Acknowledge(result.MessageControlId);
                 reception.AddOutgoingMessage(new OutgoingMessage(new AcknowledgeMessage(acknowledge).Message, false));
                 reception.State = ReceptionState.Responding;

@@ -47,6 +47,11 @@ namespace FENRATRA.communication.messages.Urit51xx.processing
                         var resMsg = new ResultMessage(msg.Raw);
                         Urit51xx.Output.Result res = null;
                         res = resMsg.TryParse();
+                        if (res == null)
+                        {
+                            reception.Fail("The result message could not be parsed!");
+                            return reception;
+                        }
                         // The control id read from the result is echoed back in the
                         // acknowledgement so the analyzer can match it to its message.
                         var messageControlId = res.MessageControlId;

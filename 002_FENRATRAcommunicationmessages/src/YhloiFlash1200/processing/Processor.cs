@@ -76,6 +76,12 @@ namespace FENRATRA.communication.messages.YhloiFlash1200.processing
 
                     var fullResult = new ResultMessage(message.Raw).TryParse();
 
+                    if (fullResult == null)
+                    {
+                        reception.Fail("The result message could not be parsed!");
+                        return reception;
+                    }
+
                     var messageControlId = fullResult.MessageControlId;
 
                     var acknowledge4Result = new YhloiFlash1200.Output.Acknowledge(messageControlId);
