@@ -80,14 +80,15 @@ namespace FENRATRA.communication.messages.AbxPentraXL80ASTM.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // All results go to the patient of the first order.
+                // Each result goes to the patient of the order before it.
                 Order order = (Order)outputs.First(m => m is Order);
 
                 var results_ = outputs.Where(m => m is Result).ToList();
 
                 foreach (Result result in results_)
                 {
-                    results.Add(new ResultItem(order.PatientId, result.ManufacturerDefinedTestCode, result.ResultValue, "", this.DeviceId));
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(result)).LastOrDefault(m => m is Order) ?? order;
+                    results.Add(new ResultItem(itemOrder.PatientId, result.ManufacturerDefinedTestCode, result.ResultValue, "", this.DeviceId));
                 }
 
                 List<ResultSaveItems> itemsForSave = new List<ResultSaveItems>();

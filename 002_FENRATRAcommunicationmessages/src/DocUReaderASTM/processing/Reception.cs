@@ -81,7 +81,7 @@ namespace FENRATRA.communication.messages.DocUReaderASTM.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // Every result is given the patient id of the first order, even when several
+                // Every result is given the patient id of the order before it, even when several
                 // orders arrived.
                 Order order = (Order)outputs.First(m => m is Order);
 
@@ -89,7 +89,8 @@ namespace FENRATRA.communication.messages.DocUReaderASTM.processing
 
                 foreach (Result result in results_)
                 {
-                    results.Add(new ResultItem(order.PatientId, result.ManufacturerDefinedTestCode, result.ResultValue, "", this.DeviceId));
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(result)).LastOrDefault(m => m is Order) ?? order;
+                    results.Add(new ResultItem(itemOrder.PatientId, result.ManufacturerDefinedTestCode, result.ResultValue, "", this.DeviceId));
                 }
 
                 List<ResultSaveItems> itemsForSave = new List<ResultSaveItems>();

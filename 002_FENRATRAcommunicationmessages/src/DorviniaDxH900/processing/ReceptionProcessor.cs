@@ -65,12 +65,13 @@ namespace FENRATRA.communication.messages.DorviniaDxH900.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // With several orders, every result is still given the first order's patient.
+                // With several orders, each result is given the patient of the order before it.
                 Order ord = (Order)outputs.First(m => m is Order);
                 List<IOutput> res = outputs.Where(m => m is Result).ToList();
                 foreach (Result r in res)
                 {
-                    results.Add(new ResultItem(ord.PatientId, r.ManufacturerDefinedTestCode,
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(r)).LastOrDefault(m => m is Order) ?? ord;
+                    results.Add(new ResultItem(itemOrder.PatientId, r.ManufacturerDefinedTestCode,
                         r.ResultValue, "", DeviceId));
                 }
             }

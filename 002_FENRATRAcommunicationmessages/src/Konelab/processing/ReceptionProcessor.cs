@@ -97,8 +97,8 @@ namespace FENRATRA.communication.messages.Konelab.processing
             }
             else if (outputs.Any(m => m is Output.Result))
             {
-                // First throws if results arrived without a patient record.
-                Output.Patient patient = (Output.Patient)outputs.First(m => m is Output.Patient);
+                Output.Patient patient = (Output.Patient)outputs.FirstOrDefault(m => m is Output.Patient);
+                if (patient == null) return reception.Fail("No patient record!");
                 // The result check is always true here; only a missing order record leads to
                 // failure.
                 if (!outputs.Any(m => m is Output.Order) || !outputs.Any(m => m is Output.Result))
@@ -111,9 +111,10 @@ namespace FENRATRA.communication.messages.Konelab.processing
                     List<protocols.ASTM.IOutput> results_ = outputs.Where(m => m is Output.Result).ToList();
                     foreach (Output.Result item in results_)
                     {
-                        // Every result is filed under the first order's patient ID, and the unit
-                        // field is left empty.
-                        results.Add(new ResultItem(order.PatientId, item.ManufacturerDefinedTestCode, item.ResultValue, "", DeviceId));
+                        // Each result is filed under the patient ID of the order before it, and the
+                        // unit field is left empty.
+                        Output.Order itemOrder = (Output.Order)outputs.Take(outputs.IndexOf(item)).LastOrDefault(m => m is Output.Order) ?? order;
+                        results.Add(new ResultItem(itemOrder.PatientId, item.ManufacturerDefinedTestCode, item.ResultValue, "", DeviceId));
                     }
                 }
             }

@@ -99,12 +99,13 @@ namespace FENRATRA.communication.messages.LifotronicH8.processing
                 }
                 else
                 {
-                    // Every result in the batch is tied to the first order's PatientId.
+                    // Every result in the batch is tied to the PatientId of the order before it.
                     var order = (Order)outputs.First(m => m is Order);
                     var transmisionResults = outputs.Where(m => (m is Result)).ToList();
                     foreach (Result output in transmisionResults)
                     {
-                        results.Add(new ResultItem(order.PatientId, output.ManufacturerDefinedTestCode, output.ResultValue, "", DeviceId));
+                        Order itemOrder = (Order)outputs.Take(outputs.IndexOf(output)).LastOrDefault(m => m is Order) ?? order;
+                        results.Add(new ResultItem(itemOrder.PatientId, output.ManufacturerDefinedTestCode, output.ResultValue, "", DeviceId));
                     }
 
                     List<ResultSaveItems> result_items = new List<ResultSaveItems>();

@@ -117,7 +117,7 @@ namespace FENRATRA.communication.messages.OblerelnDorviniaDxH690T.processing
             else if (outputs.Any(m => m is Output.Result))
             {
                 // Results are accepted only alongside an order. Every result is filed under the
-                // first order's PatientId.
+                // PatientId of the order before it.
                 if (outputs.Any(m => m is Output.Order) && outputs.Any(m => m is Output.Result))
                 {
                     var order = (Order)outputs.First(m => m is Order);
@@ -126,7 +126,8 @@ namespace FENRATRA.communication.messages.OblerelnDorviniaDxH690T.processing
                     {
                         // The fourth argument (units) is passed as an empty string. ResultMU is
                         // not forwarded.
-                        results.Add(new ResultItem(order.PatientId, rt.ManufacturerDefinedTestCode, rt.ResultValue, "", DeviceId));
+                        Order itemOrder = (Order)outputs.Take(outputs.IndexOf(rt)).LastOrDefault(m => m is Order) ?? order;
+                        results.Add(new ResultItem(itemOrder.PatientId, rt.ManufacturerDefinedTestCode, rt.ResultValue, "", DeviceId));
                     }
                 }
                 else

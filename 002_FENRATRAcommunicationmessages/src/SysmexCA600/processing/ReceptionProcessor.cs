@@ -62,13 +62,14 @@ namespace FENRATRA.communication.messages.SysmexCA600.processing
                 if (!info.Any(m => m is Output.Order) || !info.Any(m => m is Output.Result))
                     return reception.Fail("No orders or results!");
 
-                // Every result is attributed to the first order's patient ID.
+                // Every result is attributed to the patient ID of the order before it.
                 Output.Order order = (Output.Order)info.First(m => m is Output.Order);
                 var orderres = info.Where(m => m is Output.Result).ToList();
 
                 foreach (var oRes in orderres)
                 {
-                    results.Add(new ResultItem(order.PatientId, ((Output.Result)oRes).ManufacturerDefinedTestCode, ((Output.Result)oRes).ResultValue, "", DeviceId));
+                    Output.Order itemOrder = (Output.Order)info.Take(info.IndexOf(oRes)).LastOrDefault(m => m is Output.Order) ?? order;
+                    results.Add(new ResultItem(itemOrder.PatientId, ((Output.Result)oRes).ManufacturerDefinedTestCode, ((Output.Result)oRes).ResultValue, "", DeviceId));
                 }
 
                 List<ResultSaveItems> resultSaveItems = new List<ResultSaveItems>();

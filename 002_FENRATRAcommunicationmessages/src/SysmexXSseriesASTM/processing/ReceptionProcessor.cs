@@ -72,13 +72,14 @@ namespace FENRATRA.communication.messages.SysmexXSseriesASTM.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // Every result goes to the patient of the first order, even if several orders were
-                // received.
+                // Every result goes to the patient of the order before it, even if several orders
+                // were received.
                 var order = (Order)outputs.First(m => m is Order);
                 var iresults = outputs.Where(m => m is Result).ToList();
                 foreach (Result result in iresults)
                 {
-                    results.Add(new ResultItem(order.PatientId, result.ManufacturerDefinedTestCode,
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(result)).LastOrDefault(m => m is Order) ?? order;
+                    results.Add(new ResultItem(itemOrder.PatientId, result.ManufacturerDefinedTestCode,
                         result.ResultValue, "", DeviceId));
                 }
                 List<ResultSaveItems> rezultati = new List<ResultSaveItems>();

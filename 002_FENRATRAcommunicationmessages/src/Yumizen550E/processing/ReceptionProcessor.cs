@@ -64,12 +64,13 @@ namespace FENRATRA.communication.messages.Yumizen550E.processing
             {
                 if (!reveivedOutputs.Any(m => m is Order) || !reveivedOutputs.Any(m => m is Result)) return reception.Fail("No orders or results!");
 
-				// All results are attributed to the first Order's patient, even when several
+				// Each result is attributed to the patient of the Order before it, even when several
 				// orders arrived in the same reception.
 				Order patientData = (Order)reveivedOutputs.First(m => m is Order);
 				foreach (var result in reveivedOutputs.Where(m => m is Result).ToList())
 				{
-					results.Add(new ResultItem(patientData.PatientId, ((Result)result).ManufacturerDefinedTestCode, ((Result)result).ResultValue, "", DeviceId));
+					Order itemOrder = (Order)reveivedOutputs.Take(reveivedOutputs.IndexOf(result)).LastOrDefault(m => m is Order) ?? patientData;
+					results.Add(new ResultItem(itemOrder.PatientId, ((Result)result).ManufacturerDefinedTestCode, ((Result)result).ResultValue, "", DeviceId));
 				} 
             }
 

@@ -162,15 +162,16 @@ namespace FENRATRA.communication.messages.Yumizen550EBi.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // All results are attributed to the first order's patient, even when several
-                // orders are present.
+                // Each result is attributed to the patient of the order before it, even when
+                // several orders are present.
                 var order = (Order)outputs.First(m => m is Order);
 
                 var resultMessages = outputs.Where(m => m is Result).ToList();
 
                 foreach(Result resultMessage in resultMessages)
                 {
-                    results.Add(new ResultItem(order.PatientId, resultMessage.ManufacturerDefinedTestCode, resultMessage.ResultValue, "", this.DeviceId));
+                    Order itemOrder = (Order)outputs.Take(outputs.IndexOf(resultMessage)).LastOrDefault(m => m is Order) ?? order;
+                    results.Add(new ResultItem(itemOrder.PatientId, resultMessage.ManufacturerDefinedTestCode, resultMessage.ResultValue, "", this.DeviceId));
                 }
             }
 
