@@ -142,6 +142,7 @@ namespace FENRATRA.Tests
         {
             // hundreds digit 2 reads "doi" + "sute"; a tens digit of 1 with units 0 reads "zece"
             Assert.Equal("douasutecincisprazece", Value2Text.ConvertOnevalue("215"));
+            Assert.Equal("douasutecincizeci", Value2Text.ConvertOnevalue("250"));
             Assert.Equal("doimiliardezece", Value2Text.ConvertOnevalue("2000000010"));
             Assert.Equal("unbiliardetreimilioane", Value2Text.ConvertOnevalue("1000003000000"));
         }

@@ -271,10 +271,13 @@ namespace FENRATRA.Tests
                 ComboBox status = Find<ComboBox>(supervisor, "statusSearchComboBox");
                 Assert.Contains("Alt client", Column(grid, "TITLE"));
                 Find<TextBox>(supervisor, "clientSearch").Text = "Laborator";
+                Find<TextBox>(supervisor, "search").Text = "Nimic";
+                status.SelectedItem = "IN LUCRU";
                 Find<TextBox>(supervisor, "search").Text = "Glicemia";
                 status.SelectedItem = "NOU";
                 Assert.Equal(new[] { "Rezultate lipsa" }, Column(grid, "TITLE"));
                 status.SelectedItem = "TOATE";
+                Assert.True(Find<Button>(supervisor, "startWorkButton").Enabled);
 
                 Click(supervisor, "startWorkButton");
                 Assert.Equal(new[] { "IN LUCRU" }, Column(grid, "STATUS"));

@@ -27,6 +27,8 @@ namespace FENRATRA.Tests
             "3O|1|12345||^^^GLU|R|", "4O|2|12345||^^^CHOL|R|", "<STX>5L|1|N<CR><ETX>08<CR><LF>", "<EOT>")]
         [InlineData(40, "TSH", "<ENQ><STX>1H|\\^&|||ADVIA^01^1.0|||||||P<CR><ETX>1E<CR><LF><STX>2Q|1|^12345^^||^^^ALL^||||||||O<CR><ETX>4D<CR><LF>" + End,
             "<ENQ>", "1H|\\^&|||FENRATRA|||||||P", "2P|1|12345|||DOE ^JOHN||19800101|M|", "3O|1|12345||^^^TSH^|R||||||A||||0|", "4L|1|N", "<EOT>")]
+        [InlineData(40, "TSH FT4 T3 FT3 AFP", "<ENQ><STX>1H|\\^&|||ADVIA^01^1.0|||||||P<CR><ETX>1E<CR><LF><STX>2Q|1|^12345^^||^^^ALL^||||||||O<CR><ETX>4D<CR><LF>" + End,
+            "<ENQ>", "1H|", "2P|1|12345|", "3O|1|12345||^^^TSH^|", "4O|2|", "5O|3|", "6O|4|", "7O|5|12345||^^^AFP^|", "0L|1|N", "<EOT>")]
         [InlineData(51, "TSH FT4", "<ENQ><STX>1H|\\^&|||LIAISON|||||||P<CR><ETX>1C<CR><LF><STX>2Q|1|12345||^^^ALL<CR><ETX>A6<CR><LF>" + End,
             "<ENQ>", "1H|\\^&|||FENRATRA|||||||P", "2P|1||12345||DOE ^JOHN||19800101|M", "3O|1|12345||^^^TSH^|N", "4O|2|12345||^^^FT4^|N", "5L|1|N", "<EOT>")]
         [InlineData(59, "TSH", "<ENQ><STX>1H|\\^&||||IMMULITE<CR><ETX>3B<CR><LF><STX>2Q|1|^12345||^^^ALL<CR><ETX>04<CR><LF>" + End,

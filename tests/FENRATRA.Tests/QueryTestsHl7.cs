@@ -17,9 +17,9 @@ namespace FENRATRA.Tests
         /// qi-db: the processor reads the worklist through LoadData4Querry itself.
         /// </summary>
         [Theory]
-        [InlineData(22, Qry, 2, "QCK^Q02|8|", "MSA|AA|8|", "DSR^Q03|8|", "DSP|4||19800101|||<CR>DSP|5||M|||", "DSP|21||12345|||",
+        [InlineData(22, Qry, 2, "QCK^Q02|8|", "MSA|AA|8|", "DSR^Q03|8|", "MSA|AA|8|", "DSP|4||19800101|||<CR>DSP|5||M|||", "DSP|21||12345|||",
             "DSP|29||GLU^^^|||<CR>DSP|30||ALT^^^|||<CR>DSC||")]
-        [InlineData(67, Qry, 2, "QCK^Q02|8|", "MSA|AA|8|", "DSR^Q03|8|", "DSP|4||19800101000000|||<CR>DSP|5||M|||", "DSP|21||12345|||",
+        [InlineData(67, Qry, 2, "QCK^Q02|8|", "MSA|AA|8|", "DSR^Q03|8|", "MSA|AA|8|", "DSP|4||19800101000000|||<CR>DSP|5||M|||", "DSP|21||12345|||",
             "DSP|29||GLU^^^|||<CR>DSP|30||ALT^^^|||<CR>DSC||")]
         [InlineData(32, "<VT>MSH|^~\\&|Maglumi X8|Snibe|||20240101120000||RSTEQ|9|P|2.5.1<CR>QPD|RSTEQ^Sample Query|9|R|12345^^<CR><FS><CR>", 1,
             "OML^O33|9|", "PID|1||12345||", "||19800101000000|1|", "SPM|1|12345^^^^|", "OBR|1|||GLU<CR>OBR|2|||ALT<CR><FS>")]
@@ -46,9 +46,18 @@ namespace FENRATRA.Tests
             Check(protocolId, true, query, replies, records);
         }
 
-        private static void Check(int protocolId, bool throughHandler, string query, int replies, string[] records)
+        /// <summary>
+        /// A numeric barcode too long for an int has no prefix: its own worklist is sent.
+        /// </summary>
+        [Fact]
+        public void LongNumericBarcodeIsAnsweredWithItsWorklist()
         {
-            Worklist.Write("12345", protocolId, null, "GLU", "ALT");
+            Check(22, false, Qry.Replace("12345", "123456789012"), 2, new[] { "DSR^Q03|8|", "DSP|21||123456789012|||", "DSP|29||GLU^^^|||" }, "123456789012");
+        }
+
+        private static void Check(int protocolId, bool throughHandler, string query, int replies, string[] records, string barcode = "12345")
+        {
+            Worklist.Write(barcode, protocolId, null, "GLU", "ALT");
             var driver = new ProtocolDriver(protocolId);
             if (throughHandler)
             {
