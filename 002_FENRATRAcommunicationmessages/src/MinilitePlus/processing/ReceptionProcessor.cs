@@ -25,7 +25,7 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
         readonly string messagePattern = "(?<message>\x0002.*?\x0003)";
         protected override ITextMessage GetNewMessage()
         {
-            return (ITextMessage)new FENRATRA.communication.messages.protocols.File.Message(new Func<string, bool>(this.ContainsMessageTerminator), new Func<string, string[]>(this.SplitMessageTerminator), false);
+            return new FENRATRA.communication.messages.protocols.File.Message(ContainsMessageTerminator, SplitMessageTerminator, false);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
             List<IOutput> outputs = new List<IOutput>();
             // Stays "0" when no ID line is found.
             string patientId = "0";
-            ((IEnumerable<IMessage>)reception.Messages).Where<IMessage>((Func<IMessage, bool>)(m => m.Type == MessageType.FullMessage)).ToList<IMessage>().ForEach((Action<IMessage>)(m =>
+            reception.Messages.Where(m => m.Type == MessageType.FullMessage).ToList().ForEach(m =>
              {
                  string message = m.Content.Message;
                  // Messages without an "ID:" line give no results.
@@ -139,12 +139,12 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
                          // The id is the text after the first colon, with CRLF removed.
                          patientId = starr[1].Replace("\r\n", "");
                          if (!string.IsNullOrEmpty(patientId))
-                             outputs.Add((IOutput)new Patient() { Id = patientId });
+                             outputs.Add(new Patient() { Id = patientId });
                      }
                      message = str;
                  }
-                 outputs.AddRange((IEnumerable<IOutput>)ExtractResults(message));
-             }));
+                 outputs.AddRange(ExtractResults(message));
+             });
                                          
             if (outputs.Any(m => m is Result))
             {

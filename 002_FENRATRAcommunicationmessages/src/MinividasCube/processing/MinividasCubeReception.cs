@@ -30,7 +30,7 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
 
         protected override ITextMessage GetNewMessage()
         {
-            return (ITextMessage)new messages.protocols.Text.Message(new Func<string, bool>(this.ContainsMessageTerminator), new Func<string, string[]>(this.SplitMessageTerminator), false);
+            return new messages.protocols.Text.Message(ContainsMessageTerminator, SplitMessageTerminator, false);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
             // Only receptions created with a patient id carry a Query in ManualOutputs; without
             // one, the list is empty and the reception completes once results are read.
             List<IOutput> source = ((MinividasCubeReception)reception).ManualOutputs ?? new List<IOutput>();
-            ((IEnumerable<IMessage>)reception.Messages).Where<IMessage>((Func<IMessage, bool>)(m => m.Type == MessageType.FullMessage)).ToList<IMessage>().ForEach((Action<IMessage>)(m =>
+            reception.Messages.Where(m => m.Type == MessageType.FullMessage).ToList().ForEach(m =>
              {
                  var message = m.Content.Message;
 
@@ -94,14 +94,14 @@ namespace FENRATRA.communication.messages.MinividasCube.processing
                      }
                      resultsList.Add(new ResultItem(starr[patientColumn].Replace("\"", ""), resultItem, result, resLimit, resMU, DeviceId));
                  }
-             }));
+             });
 
             results = resultsList;
 
 
             if (source.Any(m => m is Query))
             {
-                List<Query> list = source.Where(m => m is Query).ToList<IOutput>().Cast<Query>().ToList<Query>();
+                List<Query> list = source.Where(m => m is Query).Cast<Query>().ToList();
                 foreach (Query query in list)
                 {
 
