@@ -14,7 +14,7 @@ namespace FENRATRA.communication.messages.DiruiH100.processing
         /// Matches the shortest run from STX, 0x02, to the first ETX; Singleline lets it cross line
         /// breaks.
         /// </summary>
-        readonly string messagePattern = "(?<message>\x02.*?\x03)";
+        readonly string messagePattern = "(?<message>\x02.*?\x03)(?<rest>.*)";
         protected override ITextMessage GetNewMessage()
         {
             return new Message(
@@ -95,7 +95,7 @@ namespace FENRATRA.communication.messages.DiruiH100.processing
                 return new string[2];
             }
             // The second element holds whatever follows the terminator.
-            return new string[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
+            return new string[] { match.Groups["message"].Value, match.Groups["rest"].Value };
         }
     }
 }

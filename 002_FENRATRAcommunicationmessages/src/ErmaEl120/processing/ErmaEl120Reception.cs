@@ -13,7 +13,7 @@ namespace FENRATRA.communication.messages.ErmaEl120.processing
         /// <summary>
         /// Non-greedy, so only the first STX to ETX block is taken when several are buffered.
         /// </summary>
-        private readonly string messagePattern = "(?<message>\u0002.*?\u0003)";
+        private readonly string messagePattern = "(?<message>\u0002.*?\u0003)(?<rest>.*)";
 
         protected override ITextMessage GetNewMessage()
             => new FENRATRA.communication.messages.protocols.Text.Message(ContainsMessageTerminator, SplitMessageTerminator);
@@ -88,7 +88,7 @@ namespace FENRATRA.communication.messages.ErmaEl120.processing
                 {
                     return new string[2];
                 }
-                return new string[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
+                return new string[] { match.Groups["message"].Value, match.Groups["rest"].Value };
             }
         }
     }

@@ -22,7 +22,7 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
         /// A lazy, single-line match, so each capture stops at the first character 3 after a
         /// character 2.
         /// </summary>
-        readonly string messagePattern = "(?<message>\x0002.*?\x0003)";
+        readonly string messagePattern = "(?<message>\x0002.*?\x0003)(?<rest>.*)";
         protected override ITextMessage GetNewMessage()
         {
             return new FENRATRA.communication.messages.protocols.File.Message(ContainsMessageTerminator, SplitMessageTerminator, false);
@@ -78,7 +78,7 @@ namespace FENRATRA.communication.messages.MinilitePlus.processing
                 ? new string[2] : new string[2]
                 {
           match.Groups["message"].Value,
-          str.Substring(match.Index + match.Length)
+          match.Groups["rest"].Value
                 };
         }
     }

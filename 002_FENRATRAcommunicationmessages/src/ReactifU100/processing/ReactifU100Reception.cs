@@ -16,7 +16,7 @@ namespace FENRATRA.communication.messages.ReactifU100.processing
         /// <summary>
         /// Lazy match so each message stops at the first character 3, not the last.
         /// </summary>
-        private readonly string messagePattern = "(?<message>" + (char)2 + @".*?" + (char)3 + ")";
+        private readonly string messagePattern = "(?<message>" + (char)2 + @".*?" + (char)3 + ")(?<rest>.*)";
         #endregion
 
         #region Methods
@@ -118,7 +118,7 @@ namespace FENRATRA.communication.messages.ReactifU100.processing
             else
             {
                 // The second part is the text that follows the matched message.
-                return new[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
+                return new[] { match.Groups["message"].Value, match.Groups["rest"].Value };
             }
         }
         #endregion

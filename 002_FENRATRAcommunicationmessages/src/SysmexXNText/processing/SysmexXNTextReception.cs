@@ -7,7 +7,7 @@ namespace FENRATRA.communication.messages.SysmexXNText.processing
     public class SysmexXNTextReception : ReceptionBase
     {
         readonly string terminatorPattern = ((char)0x03).ToString();
-        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")";
+        readonly string messagePattern = @"(?<message>" + ((char)0x02).ToString() + @".*?" + ((char)0x03).ToString() + ")(?<rest>.*)";
 
         protected override ITextMessage GetNewMessage()
         {
@@ -74,7 +74,7 @@ namespace FENRATRA.communication.messages.SysmexXNText.processing
             if (string.IsNullOrEmpty(str)) return new string[2];
             var match = Regex.Match(str, messagePattern, RegexOptions.Singleline);
             if (!match.Success) return new string[2];
-            return new[] { match.Groups["message"].Value, str.Substring(match.Index + match.Length) };
+            return new[] { match.Groups["message"].Value, match.Groups["rest"].Value };
         }
 
     }
