@@ -16,14 +16,18 @@ namespace FENRATRA.communication.messages
             return value?.Replace("\\", "\\\\").Replace("'", "''");
         }
 
-        private static bool IsAllDigits(string value)
+        /// <summary>
+        /// An ID of two or more characters that is neither a plain integer nor all digits starts
+        /// with a two-character prefix (S_, U_, P_ ...).
+        /// </summary>
+        private static bool HasPrefix(string id)
         {
-            if (string.IsNullOrEmpty(value)) return false;
-            foreach (char c in value)
+            if (int.TryParse(id, out var _) || id.Length < 2) return false;
+            foreach (char c in id)
             {
-                if (c < '0' || c > '9') return false;
+                if (c < '0' || c > '9') return true;
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -34,7 +38,7 @@ namespace FENRATRA.communication.messages
         {
             string prepatID = PatientId;
             string prefix = "";
-            if (int.TryParse(PatientId, out var _) != true && !IsAllDigits(PatientId) && PatientId.Length >= 2)
+            if (HasPrefix(PatientId))
             {
                 PatientId = PatientId.Remove(0, 2);
                 // Replace removes every occurrence of the remaining ID, so an ID that repeats
@@ -86,7 +90,7 @@ namespace FENRATRA.communication.messages
         {
             string prepatID = PatientId;
             string prefix = "";
-            bool hasPrefix = int.TryParse(PatientId, out var _) != true && !IsAllDigits(PatientId) && PatientId.Length >= 2;
+            bool hasPrefix = HasPrefix(PatientId);
             if (hasPrefix)
             {
                 PatientId = PatientId.Remove(0, 2);
@@ -178,7 +182,7 @@ namespace FENRATRA.communication.messages
             string patientId = patientIdData;
             string patInitials = "";
 
-            if (int.TryParse(patientId, out var _) != true && !IsAllDigits(patientId) && patientId.Length >= 2)
+            if (HasPrefix(patientId))
             {
                 patientId = patientId.Remove(0, 2);
                 patInitials = patientIdData.Replace(patientId, "");
