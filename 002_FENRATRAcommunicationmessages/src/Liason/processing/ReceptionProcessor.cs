@@ -121,8 +121,8 @@ namespace FENRATRA.communication.messages.Liason.processing
                     // order.
                     int i = outputs.IndexOf(result);
                     Liason.Output.Order order = null;
-                    // The scan stops before index 1, so orders at index 0 or 1 are never matched.
-                    for (int j = i - 1; j > 1; j--)
+                    // The scan runs back to index 0.
+                    for (int j = i - 1; j >= 0; j--)
                     {
                         if (outputs[j] is Liason.Output.Order)
                         {
