@@ -66,14 +66,14 @@ namespace FENRATRA.communication.messages.ClinitekAdvantus.processing
                     return reception.Fail("No orders or results!");
                 }
 
-                // Every result is filed under the first patient record, even when several patients
-                // were received.
+                // Each result is filed under the patient record before it.
                 Patient patient = (Patient)outputs.First(m => m is Patient);
                 List<IOutput> res = outputs.Where(m => m is Result).ToList();
                 foreach (Result item in res)
                 {
+                    Patient itemPatient = (Patient)outputs.Take(outputs.IndexOf(item)).LastOrDefault(m => m is Patient) ?? patient;
                     results.Add(
-                        new ResultItem(patient.PatientId,
+                        new ResultItem(itemPatient.PatientId,
                         item.ManufacturerDefinedTestCode,
                         item.ResultValue,
                         item.ResultQualiValue,
