@@ -99,8 +99,8 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM.processing
                         if (messageLine.Contains("|"))
                         {
                             string[] splittedMessageheader = messageLine.Split('|');
-                            // The patient id is field 2 of the first O record. Without one, it
-                            // stays "0".
+                            // The patient id starts as field 2 of the first O record, and each
+                            // O record sets it for the R records after it. Without one, it stays "0".
                             if (splittedMessageheader[0] == "O")
                             {
                                 patientIdNubmer = splittedMessageheader[2];
@@ -115,6 +115,10 @@ namespace FENRATRA.communication.messages.MaglumiX8ASTM.processing
                         if (messageLine.Contains("|"))
                         {
                             string[] splittedMessageheader = messageLine.Split('|');
+                            if (splittedMessageheader[0] == "O")
+                            {
+                                patientIdNubmer = splittedMessageheader[2];
+                            }
                             if (splittedMessageheader[0] == "R")
                             {
                                 // The test code is the fourth '^' component of field 2. For
