@@ -140,8 +140,8 @@ namespace FENRATRA.communication.messages.DiagonCoagM.processing
             {
                 if(line.Contains("|")){
                     string[] segment = line.Split('|');
-                    // The first O record supplies the patient id for every result. With no O
-                    // record the id stays "0".
+                    // The first O record supplies the patient id, and each O record sets it for
+                    // the R records after it. With no O record the id stays "0".
                     if(segment[0]=="O")
                     {
                         patientId = segment[2];
@@ -156,6 +156,10 @@ namespace FENRATRA.communication.messages.DiagonCoagM.processing
                 if (line.Contains("|"))
                 {
                     string[] segment = line.Split('|');
+                    if (segment[0] == "O")
+                    {
+                        patientId = segment[2];
+                    }
                     if (segment[0] == "R")
                     {
                         // Field 2 is split on '^' and element 1 is used as the test name. Fewer
