@@ -111,9 +111,10 @@ namespace FENRATRA.communication.messages.DiruiH500.processing
                     // gives an empty first element, so the test code sits at index 1.
                     string exTab = ex.Replace("*", " ");
                     exTab = Regex.Replace(exTab, @"\s+", " "); // replace all tabs with whitespace and exclude all multiwhitespaces
-                    // Each kept line needs at least four space-separated parts, otherwise indexing
-                    // throws.
+                    // A kept line with fewer than four space-separated parts is skipped.
                     string[] exArray = exTab.Split(new string[] { " " }, StringSplitOptions.None);
+                    if (exArray.Length < 4)
+                        continue;
                     string id = exArray[1];
                     string value = exArray[2];
                     string rValue = exArray[3];
