@@ -161,8 +161,8 @@ namespace FENRATRA.common.Raports
                     break;
             }
 
-            // Check if exportFilename is empty and if it is set default directory to desktop
-            if (exportFilename.Text == "")
+            // Check if exportFilename is empty or has no folder and if it is set default directory to desktop
+            if (exportFilename.Text == "" || string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(exportFilename.Text)))
             {
                 exportFilename.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + fileName + ".pdf";
             }
