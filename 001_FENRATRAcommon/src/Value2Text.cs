@@ -81,6 +81,7 @@ namespace FENRATRA.common
             {
                 digit2 = value.Substring(value.Length - 2, 1);
                 res2 = oneToString(digit2, false);
+                if (digit2 == "2") { res2 = "doua"; }
                 // A tens digit of 1 is handled together with the units below, as 10 to 19; a 0
                 // adds no tens word.
                 if (digit2 == "1" || digit2 == "0") { }

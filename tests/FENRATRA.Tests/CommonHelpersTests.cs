@@ -140,8 +140,9 @@ namespace FENRATRA.Tests
         [Fact]
         public void Value2Text_SpellsHigherGroupsAndSkipsZeroGroups()
         {
-            // hundreds digit 2 reads "doi" + "sute"; a tens digit of 1 with units 0 reads "zece"
+            // hundreds digit 2 reads "doua" + "sute", tens digit 2 "doua" + "zeci"; a tens digit of 1 with units 0 reads "zece"
             Assert.Equal("douasutecincisprazece", Value2Text.ConvertOnevalue("215"));
+            Assert.Equal("douazecisicinci", Value2Text.ConvertOnevalue("25"));
             Assert.Equal("douasutecincizeci", Value2Text.ConvertOnevalue("250"));
             Assert.Equal("doimiliardezece", Value2Text.ConvertOnevalue("2000000010"));
             Assert.Equal("unbiliardetreimilioane", Value2Text.ConvertOnevalue("1000003000000"));
