@@ -9,7 +9,7 @@ using Result = FENRATRA.communication.messages.DorviniaDxH900.Output.Result;
 namespace FENRATRA.communication.messages.DorviniaDxH900.processing
 {
     /// <summary>
-    /// Every result in a transmission gets the patient id of the first order record.
+    /// Every result in a transmission gets the patient id of the order record before it.
     /// </summary>
     public class ReceptionProcessor : IReceptionProcessor
     {

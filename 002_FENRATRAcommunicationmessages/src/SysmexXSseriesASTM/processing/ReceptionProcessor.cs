@@ -10,7 +10,7 @@ namespace FENRATRA.communication.messages.SysmexXSseriesASTM.processing
 {
     /// <summary>
     /// Turns the full ASTM messages in a reception into typed records and, when results are
-    /// present, pairs them with the first order's patient ID.
+    /// present, pairs each with the patient ID of the order before it.
     /// </summary>
     public class ReceptionProcessor : IReceptionProcessor
     {
