@@ -10,8 +10,8 @@ namespace FENRATRA.common
     public static class Value2Text
     {
         /// <summary>
-        /// onlyOne selects the feminine "o" (as in "o suta") instead of "un". "0" and any non-digit
-        /// return an empty string.
+        /// onlyOne selects the feminine "o" and "doua" (as in "o suta", "douazeci") instead of "un"
+        /// and "doi". "0" and any non-digit return an empty string.
         /// </summary>
         private static string oneToString(string value, bool onlyOne)
         {
@@ -22,7 +22,7 @@ namespace FENRATRA.common
                     if (onlyOne) { res = "o"; } else { res = "un"; }
                     break;
                 case "2":
-                    res = "doi";
+                    if (onlyOne) { res = "doua"; } else { res = "doi"; }
                     break;
                 case "3":
                     res = "trei";
@@ -66,7 +66,6 @@ namespace FENRATRA.common
             {
                 digit1 = value.Substring(value.Length - 3, 1);
                 res1 = oneToString(digit1, true);
-                if (digit1 == "2") { res1 = "doua"; }
                 if (digit1 == "1")
                 {
                     res = res + res1 + "suta";
@@ -80,8 +79,7 @@ namespace FENRATRA.common
             if (value.Length >= 2)
             {
                 digit2 = value.Substring(value.Length - 2, 1);
-                res2 = oneToString(digit2, false);
-                if (digit2 == "2") { res2 = "doua"; }
+                res2 = oneToString(digit2, true);
                 // A tens digit of 1 is handled together with the units below, as 10 to 19; a 0
                 // adds no tens word.
                 if (digit2 == "1" || digit2 == "0") { }
