@@ -92,6 +92,7 @@ namespace FENRATRA.communication.messages.MaglumiXseriesHL7.processing
                     }
 
                     Output.Acknowledge ack = new Output.Acknowledge(messageObject.MessageControlId);
+                    reception.AddOutgoingMessage(new OutgoingMessage(new AcknowledgeMessage(ack).Message, false));
 
                     reception.State = ReceptionState.Responding;
 
