@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Diagnostics;
 using FENRATRA.communication.messages.LabUMatASTM.Output;
 
@@ -55,14 +56,15 @@ namespace FENRATRA.communication.messages.LabUMatASTM
                 
                 
                 // Which '^' part holds the value depends on a device setting: "2" selects the
-                // third part, anything else the second.
+                // third part, anything else the second. A value without that part keeps only its
+                // qualitative value.
                 if (SpecialCommunicationData.SpecialData =="2")
                      {
-                    result.ResultValue = resultvalue[2].Replace("neg", "NEGATIV").Replace("pos", "POZITIV").Replace("norm", "NORMAL");
+                    result.ResultValue = (resultvalue.ElementAtOrDefault(2) ?? "").Replace("neg", "NEGATIV").Replace("pos", "POZITIV").Replace("norm", "NORMAL");
                     }
                     else
                     {
-                    result.ResultValue = resultvalue[1].Replace("neg", "NEGATIV").Replace("pos", "POZITIV").Replace("norm", "NORMAL");
+                    result.ResultValue = (resultvalue.ElementAtOrDefault(1) ?? "").Replace("neg", "NEGATIV").Replace("pos", "POZITIV").Replace("norm", "NORMAL");
                     }
                     // No unit is ever taken from this record.
                     result.ResultMU = "";
