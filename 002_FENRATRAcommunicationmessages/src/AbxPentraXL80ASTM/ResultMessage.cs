@@ -44,9 +44,9 @@ namespace FENRATRA.communication.messages.AbxPentraXL80ASTM
                 {
                     var probeParsed = probeId.Split('^');
 
-                    // The test code is the fourth caret component, e.g. "Lampa did43/180s" in
-                    // "^^^^Lampa did43/180s"... note that index 3 in that sample is empty.
-                    output.ManufacturerDefinedTestCode = probeParsed[3];
+                    // The test code is the fifth caret component, e.g. "Lampa did43/180s" in
+                    // "^^^^Lampa did43/180s".
+                    output.ManufacturerDefinedTestCode = probeParsed[4];
                 }
 
 
