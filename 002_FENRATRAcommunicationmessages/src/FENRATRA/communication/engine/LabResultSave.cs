@@ -240,15 +240,15 @@ namespace FENRATRA.communication.engine
                         " `normalvalues`.`FORDEVICE` = '0')" +
 
                         " LEFT JOIN `normalvalues` AS `normValDevice` ON" +
-                        " (`normalvalues`.`PARAMETERID` = `analysisparameters`.`ID` AND" +
-                        " `normalvalues`.`NORMALVALUETYPE` = `analysisparameters`.`NORMALVALUETYPE` AND" +
-                        " (IF(`receptions`.`SEX` = 'M', `normalvalues`.`MALE` = '1', 1=1) AND " +
-                        " IF(`receptions`.`SEX` = 'F', `normalvalues`.`FEMALE` = '1', 1=1) AND " +
-                        " IF(`receptions`.`SEX` = 'I', `normalvalues`.`INTERSEX` = '1', 1=1)) AND" +
-                        " `normalvalues`.`FORRASS` = '0' AND" +
-                        " `normalvalues`.`AGEFROM` <= `receptions`.`AGETOTAL` AND" +
-                        " `normalvalues`.`AGETO` >= `receptions`.`AGETOTAL` AND" +
-                        " `normalvalues`.`FORDEVICE` = '" + DeviceDataManager.CurrentDeviceData.DeviceId + "')" +
+                        " (`normValDevice`.`PARAMETERID` = `analysisparameters`.`ID` AND" +
+                        " `normValDevice`.`NORMALVALUETYPE` = `analysisparameters`.`NORMALVALUETYPE` AND" +
+                        " (IF(`receptions`.`SEX` = 'M', `normValDevice`.`MALE` = '1', 1=1) AND " +
+                        " IF(`receptions`.`SEX` = 'F', `normValDevice`.`FEMALE` = '1', 1=1) AND " +
+                        " IF(`receptions`.`SEX` = 'I', `normValDevice`.`INTERSEX` = '1', 1=1)) AND" +
+                        " `normValDevice`.`FORRASS` = '0' AND" +
+                        " `normValDevice`.`AGEFROM` <= `receptions`.`AGETOTAL` AND" +
+                        " `normValDevice`.`AGETO` >= `receptions`.`AGETOTAL` AND" +
+                        " `normValDevice`.`FORDEVICE` = '" + DeviceDataManager.CurrentDeviceData.DeviceId + "')" +
 
                         " LEFT JOIN `devicechanels` ON" +
                         " (`devicechanels`.`ANALYSERID` = '" + DeviceDataManager.CurrentDeviceData.DeviceId + "' AND" +
