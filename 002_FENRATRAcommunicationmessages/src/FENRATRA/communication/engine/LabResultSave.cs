@@ -594,7 +594,7 @@ namespace FENRATRA.communication.engine
                             continue;
                         }
 
-                        if (Convert.ToBoolean(dtResultCheck.Rows[0].Field<bool>("RVALIDATED")))
+                        if (Convert.ToBoolean(row.Field<bool>("RVALIDATED")))
                         {
                             ModificationDescription = ModificationDescription + "S-a renuntat la salvarea rezultatului pentru parametrul cu denumirea " + row["ANALYSISNAME"]?.ToString() + " (" + row["PNAME"]?.ToString() + ")  anvand in vedere ca rezultatul este validat.";
                             continue;
