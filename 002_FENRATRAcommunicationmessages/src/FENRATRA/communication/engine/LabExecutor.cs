@@ -779,10 +779,12 @@ namespace FENRATRA.communication.engine
                                     }
 
                                     // A reply that ends the transmission completes it here. This
-                                    // releases TransmitReceptions from its wait loop.
+                                    // releases TransmitReceptions from its wait loop, and stops the
+                                    // restart timer of a retry, which would end a later transmission.
                                     if (currentTransmission.EndsTransmission &&
                                         currentTransmission.State == ReceptionState.Responding)
                                     {
+                                        restartTransmitTimer.Stop();
                                         currentTransmission.State = ReceptionState.Complete;
                                     }
                                 }
