@@ -11,22 +11,19 @@ namespace FENRATRA.common
 
             if (psex == "M")
             {
-                auxK = 0.9;auxalfa=-0.411;
+                auxK = 0.9;auxalfa=-0.302;
             }
             else
             {
-                auxK = 0.7;auxalfa = -0.329;
+                auxK = 0.7;auxalfa = -0.241;
             }
 
-            double iRFG = 141 * (Math.Pow(Math.Min(Convert.ToDouble(creatinine) / auxK,1), auxalfa)) * (Math.Pow(Math.Max(Convert.ToDouble(creatinine) / auxK, 1), -1.209)) * Math.Pow(0.993, Convert.ToDouble(age));
+            // The 2021 equation has no race factor, so isAfro does not change the result.
+            double iRFG = 142 * (Math.Pow(Math.Min(Convert.ToDouble(creatinine) / auxK,1), auxalfa)) * (Math.Pow(Math.Max(Convert.ToDouble(creatinine) / auxK, 1), -1.200)) * Math.Pow(0.9938, Convert.ToDouble(age));
 
             if(psex=="F")
             {
-                iRFG= iRFG * 1.018;
-            }
-            if(isAfro==true)
-            {
-                iRFG = iRFG * 1.159;
+                iRFG= iRFG * 1.012;
             }
 
             return iRFG;

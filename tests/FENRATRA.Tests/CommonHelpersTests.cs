@@ -151,10 +151,10 @@ namespace FENRATRA.Tests
         [Fact]
         public void EGFR_CkdEpiAndCockcroftGault_MatchPublishedEquations()
         {
-            // CKD_EPI2021_*: 141 x min(Scr/k,1)^a x max(Scr/k,1)^-1.209 x 0.993^age (x1.018 F, x1.159 black)
-            Assert.Equal(65.331569, eRFGCalculate.CKD_EPI2021_CONV("1.2", 60, "M", false), 4);
-            Assert.Equal(140.312509, eRFGCalculate.CKD_EPI2021_CONV("0.5", 40, "F", true), 4);
-            Assert.Equal(65.331569, eRFGCalculate.CKD_EPI2021_SI("106.104", 60, "M", false), 4);
+            // CKD_EPI2021_*: 142 x min(Scr/k,1)^a x max(Scr/k,1)^-1.200 x 0.9938^age (x1.012 F), no race factor
+            Assert.Equal(69.231128, eRFGCalculate.CKD_EPI2021_CONV("1.2", 60, "M", false), 4);
+            Assert.Equal(121.519342, eRFGCalculate.CKD_EPI2021_CONV("0.5", 40, "F", true), 4);
+            Assert.Equal(69.231128, eRFGCalculate.CKD_EPI2021_SI("106.104", 60, "M", false), 4);
             // CKD_EPI2012_*: 135 x min(Scr/k,1)^a x max(Scr/k,1)^-0.601 x 0.995^age (x0.969 F, x1.08 black), cystatin terms 1
             Assert.Equal(114.271702, eRFGCalculate.CKD_EPI2012_CONV("0.6", 50, "M", false), 4);
             Assert.Equal(65.580984, eRFGCalculate.CKD_EPI2012_CONV("1.4", 70, "F", true), 4);
