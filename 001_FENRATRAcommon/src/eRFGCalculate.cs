@@ -74,11 +74,13 @@ namespace FENRATRA.common
 
         public static double CKD_EPI2009_CONV(string creatinine, int age, string psex )
         {
-            double iRFG = 133 * (Math.Pow(Math.Min(Convert.ToDouble(creatinine) / 0.8, 1), -0.499)) * (Math.Pow(Math.Max(Convert.ToDouble(creatinine) / 0.8, 1), -1.328)) * Math.Pow(0.996, Convert.ToDouble(age));
+            double auxK = psex == "M" ? 0.9 : 0.7, auxalfa = psex == "M" ? -0.411 : -0.329;
+
+            double iRFG = 141 * (Math.Pow(Math.Min(Convert.ToDouble(creatinine) / auxK, 1), auxalfa)) * (Math.Pow(Math.Max(Convert.ToDouble(creatinine) / auxK, 1), -1.209)) * Math.Pow(0.993, Convert.ToDouble(age));
 
             if (psex == "F")
             {
-                iRFG = iRFG * 0.932;
+                iRFG = iRFG * 1.018;
             }
 
             return iRFG;

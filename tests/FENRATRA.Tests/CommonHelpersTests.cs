@@ -158,9 +158,9 @@ namespace FENRATRA.Tests
             // CKD_EPI2012_*: 135 x min(Scr/k,1)^a x max(Scr/k,1)^-0.601 x 0.995^age (x0.969 F, x1.08 black), cystatin terms 1
             Assert.Equal(114.271702, eRFGCalculate.CKD_EPI2012_CONV("0.6", 50, "M", false), 4);
             Assert.Equal(65.580984, eRFGCalculate.CKD_EPI2012_CONV("1.4", 70, "F", true), 4);
-            // CKD_EPI2009_*: 133 x min(S/0.8,1)^-0.499 x max(S/0.8,1)^-1.328 x 0.996^age (x0.932 F)
-            Assert.Equal(59.208667, eRFGCalculate.CKD_EPI2009_CONV("1.2", 50, "F"), 4);
-            Assert.Equal(136.137015, eRFGCalculate.CKD_EPI2009_CONV("0.6", 30, "M"), 4);
+            // CKD_EPI2009_*: 141 x min(Scr/k,1)^a x max(Scr/k,1)^-1.209 x 0.993^age (x1.018 F)
+            Assert.Equal(52.652951, eRFGCalculate.CKD_EPI2009_CONV("1.2", 50, "F"), 4);
+            Assert.Equal(134.918056, eRFGCalculate.CKD_EPI2009_CONV("0.6", 30, "M"), 4);
             // Cockcroft-Gault: (140 - age) x weight / (72 x Scr) (x0.85 F)
             Assert.Equal(66.111111, eRFGCalculate.CG_CONV("1.0", 70, 60, "F"), 4);
             Assert.Equal(55.555556, eRFGCalculate.CG_SI("176.84", 80, 40, "M"), 4);
