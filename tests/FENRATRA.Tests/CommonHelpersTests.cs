@@ -10,7 +10,7 @@ using Xunit;
 namespace FENRATRA.Tests
 {
     /// <summary>
-    /// 001's logging, text helpers, formatters and eGFR equations. Expected values come from the
+    /// 001's logging, text helpers, formatters, pack totals and eGFR equations. Expected values come from the
     /// rules in the code and, for eGFR, from the published equations.
     /// </summary>
     public class CommonHelpersTests
@@ -146,6 +146,15 @@ namespace FENRATRA.Tests
             Assert.Equal("douasutecincizeci", Value2Text.ConvertOnevalue("250"));
             Assert.Equal("doimiliardezece", Value2Text.ConvertOnevalue("2000000010"));
             Assert.Equal("unbiliardetreimilioane", Value2Text.ConvertOnevalue("1000003000000"));
+        }
+
+        [Fact]
+        public void AnalysisPacksTotal_PricesAPackOfBothPayersAtEachPayersPrice()
+        {
+            var totals = new FENRATRA.common.Reception.AnalysisPacksTotal();
+            totals.AnaysisPackList[1] = new FENRATRA.common.Reception.AnalysisPackData { PaidByCompany = true, PaidByPerson = true, CompanyPrice = 100, PersonPrice = 40 };
+            Assert.Equal(100m, totals.TotalCompanyPrice);
+            Assert.Equal(40m, totals.TotalPersonPrice);
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace FENRATRA.common.Reception
             get
             {
                 if (AnaysisPackList != null)
-                    return AnaysisPackList.Where(a => a.Value.PaidByCompany).Sum(a => a.Value.Price);
+                    return AnaysisPackList.Where(a => a.Value.PaidByCompany).Sum(a => a.Value.CompanyPrice.GetValueOrDefault());
                 return 0;
             }
         }
