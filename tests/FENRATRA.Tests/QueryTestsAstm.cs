@@ -88,6 +88,19 @@ namespace FENRATRA.Tests
         }
 
         /// <summary>
+        /// A P record that the device's own PatientMessage writes is read back with its sex.
+        /// </summary>
+        [Fact]
+        public void PatientRecordIsReadBackWithItsSex()
+        {
+            var patient = new FENRATRA.communication.PatientData { ReceptionID = "12345", PatientFirstName = "JOHN", PatientLastName = "DOE", PatientSex = "F" };
+            System.Func<string, string> frame = record => "\x02" + record + "\r\x0300\r\n";
+            Assert.Equal("F", new FENRATRA.communication.messages.Konelab.PatientMessage(frame(new FENRATRA.communication.messages.Konelab.PatientMessage(patient, 2).Message)).TryParse().PatientSex);
+            Assert.Equal("F", new FENRATRA.communication.messages.Immulite2000.PatientMessage(frame(new FENRATRA.communication.messages.Immulite2000.PatientMessage(patient, 2).Message)).TryParse().PatientSex);
+            Assert.Equal("F", new FENRATRA.communication.messages.AdviaCentaurCP.PatientMessage(frame(new FENRATRA.communication.messages.AdviaCentaurCP.PatientMessage(patient, 2).Message)).TryParse().PatientSex);
+        }
+
+        /// <summary>
         /// One write per frame (and per ENQ), as the analyser sends them.
         /// </summary>
         private static IEnumerable<string> Writes(string query)

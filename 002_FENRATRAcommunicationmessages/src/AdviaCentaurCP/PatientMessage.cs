@@ -52,7 +52,7 @@ namespace FENRATRA.communication.messages.AdviaCentaurCP
                 if (patient == null || patient.RecordTypeId != "P") throw new ArgumentException("RecordTypeId not matching interpreter!");
                 patient.Id = messageSplit[2];
                 patient.Name = messageSplit[5];
-                patient.Category = messageSplit[8];
+                patient.PatientSex = messageSplit[8];
                 return patient;
             }
             catch (Exception ex)

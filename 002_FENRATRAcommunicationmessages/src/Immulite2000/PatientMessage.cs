@@ -50,7 +50,7 @@ namespace FENRATRA.communication.messages.Immulite2000
                 patient.Id = parts[2];
                 // Needs at least nine fields; a shorter record returns null.
                 patient.Name = parts[5];
-                patient.Category = parts[8];
+                patient.PatientSex = parts[8];
 
                 return patient;
             }

@@ -55,7 +55,7 @@ namespace FENRATRA.communication.messages.Konelab
                 // A P record needs at least nine fields. A shorter one throws and yields null.
                 patient.Id = parts[2];
                 patient.Name = parts[5];
-                patient.Category = parts[8];
+                patient.PatientSex = parts[8];
 
                 return patient;
             }

@@ -4,7 +4,7 @@ using System;
 namespace FENRATRA.communication.messages.AdviaCentaurCP.Output
 {
     /// <summary>
-    /// Filled from fields 2, 5 and 8 only; DateOfBirth and PatientSex are not set by parsing.
+    /// Filled from fields 2, 5 and 8 (the sex) only; DateOfBirth and Category are not set by parsing.
     /// </summary>
     public class Patient : OutputBase
     {
